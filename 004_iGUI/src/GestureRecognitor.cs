@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace iGUI
+{
+public abstract class GestureRecognitor
+{
+	public abstract bool validateGesture ();
+}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace iGUI
+{
+public class SwipeDown : GestureRecognitor
+{
+	public override bool validateGesture ()
+	{
+		return GestureManager.velocityVector.y > 400 && 
+			GestureManager.velocityVector.y > Mathf.Abs(GestureManager.velocityVector.x) * 5;
+	}
+}
+}
