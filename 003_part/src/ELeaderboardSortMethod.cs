@@ -1,0 +1,5 @@
+/*
+ * Native enum values for leaderboards; they cross to native code as int.
+ */
+public enum ELeaderboardSortMethod {
+}

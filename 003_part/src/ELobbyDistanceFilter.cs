@@ -1,0 +1,5 @@
+/*
+ * Native enum values for lobby list searches; they cross to native code as int.
+ */
+public enum ELobbyDistanceFilter {
+}

@@ -1,0 +1,5 @@
+/*
+ * Native enum values for a user; they cross to native code as int.
+ */
+public enum EPersonaState {
+}

@@ -1,0 +1,5 @@
+/*
+ * Native enum values for remote storage files; they cross to native code as int.
+ */
+public enum ERemoteStoragePlatform {
+}

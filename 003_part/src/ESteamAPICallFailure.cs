@@ -1,0 +1,5 @@
+/*
+ * Native enum values for asynchronous calls; they cross to native code as int.
+ */
+public enum ESteamAPICallFailure {
+}

@@ -1,0 +1,5 @@
+/*
+ * Native enum values for licence queries; they cross to native code as int.
+ */
+public enum EUserHasLicenseForAppResult {
+}
