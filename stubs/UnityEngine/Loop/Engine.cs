@@ -1,0 +1,266 @@
+// Stand-in for the engine's player loop (UnityEngine). The host drives it through this small API:
+// Frame / Run advance the game, MoveMouse / PressMouse / ReleaseMouse / PressKey / TypeText feed
+// input (screen coordinates from the top left, as GUI rects), and DrawnControls lists every GUI
+// control drawn in the last frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static partial class Engine
+	{
+		private enum InputKind
+		{
+			Move, Press, Release, KeyDown, KeyUp, Text
+		}
+
+		private sealed class InputItem
+		{
+			public InputKind kind;
+			public Vector2 position;
+			public int button;
+			public KeyCode key;
+			public string text;
+		}
+
+		/// <summary>Length of one frame in seconds (the steady frame rate).</summary>
+		public const float frameTime = 1f / 30f;
+
+		private static List<InputItem> inputQueue = new List<InputItem>();
+		private static List<Event> frameEvents = new List<Event>();
+		private static float fixedTime;
+		private static List<DrawnControl> drawnControls = new List<DrawnControl>();
+
+		/// <summary>The GUI controls drawn in the last frame, back to front.</summary>
+		public static IList<DrawnControl> DrawnControls { get { return drawnControls.AsReadOnly(); } }
+
+		/// <summary>Runs frames for the given game seconds (at least one frame).</summary>
+		public static void Run(float seconds)
+		{
+			int frames = Math.Max(1, (int)Math.Ceiling(seconds / frameTime - 0.001));
+			for (int i = 0; i < frames; i++)
+			{
+				Frame();
+			}
+		}
+
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate,
+		/// the GUI events and the repaint, end-of-frame coroutines, then pending destruction.</summary>
+		public static void Frame()
+		{
+			Time.frameCount++;
+			Time.s_RealTime += frameTime;
+			Time.s_Time += frameTime * Time.timeScale;
+			Input.BeginFrame();
+			frameEvents.Clear();
+			TakeInput();
+			RunStarts();
+			while (fixedTime + Time.fixedDeltaTime <= Time.time)
+			{
+				fixedTime += Time.fixedDeltaTime;
+				Time.s_InFixedStep = true;
+				SendToAll("FixedUpdate");
+				Time.s_InFixedStep = false;
+			}
+			SendToAll("Update");
+			RunInvokes();
+			RunCoroutines(false);
+			RunStarts();
+			SendToAll("LateUpdate");
+			RunStarts();
+			foreach (Event e in frameEvents)
+			{
+				DispatchGUI(e);
+			}
+			List<DrawnControl> drawn = new List<DrawnControl>();
+			GUI.s_Drawn = drawn;
+			DispatchGUI(NewEvent(EventType.Repaint));
+			GUI.s_Drawn = null;
+			drawnControls = drawn;
+			RunCoroutines(true);
+			DestroyPending();
+		}
+
+		public static void MoveMouse(float x, float y)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.Move;
+			item.position = new Vector2(x, y);
+			inputQueue.Add(item);
+		}
+
+		public static void PressMouse(int button)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.Press;
+			item.button = button;
+			inputQueue.Add(item);
+		}
+
+		public static void ReleaseMouse(int button)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.Release;
+			item.button = button;
+			inputQueue.Add(item);
+		}
+
+		/// <summary>Presses a key in one frame and releases it in the next.</summary>
+		public static void PressKey(KeyCode key)
+		{
+			foreach (InputKind kind in new InputKind[] { InputKind.KeyDown, InputKind.KeyUp })
+			{
+				InputItem item = new InputItem();
+				item.kind = kind;
+				item.key = key;
+				inputQueue.Add(item);
+			}
+		}
+
+		/// <summary>Types text into the control that has the keyboard focus, in one frame.</summary>
+		public static void TypeText(string text)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.Text;
+			item.text = text;
+			inputQueue.Add(item);
+		}
+
+		private static Event NewEvent(EventType type)
+		{
+			Event e = new Event();
+			e.type = type;
+			e.mousePosition = new Vector2(Input.s_MousePosition.x, Screen.height - Input.s_MousePosition.y);
+			return e;
+		}
+
+		// Applies queued input up to and including one press, release or key event, so each of
+		// these lands in a frame of its own.
+		private static void TakeInput()
+		{
+			while (inputQueue.Count > 0)
+			{
+				InputItem item = inputQueue[0];
+				inputQueue.RemoveAt(0);
+				Event e;
+				switch (item.kind)
+				{
+					case InputKind.Move:
+						Input.s_MousePosition = new Vector3(item.position.x, Screen.height - item.position.y, 0f);
+						if (Array.IndexOf(Input.s_Buttons, true) >= 0)
+						{
+							frameEvents.Add(NewEvent(EventType.MouseDrag));
+						}
+						continue;
+					case InputKind.Press:
+					case InputKind.Release:
+						bool press = item.kind == InputKind.Press;
+						Input.s_Buttons[item.button] = press;
+						(press ? Input.s_ButtonsDown : Input.s_ButtonsUp)[item.button] = true;
+						e = NewEvent(press ? EventType.MouseDown : EventType.MouseUp);
+						e.button = item.button;
+						e.clickCount = 1;
+						frameEvents.Add(e);
+						return;
+					case InputKind.KeyDown:
+					case InputKind.KeyUp:
+						bool down = item.kind == InputKind.KeyDown;
+						if (down)
+						{
+							Input.s_Keys.Add(item.key);
+						}
+						else
+						{
+							Input.s_Keys.Remove(item.key);
+						}
+						(down ? Input.s_KeysDown : Input.s_KeysUp).Add(item.key);
+						e = NewEvent(down ? EventType.KeyDown : EventType.KeyUp);
+						e.keyCode = item.key;
+						frameEvents.Add(e);
+						return;
+					default:
+						Input.s_InputString += item.text;
+						foreach (char c in item.text)
+						{
+							e = NewEvent(EventType.KeyDown);
+							e.character = c;
+							frameEvents.Add(e);
+						}
+						return;
+				}
+			}
+		}
+
+		private static bool IsRunning(MonoBehaviour mb)
+		{
+			return !mb.m_Destroyed && mb.m_Started && mb.m_Enabled && mb.gameObject.activeInHierarchy;
+		}
+
+		private static void RunStarts()
+		{
+			for (int pass = 0; pass < 10; pass++)
+			{
+				MonoBehaviour[] waiting = behaviours.Where(mb => !mb.m_Started && mb.m_Awoken && mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy).ToArray();
+				if (waiting.Length == 0)
+				{
+					return;
+				}
+				foreach (MonoBehaviour mb in waiting)
+				{
+					if (!mb.m_Started && !mb.m_Destroyed)
+					{
+						mb.m_Started = true;
+						object result = Send(mb, "Start");
+						if (result is System.Collections.IEnumerator)
+						{
+							StartCoroutine(mb, (System.Collections.IEnumerator)result);
+						}
+					}
+				}
+			}
+		}
+
+		private static void SendToAll(string message)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+			{
+				if (IsRunning(mb))
+				{
+					MethodInfo method = FindMessage(mb.GetType(), message);
+					if (method != null)
+					{
+						Call(mb, method, null);
+					}
+				}
+			}
+		}
+
+		// Calls OnGUI for one event: back to front (higher GUI.depth first) to repaint, front to
+		// back for input, so the control on top sees a click first.
+		private static void DispatchGUI(Event e)
+		{
+			List<MonoBehaviour> order = behaviours.Where(mb => IsRunning(mb) && FindMessage(mb.GetType(), "OnGUI") != null).OrderByDescending(mb => mb.m_GuiDepth).ToList();
+			if (e.type != EventType.Repaint)
+			{
+				order.Reverse();
+			}
+			bool mouseDown = e.type == EventType.MouseDown;
+			foreach (MonoBehaviour mb in order)
+			{
+				if (IsRunning(mb))
+				{
+					GUI.Begin(mb, e);
+					Call(mb, FindMessage(mb.GetType(), "OnGUI"), null);
+					GUI.End(mb);
+				}
+			}
+			if (mouseDown && e.type == EventType.MouseDown)
+			{
+				GUIUtility.keyboardControl = 0;
+			}
+			Event.s_Current = null;
+		}
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-ins for the engine's coroutine yield values (UnityEngine): a coroutine that yields null
+// resumes next frame, one that yields WaitForSeconds after that much game time, WaitForEndOfFrame
+// at the end of the frame, and a Coroutine when that coroutine has finished.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float m_Seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			m_Seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal bool done;
+		internal int frame;
+		internal float resumeTime;
+		internal bool endOfFrame;
+		internal Coroutine waitingOn;
+	}
+}
