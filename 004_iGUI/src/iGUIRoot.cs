@@ -194,6 +194,10 @@ namespace iGUI
 			drawnItems.Clear();
 			_itemsToDrawLater.Clear();
 
+			// An empty control that takes the keyboard focus when a field gives it up (see iGUITextfield.unFocus).
+			GUI.SetNextControlName("__root__");
+			GUIUtility.GetControlID(FocusType.Keyboard);
+
 			draw();
 
 			foreach (iGUIElement item in _itemsToDrawLater.ToArray())

@@ -238,7 +238,8 @@ namespace UnityEngine
 		}
 
 		// Calls OnGUI for one event: back to front (higher GUI.depth first) to repaint, front to
-		// back for input, so the control on top sees a click first.
+		// back for input, so the control on top sees a click first. A press no control took
+		// clears the keyboard focus; after a release no control holds the mouse.
 		private static void DispatchGUI(Event e)
 		{
 			List<MonoBehaviour> order = behaviours.Where(mb => IsRunning(mb) && FindMessage(mb.GetType(), "OnGUI") != null).OrderByDescending(mb => mb.m_GuiDepth).ToList();
@@ -246,7 +247,7 @@ namespace UnityEngine
 			{
 				order.Reverse();
 			}
-			bool mouseDown = e.type == EventType.MouseDown;
+			EventType type = e.type;
 			foreach (MonoBehaviour mb in order)
 			{
 				if (IsRunning(mb))
@@ -256,9 +257,13 @@ namespace UnityEngine
 					GUI.End(mb);
 				}
 			}
-			if (mouseDown && e.type == EventType.MouseDown)
+			if (type == EventType.MouseDown && e.type == EventType.MouseDown)
 			{
 				GUIUtility.keyboardControl = 0;
+			}
+			if (type == EventType.MouseUp)
+			{
+				GUIUtility.hotControl = 0;
 			}
 			Event.s_Current = null;
 		}
