@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace iGUI
@@ -18,7 +16,7 @@ namespace iGUI
 		/// <summary>
 		/// How the items are placed: Free places each by its own position; Vertical and Horizontal
 		/// stack them one after another in order (reverseOrder turns the order round), each item
-		/// keeping the space given by itemsMargin around it.
+		/// keeping the space given by itemsMargin around it; the Dense ones give disabled items no place.
 		/// </summary>
 		public iGUILayout layout = iGUILayout.Free;
 
