@@ -121,7 +121,7 @@ public class CarriedUnit : BaseUnit {
 
     [ExposeProperty]
     public override bool IsHelicopter {
-        get { return Class.UnitType == UnitType.HELICOPTER; }
+        get { return Class.UnitType == UnitType.Helicopter; }
     }
 
     [ExposeProperty]
@@ -144,12 +144,12 @@ public class CarriedUnit : BaseUnit {
 
     [ExposeProperty]
     public override bool IsSonobuoy {
-        get { return Class.UnitType == UnitType.SONOBUOY; }
+        get { return Class.UnitType == UnitType.Sonobuoy; }
     }
 
     [ExposeProperty]
     public override bool IsMine {
-        get { return Class.UnitType == UnitType.MINE; }
+        get { return Class.UnitType == UnitType.Mine; }
     }
 
     public override int DamagePercent {
@@ -175,12 +175,12 @@ public class CarriedUnit : BaseUnit {
 
     [ExposeProperty]
     public override UnitSpeedType ActualSpeed {
-        get { return UnitSpeedType.STOP; }
+        get { return UnitSpeedType.Stopped; }
     }
 
     [ExposeProperty]
     public override FireLevel FireLevel {
-        get { return FireLevel.HoldFire; }
+        get { return FireLevel.NoFire; }
     }
 
     [ExposeProperty]

@@ -600,7 +600,7 @@ public class CoolViewUnitGraphics : MonoBehaviour
 
 		if (Afterburner != null)
 		{
-			if (Unit.ActualSpeed == GameConstants.UnitSpeedType.MaxAfterburner)
+			if (Unit.ActualSpeed == GameConstants.UnitSpeedType.Flank)
 			{
 				if (!Afterburner.active) Afterburner.SetActiveRecursively(true);
 			}

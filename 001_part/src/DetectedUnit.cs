@@ -405,12 +405,12 @@ public class DetectedUnit : BaseUnit {
 
 	public override bool IsEnemy
 	{
-		get { return _Info.FriendOrFoeClassification == GameConstants.FriendOrFoe.Enemy; }
+		get { return _Info.FriendOrFoeClassification == GameConstants.FriendOrFoe.Foe; }
 	}
 
 	public override bool IsFriendly
 	{
-		get { return _Info.FriendOrFoeClassification == GameConstants.FriendOrFoe.Friendly; }
+		get { return _Info.FriendOrFoeClassification == GameConstants.FriendOrFoe.Friend; }
 	}
 
 	public GameConstants.FriendOrFoe FriendOrFoeClassification

@@ -21,13 +21,13 @@ public class EngineSound : MonoBehaviour
 {
 	public EnginePitch[] EnginePitch = new EnginePitch[]
 	{
-		new EnginePitch(GameConstants.UnitSpeedType.Stop,                 0.0f),
+		new EnginePitch(GameConstants.UnitSpeedType.Stopped,                 0.0f),
 		new EnginePitch(GameConstants.UnitSpeedType.FlankAstern,          0.2f),
 		new EnginePitch(GameConstants.UnitSpeedType.HalfAstern,           0.66f),
-		new EnginePitch(GameConstants.UnitSpeedType.SlowSpeed,            1.0f),
+		new EnginePitch(GameConstants.UnitSpeedType.Slow,            1.0f),
 		new EnginePitch(GameConstants.UnitSpeedType.CombatSpeed,          1.5f),
-		new EnginePitch(GameConstants.UnitSpeedType.FullSpeed,            2.0f),
-		new EnginePitch(GameConstants.UnitSpeedType.FlankAhead,           2.5f)
+		new EnginePitch(GameConstants.UnitSpeedType.Full,            2.0f),
+		new EnginePitch(GameConstants.UnitSpeedType.Flank,           2.5f)
 	};
 		
 	public float TransitionTime = 2f;
@@ -69,7 +69,7 @@ public class EngineSound : MonoBehaviour
 
 	public void SetSpeed(GameConstants.UnitSpeedType speedType)
 	{
-		if (_CurrentSpeed != speedType && speedType != GameConstants.UnitSpeedType.Unchanged)
+		if (_CurrentSpeed != speedType && speedType != GameConstants.UnitSpeedType.None)
 		{
 			_CurrentSpeed = speedType;
 			_SpeedChangeTimer = 0f;

@@ -247,19 +247,19 @@ public class GUIManager : UnitySingleton<GUIManager>
         {
             switch (weaponClass.SpecialOrders)
             {
-                case SpecialOrders.LayMines:
+                case SpecialOrders.DropMine:
                     tex = (Texture2D)Resources.Load("Icons/36_mine_icon");
                     break;
 
-                case SpecialOrders.SonarBuoy:
+                case SpecialOrders.DropSonobuoy:
                     tex = (Texture2D)Resources.Load("Icons/38_drop_sonarbouy");
                     break;
 
-                case SpecialOrders.ActiveRadarJam:
+                case SpecialOrders.JamRadar:
                     tex = (Texture2D)Resources.Load("Icons/39_radar_jammingV1");
                     break;
 
-                case SpecialOrders.PassiveRadarJam:
+                case SpecialOrders.DistortRadar:
                     tex = (Texture2D)Resources.Load("Icons/39_radar_jammingV1");
                     break;
 
@@ -280,7 +280,7 @@ public class GUIManager : UnitySingleton<GUIManager>
             switch (unit.UnitType)
             {
                 case UnitType.Aircraft:
-                    if (unit.DetectionClassification == DetectionClassification.Aircraft_Large)
+                    if (unit.DetectionClassification == DetectionClassification.RadarSignatureAircraftFixedWingLarge)
                         return (Texture)Resources.Load("Icons/unit_type_aircraft_large");
                     else
                         return (Texture)Resources.Load("Icons/unit_type_aircraft_small");
@@ -291,13 +291,13 @@ public class GUIManager : UnitySingleton<GUIManager>
                 case UnitType.Ship:
                     switch (unit.DetectionClassification)
                     {
-                        case DetectionClassification.Surface_Small:
+                        case DetectionClassification.RadarSignatureLessThan50m:
                             return (Texture)Resources.Load("Icons/unit_type_small_ship");
-                        case DetectionClassification.Surface_Medium:
+                        case DetectionClassification.RadarSignature50To100m:
                             return (Texture)Resources.Load("Icons/unit_type_frigate");
                         default:
 
-                            if (unit.SupportsRole(Role.TransportUnits))
+                            if (unit.SupportsRole(Role.UFleetTransportation))
                             {
                                 return (Texture)Resources.Load("Icons/unit_type_cargo_ship");
                             }
@@ -551,11 +551,11 @@ public class GUIManager : UnitySingleton<GUIManager>
     {
         switch (fireLevel)
         {
-            case FireLevel.MinorFire:
+            case FireLevel.Minor:
                 return Resources.Load("Icons/icon_fire_minor") as Texture;
-            case FireLevel.MajorFire:
+            case FireLevel.Major:
                 return Resources.Load("Icons/icon_fire_major") as Texture;
-            case FireLevel.SevereFire:
+            case FireLevel.Huge:
                 return Resources.Load("Icons/icon_fire_severe") as Texture;
         }
 

@@ -1115,7 +1115,7 @@ public class GameManager : UnitySingleton<GameManager>
         if (lostUnit != null)
         {
           UnitLost(lostUnit);
-          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_DESTROYED_HEADER"), lostUnit.Name), MessageType.UnitDestroyed, lostUnit.IsMissileOrTorpedo ? GameConstants.Priority.High : GameConstants.Priority.Medium);
+          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_DESTROYED_HEADER"), lostUnit.Name), MessageType.UnitDestroyed, lostUnit.IsMissileOrTorpedo ? GameConstants.Priority.High : GameConstants.Priority.Normal);
           message.Position = lostUnit.Position;
           message.From = lostUnit.Id;
           lostUnit.DestroyUnit(true);
@@ -1168,7 +1168,7 @@ public class GameManager : UnitySingleton<GameManager>
           if (carriedUnit != null)
           {
             UnitLost(carriedUnit);
-            var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_TAKEOFF_HEADER"), carriedUnit.Name), MessageType.UnitCrashedOnTakeoff, GameConstants.Priority.Medium);
+            var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_TAKEOFF_HEADER"), carriedUnit.Name), MessageType.UnitCrashedOnTakeoff, GameConstants.Priority.Normal);
             message.Position = homeCarrier.Position;
             messageManager.AddMessage(message);
             carriedUnit.DestroyUnit(true);
@@ -1180,7 +1180,7 @@ public class GameManager : UnitySingleton<GameManager>
         if (crashedUnit != null)
         {
           UnitLost(crashedUnit);
-          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_LANDING_HEADER"), crashedUnit.Name), MessageType.UnitCrashedOnLanding, GameConstants.Priority.Medium);
+          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_LANDING_HEADER"), crashedUnit.Name), MessageType.UnitCrashedOnLanding, GameConstants.Priority.Normal);
           message.Position = crashedUnit.Position;
           messageManager.AddMessage(message);
           crashedUnit.DestroyUnit(true);
@@ -1198,7 +1198,7 @@ public class GameManager : UnitySingleton<GameManager>
           messageManager.AddMessage(message);
         }
         break;
-      case GameConstants.GameStateInfoType.AirUnitHomingOnNewCarrier:
+      case GameConstants.GameStateInfoType.UnitHomeBaseSetTo:
         var carriableUnit = unitManager.GetPlayerUnit(gameStateInfo.Id);
         if (carriableUnit != null)
         {
@@ -1269,13 +1269,13 @@ public class GameManager : UnitySingleton<GameManager>
         if (fuelLessUnit != null)
         {
           UnitLost(fuelLessUnit);
-          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_FUEL_HEADER"), fuelLessUnit.Name), MessageType.UnitCrashedOutOfFuel, GameConstants.Priority.Medium);
+          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_CRASHED_FUEL_HEADER"), fuelLessUnit.Name), MessageType.UnitCrashedOutOfFuel, GameConstants.Priority.Normal);
           message.Position = fuelLessUnit.Position;
           messageManager.AddMessage(message);
           fuelLessUnit.DestroyUnit(true);
         }
         break;
-      case GameConstants.GameStateInfoType.AirUnitNeedsRefueling:
+      case GameConstants.GameStateInfoType.UnitReceivingAirRefuelingListing:
         var thirstyUnit = unitManager.GetPlayerUnit(gameStateInfo.Id);
         if (thirstyUnit != null)
         {
@@ -1393,7 +1393,7 @@ public class GameManager : UnitySingleton<GameManager>
         if (platform != null)
         {
           UnitLost(platform);
-          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_DESTROYED_FIRE_HEADER"), platform.Name), MessageType.UnitDestroyedByFire, GameConstants.Priority.Medium);
+          var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_DESTROYED_FIRE_HEADER"), platform.Name), MessageType.UnitDestroyedByFire, GameConstants.Priority.Normal);
           message.Position = platform.Position;
           messageManager.AddMessage(message);
           platform.DestroyUnit(true);
@@ -1431,7 +1431,7 @@ public class GameManager : UnitySingleton<GameManager>
           messageManager.AddMessage(message);
         }
         break;
-      case GameConstants.GameStateInfoType.DetectedPlatformWasDestroyedByFire:
+      case GameConstants.GameStateInfoType.RemoveDetectedUnitById:
         var detectedUnit2 = unitManager.GetDetectedUnit(gameStateInfo.Id);
         if (detectedUnit2 != null)
         {

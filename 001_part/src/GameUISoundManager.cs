@@ -142,23 +142,23 @@ public class GameUISoundManager : MonoBehaviour
 		case GameConstants.DetectionClassification.Immobile:
 			DetectionSurface.Play (SourceGameEvents);
 			break;
-		case GameConstants.DetectionClassification.AirFighter:
-		case GameConstants.DetectionClassification.AirHelo:
-		case GameConstants.DetectionClassification.AirPlane:
+		case GameConstants.DetectionClassification.RadarSignatureAircraftFixedWing:
+		case GameConstants.DetectionClassification.RadarSignatureAircraftHelicopter:
+		case GameConstants.DetectionClassification.RadarSignatureAircraftFixedWingLarge:
 			DetectionAir.Play (SourceGameEvents);
 			break;
 		case GameConstants.DetectionClassification.Decoy:
-		case GameConstants.DetectionClassification.ASM:
+		case GameConstants.DetectionClassification.MissileSeaskimming:
 		case GameConstants.DetectionClassification.GuidedBomb:
 			DetectionMissile.Play (SourceGameEvents);
 			break;
-		case GameConstants.DetectionClassification.Submarine:
+		case GameConstants.DetectionClassification.SonarSignatureSubmarine:
 		case GameConstants.DetectionClassification.SubmarineSub:
 			DetectionSubsurface.Play (SourceGameEvents);
 			break;
 		case GameConstants.DetectionClassification.Torpedo:
 		case GameConstants.DetectionClassification.Sonobuoy:
-		case GameConstants.DetectionClassification.Land:
+		case GameConstants.DetectionClassification.LandInstallation:
 			DetectionOther.Play (SourceGameEvents);
 			break;
 		}

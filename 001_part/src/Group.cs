@@ -111,7 +111,7 @@ public class Group : BaseGroup
         if (MainUnit != null)
           return MainUnit.MissionTargetType; 
         
-        return MissionTargetType.None;
+        return MissionTargetType.Undefined;
       }  
     }
     
@@ -189,7 +189,7 @@ public class Group : BaseGroup
                 continue;
             
             EngagementStatusResultType result = u.GetEngagementStatus(target);
-            if (result == EngagementStatusResultType.GoodLoS)
+            if (result == EngagementStatusResultType.Ready)
                 return result; // immediately return "ok" if line of sight is ok             
             else if (result != EngagementStatusResultType.None)
             {
@@ -223,7 +223,7 @@ public class Group : BaseGroup
       foreach (Unit u in Units)
       {          
         EngagementStatusResultType result = u.GetEngagementStatus(position);   
-        if (result == EngagementStatusResultType.GoodLoS)
+        if (result == EngagementStatusResultType.Ready)
             return result; // immediately return "ok" if line of sight is ok
         else if (result != EngagementStatusResultType.None)
         {
@@ -346,7 +346,7 @@ public class Group : BaseGroup
         
       switch (MissionType)
       {
-        case MissionType.Standard:
+        case MissionType.Normal:
         case MissionType.StandOff:        
           ShowWaypoints();
           break;

@@ -670,7 +670,7 @@ public class InputManager : UnitySingleton<InputManager>
                             // get the current targeting mode from the UI battle command tab
                             GameConstants.EngagementOrderType engagementOrderType = iGUICode_Game.Instance.GetBattleEngagementOrderType();
 
-                            OrderManager.Instance.Attack(unit, target1, engagementOrderType, GameConstants.EngagementStrength.AllIn, unitInGroupActive, target1Group, true);
+                            OrderManager.Instance.Attack(unit, target1, engagementOrderType, GameConstants.EngagementStrength.Lethal, unitInGroupActive, target1Group, true);
                         }
                     }
                     break;
@@ -769,15 +769,15 @@ public class InputManager : UnitySingleton<InputManager>
                 
                 break;
 
-            case GameConstants.SpecialOrders.JammerCommunications:
+            case GameConstants.SpecialOrders.JamCommunications:
                 OrderManager.Instance.JammerCommunicationDegradation(unit, worldPosition);
                 break;
 
-            case GameConstants.SpecialOrders.JammerRadarDegradation:
+            case GameConstants.SpecialOrders.JamRadar:
                 OrderManager.Instance.JammerRadarDegradation(unit, worldPosition);
                 break;
 
-            case GameConstants.SpecialOrders.JammerRadarDistortion:
+            case GameConstants.SpecialOrders.DistortRadar:
                 OrderManager.Instance.JammerRadarDistortion(unit, worldPosition);
                 break;
 

@@ -207,7 +207,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 		}
 
 		if (recurringWaypoints.Count > 0) {
-			UnitMovementOrder recurringOrder = OrderFactory.CreateUnitMovementOrder (unit.Id, recurringWaypoints, UnitSpeedType.UNCHANGED, true, true);
+			UnitMovementOrder recurringOrder = OrderFactory.CreateUnitMovementOrder (unit.Id, recurringWaypoints, UnitSpeedType.None, true, true);
 			NetworkManager.Instance.Send (recurringOrder);
 			OrderSent (recurringOrder, unit);
 			ShowMessage (unit, groupCommand, Language.Get ("UNIT_ORDER_MOVE_AREA"));
@@ -232,7 +232,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 		}
 
 		List<WaypointInfo> regionWaypoints = region.Coordinates.Select (coord => new WaypointInfo (new PositionInfo (coord.LatitudeDeg, coord.LongitudeDeg))).ToList ();
-		UnitMovementOrder recurringOrder = OrderFactory.CreateUnitMovementOrder (unit.Id, regionWaypoints, UnitSpeedType.UNCHANGED, true, true);
+		UnitMovementOrder recurringOrder = OrderFactory.CreateUnitMovementOrder (unit.Id, regionWaypoints, UnitSpeedType.None, true, true);
 		NetworkManager.Instance.Send (recurringOrder);
 		OrderSent (recurringOrder, unit);
 		ShowMessage (unit, groupCommand, Language.Get ("UNIT_ORDER_MOVE_AREA"));
@@ -321,12 +321,12 @@ public class OrderManager : UnitySingleton<OrderManager>
 		}
 		if (!target.IsEnemy) {
 			if (identifyTarget && attacker.SupportsOrder(GameOrderType.Move)) {
-				if (engagementOrder != EngagementOrderType.EngageAndClose &&
+				if (engagementOrder != EngagementOrderType.Sail &&
 				    (attacker.IsSurfaceShip || attacker.IsSubmarine)) {
 					ShowFailedMessage(attacker, Language.Get("UNIT_ORDER_ATTACK_FAIL_FRIENDFOE"));
 					return ;
 				}
-				engagementOrder = EngagementOrderType.EngageAndClose;
+				engagementOrder = EngagementOrderType.Sail;
 			} else {
 				ChangeFriendOrFoeDesignation(target, FriendOrFoe.Foe);
 				identifyTarget = false;
@@ -345,25 +345,25 @@ public class OrderManager : UnitySingleton<OrderManager>
 		}
 
 		switch (engagementStatus) {
-		case EngagementStatusResultType.OutOfEngagementRange:
+		case EngagementStatusResultType.DisqualRangeMax:
 			if(!attacker.SupportsOrder(OrderType.Move)) {
-				engagementOrder = EngagementOrderType.EngageAndRemainStationary;
+				engagementOrder = EngagementOrderType.EngageNoClosing;
 			}
-			if(engagementOrder != EngagementOrderType.EngageAndClose) {
+			if(engagementOrder != EngagementOrderType.Sail) {
 				ShowFailedMessage (attacker, Language.Get ("UNIT_ORDER_ATTACK_FAIL_OUT_OF_RANGE"), Priority.ImportantOrder);
 				return;
 			}
 			break;
-		case EngagementStatusResultType.TooCloseToEngage:
+		case EngagementStatusResultType.DisqualRangeMin:
 			ShowFailedMessage (attacker, Language.Get ("UNIT_ORDER_ATTACK_FAIL_TOO_CLOSE"), Priority.ImportantOrder);
 			return;
-        case EngagementStatusResultType.NoViableWeaponAvailable:
+        case EngagementStatusResultType.NoValidWeaponForTarget:
             ShowFailedMessage(attacker, Language.Get("UNIT_ORDER_ATTACK_FAIL_NO_VIABLE_WEAPON"), Priority.ImportantOrder);
             return;
-        case EngagementStatusResultType.NoWeaponAvailable:
+        case EngagementStatusResultType.NoWeaponLoaded:
             ShowFailedMessage(attacker, Language.Get("UNIT_ORDER_ATTACK_FAIL_NO_WEAPON"), Priority.ImportantOrder);
             return;
-        case EngagementStatusResultType.NoAmmunitionAvailable:
+        case EngagementStatusResultType.WeaponOutOfAmmo:
             ShowFailedMessage(attacker, Language.Get("UNIT_ORDER_ATTACK_FAIL_NO_AMMO"), Priority.ImportantOrder);
             return;
         case EngagementStatusResultType.NoWeaponAvailableDueToDamage:
@@ -372,7 +372,7 @@ public class OrderManager : UnitySingleton<OrderManager>
         }
 
 		// Status is Engage. Give engage order.
-		if (!identifyTarget && engagementStatus == EngagementStatusResultType.OutOfEngagementRange) {
+		if (!identifyTarget && engagementStatus == EngagementStatusResultType.DisqualRangeMax) {
 			ShowMessage (attacker, groupCommand, Language.Get("UNIT_ORDER_ATTACK_CLOSE"));
 		} else if (identifyTarget) {
 			ShowMessage (attacker, groupCommand, Language.Get("UNIT_ORDER_ATTACK_IDENTIFY"));
@@ -556,7 +556,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 	private void SetLaunchElevationAndSpeed(UnitOrder launchOrder) {
 		if (iGUICode_Game.Instance != null) {
 			// Set Flight Deck Launch Speed
-			if (iGUICode_Game.Instance.getFlightDeckLaunchSpeed () != UnitSpeedType.FULL) {
+			if (iGUICode_Game.Instance.getFlightDeckLaunchSpeed () != UnitSpeedType.Full) {
 				UnitOrder launchSpeedOrder = new UnitOrder ();
 				launchSpeedOrder.UnitOrderType = UnitOrderType.SetSpeed;
 				launchSpeedOrder.UnitSpeedType = iGUICode_Game.Instance.getFlightDeckLaunchSpeed ();
@@ -783,9 +783,9 @@ public class OrderManager : UnitySingleton<OrderManager>
 
 	public void SetSpeed(Unit unit, UnitSpeedType speedType) {
 		if (unit.UserDefinedSpeed != speedType && unit.SupportsOrder(GameOrderType.SetSpeed)) {
-			if (speedType == UnitSpeedType.STOP_HELM) {
+			if (speedType == UnitSpeedType.Stopped) {
 				ShowMessage (unit, false, Language.Get ("UNIT_ORDER_SET_SPEED_STOP"));
-			} else if (speedType == UnitSpeedType.FLANK) {
+			} else if (speedType == UnitSpeedType.Flank) {
 				ShowMessage (unit, false, Language.Get ("UNIT_ORDER_SET_SPEED_AFTERBURNER"));
 			} else {
 				string speedTypeStringPath = "E_UnitSpeedType_" + speedType.ToString ();
@@ -799,9 +799,9 @@ public class OrderManager : UnitySingleton<OrderManager>
 	}
 
 	public void SetSpeed(Group group, UnitSpeedType speedType) {
-		if (speedType == UnitSpeedType.STOP_HELM) {
+		if (speedType == UnitSpeedType.Stopped) {
 			ShowMessage (group.MainUnit, true, Language.Get ("UNIT_ORDER_SET_SPEED_STOP"));
-		} else if (speedType == UnitSpeedType.FLANK) {
+		} else if (speedType == UnitSpeedType.Flank) {
 			ShowMessage (group.MainUnit, true, Language.Get ("UNIT_ORDER_SET_SPEED_AFTERBURNER"));
 		} else {
 			string speedTypeStringPath = "E_UnitSpeedType_" + speedType.ToString ();
@@ -932,11 +932,11 @@ public class OrderManager : UnitySingleton<OrderManager>
 	#endregion
 
 	public void DropMine(Unit unit, Vector3 worldPosition, bool dropAll) {
-		if(unit.SupportsSpecialOrder(SpecialOrders.FireMineLanchingWeapon)) {
+		if(unit.SupportsSpecialOrder(SpecialOrders.DropMine)) {
 			bool canFire = false;
 
 			foreach (Weapon weapon in unit.Weapons) {
-				if (weapon.Class.SpecialOrders == SpecialOrders.FireMineLanchingWeapon && weapon.Info.AmmunitionRemaining > 0) {
+				if (weapon.Class.SpecialOrders == SpecialOrders.DropMine && weapon.Info.AmmunitionRemaining > 0) {
 					canFire = true;
 				}
 			}
@@ -965,11 +965,11 @@ public class OrderManager : UnitySingleton<OrderManager>
 	/// <param name="active">If set to <c>true</c> the sonobuoy is active and sending actively a sound signal.</param>
 	/// <param name="intermediateDepth">If set to <c>true</c> the sonobuoy is send to an intermediate depth. Else to a deep depth.</param>
 	public void DropSonobuoy(Unit unit, Vector3 worldPosition, bool active, bool intermediateDepth) {
-		if(unit != null && unit.SupportsSpecialOrder(SpecialOrders.LaunchSonobuoys)) {
+		if(unit != null && unit.SupportsSpecialOrder(SpecialOrders.DropSonobuoy)) {
 			bool canFire = false;
 			
 			foreach (Weapon weapon in unit.Weapons) {
-				if (weapon.Class.SpecialOrders == SpecialOrders.LaunchSonobuoys && weapon.Info.AmmunitionRemaining > 0) {
+				if (weapon.Class.SpecialOrders == SpecialOrders.DropSonobuoy && weapon.Info.AmmunitionRemaining > 0) {
 					canFire = true;
 				}
 			}
@@ -996,11 +996,11 @@ public class OrderManager : UnitySingleton<OrderManager>
 	/// <param name="active">If set to <c>true</c> the sonobuoy is active and sending actively a sound signal.</param>
 	/// <param name="radiusM">The radius of the double ring around the sonobuoy. The inner ring is during deploytime (deflade)</param>
 	public void DropSonobuoy(Unit unit, Vector3 worldPosition, bool active, float radiusM) {
-		if(unit != null && unit.SupportsSpecialOrder(SpecialOrders.LaunchSonobuoys)) {
+		if(unit != null && unit.SupportsSpecialOrder(SpecialOrders.DropSonobuoy)) {
 			bool canFire = false;
 			
 			foreach (Weapon weapon in unit.Weapons) {
-				if (weapon.Class.SpecialOrders == SpecialOrders.LaunchSonobuoys && weapon.Info.AmmunitionRemaining > 0) {
+				if (weapon.Class.SpecialOrders == SpecialOrders.DropSonobuoy && weapon.Info.AmmunitionRemaining > 0) {
 					canFire = true;
 				}
 			}
@@ -1023,7 +1023,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 	}
 
 	public void JammerCommunicationDegradation(Unit unit, Vector3 worldPosition) {
-		if (unit.SupportsSpecialOrder(SpecialOrders.CommsDegradation)) {
+		if (unit.SupportsSpecialOrder(SpecialOrders.JamCommunications)) {
 			PositionInfo targetPosition = worldPosition.ToPositionInfo();
 
 			UnitOrder commsJammingOrder = OrderFactory.CreateCommunicationDegradationJammingOrder(unit.Id, targetPosition);
@@ -1034,7 +1034,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 	}
 
 	public void JammerRadarDegradation(Unit unit, Vector3 worldPosition) {
-		if (unit.SupportsSpecialOrder(SpecialOrders.RadarDegradation)) {
+		if (unit.SupportsSpecialOrder(SpecialOrders.JamRadar)) {
 			PositionInfo targetPosition = worldPosition.ToPositionInfo();
 
 			UnitOrder radarJammingOrder = OrderFactory.CreateRadarDegradationJammingOrder(unit.Id, targetPosition);
@@ -1045,7 +1045,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 	}
 
 	public void JammerRadarDistortion(Unit unit, Vector3 worldPosition) {
-		if (unit.SupportsSpecialOrder(SpecialOrders.RadarDistortion)) {
+		if (unit.SupportsSpecialOrder(SpecialOrders.DistortRadar)) {
 			PositionInfo targetPosition = worldPosition.ToPositionInfo();
 
 			UnitOrder radarJammingOrder = OrderFactory.CreateRadarDistortionOrder(unit.Id, targetPosition);

@@ -352,7 +352,7 @@ public class SteamStatsAndAchievements
 				_totalNumAircraftDestroyed++;
 				_doStoreStats = true;
 				break;
-			case GameConstants.UnitType.SurfaceShip:
+			case GameConstants.UnitType.Ship:
 				_totalNumSurfaceShipsDestroyed++;
 				_doStoreStats = true;
 				break;
@@ -360,7 +360,7 @@ public class SteamStatsAndAchievements
 				_totalNumSubmarinesDestroyed++;
 				_doStoreStats = true;
 				break;
-			case GameConstants.UnitType.Installation:
+			case GameConstants.UnitType.LandInstallation:
 				_totalNumLandInstallationsDestroyed++;
 				_doStoreStats = true;
 				break;
@@ -384,7 +384,7 @@ public class SteamStatsAndAchievements
 				_totalNumAircraftLost++;
 				_doStoreStats = true;
 				break;
-			case GameConstants.UnitType.SurfaceShip:
+			case GameConstants.UnitType.Ship:
 				_totalNumSurfaceShipsLost++;
 				_doStoreStats = true;
 				break;
@@ -392,7 +392,7 @@ public class SteamStatsAndAchievements
 				_totalNumSubmarinesLost++;
 				_doStoreStats = true;
 				break;
-			case GameConstants.UnitType.Installation:
+			case GameConstants.UnitType.LandInstallation:
 				_totalNumLandInstallationsLost++;
 				_doStoreStats = true;
 				break;

@@ -803,20 +803,20 @@ public class Unit : BaseUnit {
     public bool SupportsOrder(OrderManager.OrderType order) {
         switch (order) {
             case OrderManager.OrderType.Move:
-                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.Location);
+                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.Move);
 
             case OrderManager.OrderType.Attack:
-                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.AttackDetectedUnit);
+                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.Attack);
 
             case OrderManager.OrderType.SpecialOrders:
-                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.SpecialOrdersOrder);
+                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.SpecialWeapons);
 
             case OrderManager.OrderType.Sensors:
-                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.ControlSensorsOrder) ||
-                    SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.ConfigureSensorsOrder);
+                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.SetSensorOperational) ||
+                    SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.SetSensorActivePassive);
 
             case OrderManager.OrderType.Launch:
-                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.LaunchAircrafts);
+                return SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.LaunchAircraft);
 
             case OrderManager.OrderType.Formation:
                 return IsInGroup || SupportsOrder(RALRENOR.NavalWar.NWComms.GameConstants.OrderType.FormationOrder);
@@ -832,9 +832,9 @@ public class Unit : BaseUnit {
 
     public bool CanBeInGroupWith(RALRENOR.NavalWar.NWComms.GameConstants.UnitType unitType) {
         switch (UnitType) {
-            case RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Surface:
+            case RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Ship:
             case RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Submarine:
-                return (unitType == RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Surface ||
+                return (unitType == RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Ship ||
                     unitType == RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Submarine);
             case RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Support:
             case RALRENOR.NavalWar.NWComms.GameConstants.UnitType.Helicopter:
@@ -900,7 +900,7 @@ public class Unit : BaseUnit {
     }
 
     public RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType GetEngagementStatus(DetectedUnit target) {
-        RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.Unknown;
+        RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.None;
 
         if (target == null) {
             Debug.Log("Target is null");
@@ -946,7 +946,7 @@ public class Unit : BaseUnit {
                     if (maxWeaponReady) {
                         status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.Ready;
                     } else if (maxWeaponRangeFoundM < targetDistance) {
-                        status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.TargetOutOfRange;
+                        status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.DisqualRangeMax;
                     } else {
                         status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.TargetAlmostInRange;
                     }
@@ -957,14 +957,14 @@ public class Unit : BaseUnit {
                 status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.NoValidWeaponForTarget;
             }
         } else {
-            status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.NoWeaponsFound;
+            status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.NoWeaponLoaded;
         }
 
         return status;
     }
 
     public RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType GetEngagementStatus(Position position) {
-        RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.Unknown;
+        RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.None;
 
         if (position == null) {
             return status;
@@ -1000,7 +1000,7 @@ public class Unit : BaseUnit {
                 if (maxWeaponReady) {
                     status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.Ready;
                 } else if (maxWeaponRangeFoundM < targetDistance) {
-                    status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.TargetOutOfRange;
+                    status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.DisqualRangeMax;
                 } else {
                     status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.TargetAlmostInRange;
                 }
@@ -1008,7 +1008,7 @@ public class Unit : BaseUnit {
                 status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.WeaponOutOfAmmo;
             }
         } else {
-            status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.NoWeaponsFound;
+            status = RALRENOR.NavalWar.NWComms.GameConstants.EngagementStatusResultType.NoWeaponLoaded;
         }
 
         return status;
@@ -1125,7 +1125,7 @@ public class Unit : BaseUnit {
         }
 
         desc += string.Format("\n" + Language.Get("UNIT_INFO_HEALTH") + ": {0}%", (100 - DamagePercent));
-        if (FireLevel != FireLevel.None) {
+        if (FireLevel != FireLevel.NoFire) {
             desc += string.Format(" [{0}]", Language.Get("E_FireLevel_" + FireLevel.ToString()).ToUpper());
         }
 

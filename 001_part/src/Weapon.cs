@@ -90,19 +90,19 @@ public class Weapon
         }
         switch (domainType)
         { 
-            case GameConstants.DomainType.SURFACE :
+            case GameConstants.DomainType.Surface :
                 return Class.CanTargetSurface;
 
-            case GameConstants.DomainType.AIR:
+            case GameConstants.DomainType.Air:
                 return Class.CanTargetAir;
 
-            case GameConstants.DomainType.SUBMARINE:
+            case GameConstants.DomainType.Subsurface:
                 return Class.CanTargetSubmarine;
 
-            case GameConstants.DomainType.LAND:
+            case GameConstants.DomainType.Land:
                 return Class.CanTargetLand;
 
-            case GameConstants.DomainType.UNKNOWN:
+            case GameConstants.DomainType.Unknown:
             default:
                 return false;
         }

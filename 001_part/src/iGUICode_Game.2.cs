@@ -728,7 +728,7 @@ public partial class iGUICode_Game : MonoBehaviour
 			case OrderManager.OrderType.SpecialOrders :
 				switch (UnitySingleton<OrderManager>.Instance.CurrentSpecialOrder)
 				{
-					case GC.SpecialOrders.DropMines :
+					case GC.SpecialOrders.DropMine :
 						if (specialOrdersMineDropAllCheckboxGrp.values[0])	//Single mine
 						{
 							setSatelliteMouseCursor(mouseCursorDropMine);
@@ -744,8 +744,8 @@ public partial class iGUICode_Game : MonoBehaviour
 						setSatelliteMouseCursor(mouseCursorDropSonobuoy);
 						break;
 						
-					case GC.SpecialOrders.Jamming :
-					case GC.SpecialOrders.CommsJamming :
+					case GC.SpecialOrders.JamRadar :
+					case GC.SpecialOrders.JamCommunications :
 					case GC.SpecialOrders.DatalinkJamming :
 						setSatelliteMouseCursor(mouseCursorJamming);
 						
@@ -788,7 +788,7 @@ public partial class iGUICode_Game : MonoBehaviour
 		{
 			if (newOrderType != OrderManager.OrderType.SpecialOrders ||
 					UnitySingleton<OrderManager>.Instance.CurrentSpecialOrder ==
-						GC.SpecialOrders.DropMines ||
+						GC.SpecialOrders.DropMine ||
 					UnitySingleton<OrderManager>.Instance.CurrentSpecialOrder ==
 						GC.SpecialOrders.DropSonobuoy)
 			{

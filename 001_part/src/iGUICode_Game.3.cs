@@ -435,23 +435,23 @@ public partial class iGUICode_Game : MonoBehaviour
         var activeUnits = getActiveUnits();
         foreach (var unit in activeUnits)
         {
-            if (unit.SupportsOrder(OrderType.MOVE))
+            if (unit.SupportsOrder(OrderType.Move))
             {
                 movePlannerBtn.passive = false;
             }
-            if (unit.SupportsOrder(OrderType.WEAPON_USAGE))
+            if (unit.SupportsOrder(OrderType.Attack))
             {
                 battlePlannerBtn.passive = false;
             }
-            if (unit.SupportsOrder(OrderType.SPECIAL_ORDER))
+            if (unit.SupportsOrder(OrderType.SpecialWeapons))
             {
                 specialOrdersBtn.passive = false;
             }
-            if (unit.SupportsOrder(OrderType.RADAR_USAGE) || unit.SupportsOrder(OrderType.ESM_USAGE))
+            if (unit.SupportsOrder(OrderType.SetSensorActivePassive) || unit.SupportsOrder(OrderType.SetSensorOperational))
             {
                 sensorsBtn.passive = false;
             }
-            if (unit.SupportsOrder(OrderType.FLIGHT_DECK))
+            if (unit.SupportsOrder(OrderType.LaunchAircraft))
             {
                 flightDeckBtn.passive = false;
             }
@@ -459,7 +459,7 @@ public partial class iGUICode_Game : MonoBehaviour
             if (!unit.IsMissileOrTorpedo)
             {
                 if (unit.IsInGroup ||
-                    (unit.SupportsOrder(OrderType.SLOT) && activeUnits.Count > 1))
+                    (unit.SupportsOrder(OrderType.FormationOrder) && activeUnits.Count > 1))
                 {
                     formationBtn.passive = false;
                 }

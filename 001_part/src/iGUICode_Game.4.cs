@@ -487,19 +487,19 @@ public partial class iGUICode_Game : MonoBehaviour
             this.detectedUnitHealthBtn.overlayTex = UnitySingleton<GUIManager>.Instance.GetFireLevelIcon(unit.FireLevel);
             this.detectedUnitHealthBtn.showOverlay = detectedUnitHealthBtn.overlayTex != null;
             this.detectedUnitHealthBtn.label.tooltip = Language.Get("DET_INFO_HEALTH");
-            if (unit.FireLevel != GameConstants.FireLevel.Extinguished) { this.detectedUnitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + unit.FireLevel.ToString()); }
+            if (unit.FireLevel != GameConstants.FireLevel.NoFire) { this.detectedUnitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + unit.FireLevel.ToString()); }
         }
         else
         {
             this.unitHealthBtn.overlayTex = UnitySingleton<GUIManager>.Instance.GetFireLevelIcon(unit.FireLevel);
             this.unitHealthBtn.showOverlay = unitHealthBtn.overlayTex != null;
             this.unitHealthBtn.label.tooltip = Language.Get("UNIT_INFO_HEALTH");
-            if (unit.FireLevel != GameConstants.FireLevel.Extinguished) { this.unitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + unit.FireLevel.ToString()); }
+            if (unit.FireLevel != GameConstants.FireLevel.NoFire) { this.unitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + unit.FireLevel.ToString()); }
         }
     }
     private void updateFireLevelIcon(BaseGroup group)
     {
-        GameConstants.FireLevel level = GameConstants.FireLevel.Extinguished;
+        GameConstants.FireLevel level = GameConstants.FireLevel.NoFire;
         foreach (BaseUnit u in group.Units)
         {
             if (u.FireLevel > level)
@@ -512,14 +512,14 @@ public partial class iGUICode_Game : MonoBehaviour
             this.detectedUnitHealthBtn.overlayTex = UnitySingleton<GUIManager>.Instance.GetFireLevelIcon(level);
             this.detectedUnitHealthBtn.showOverlay = detectedUnitHealthBtn.overlayTex != null;
             this.detectedUnitHealthBtn.label.tooltip = Language.Get("DET_INFO_HEALTH");
-            if (level != GameConstants.FireLevel.Extinguished) { this.detectedUnitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + level.ToString()); }
+            if (level != GameConstants.FireLevel.NoFire) { this.detectedUnitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + level.ToString()); }
         }
         else
         {
             this.unitHealthBtn.overlayTex = UnitySingleton<GUIManager>.Instance.GetFireLevelIcon(level);
             this.unitHealthBtn.showOverlay = unitHealthBtn.overlayTex != null;
             this.unitHealthBtn.label.tooltip = Language.Get("UNIT_INFO_HEALTH");
-            if (level != GameConstants.FireLevel.Extinguished) { this.unitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + level.ToString()); }
+            if (level != GameConstants.FireLevel.NoFire) { this.unitHealthBtn.label.tooltip += System.Environment.NewLine + Language.Get("E_FireLevel_" + level.ToString()); }
         }
     }
     #endregion Unit Info Functions
@@ -559,7 +559,7 @@ public partial class iGUICode_Game : MonoBehaviour
             foreach (BaseUnit bu in currentGroup.Units)
             {
                 Unit u = bu as Unit;
-                if (u != null && u.SupportsOrder(GameConstants.OrderType.Launch))
+                if (u != null && u.SupportsOrder(GameConstants.OrderType.LaunchAircraft))
                 {
                     hasCarUnits = true;
                     break;
@@ -569,7 +569,7 @@ public partial class iGUICode_Game : MonoBehaviour
         Unit currentUnit = this.CurrentSelectedUnit as Unit;
 
         if (
-            (currentUnit != null && currentUnit.SupportsOrder(GameConstants.OrderType.Launch))
+            (currentUnit != null && currentUnit.SupportsOrder(GameConstants.OrderType.LaunchAircraft))
             || hasCarUnits
         )
         {

@@ -241,7 +241,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 			return;
 		}
 		
-		caller.items[0].userData=GameConstants.HeightDepthPoints.Normal;
+		caller.items[0].userData=GameConstants.HeightDepthPoints.Surface;
 		caller.items[1].userData=GameConstants.HeightDepthPoints.ThermalLayer;
 		caller.items[2].userData=GameConstants.HeightDepthPoints.UpperLayer;
 		caller.items[3].userData=GameConstants.HeightDepthPoints.Littoral;
@@ -251,7 +251,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 	}
 	
 	public void moveSpeedPanel_Init(iGUIPanel caller) {
-		caller.items[0].userData=GameConstants.UnitSpeedType.None;
+		caller.items[0].userData=GameConstants.UnitSpeedType.Stopped;
 	}
 	
 	public void moveHeightTglBtn_ValueChange(iGUIToggleButton caller) {
@@ -332,7 +332,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 			moveAltitudeLbl.setEnabled(false);
 			moveAltitudes=new double[] {};
 		} else if(currUnit.IsSubmarine) {
-			moveDepthContainer.items[0].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.Normal);
+			moveDepthContainer.items[0].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.Surface);
 			moveDepthContainer.items[1].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.ThermalLayer);
 			moveDepthContainer.items[2].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.UpperLayer);
 			moveDepthContainer.items[3].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.Littoral);
@@ -340,7 +340,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 			moveDepthContainer.items[5].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.BottomLayer);
 			moveDepthContainer.items[6].passive=!supportedHeightDepthPoints.Contains(GameConstants.HeightDepthPoints.DeepFloor);
 			
-			((iGUIToggleButton)moveDepthContainer.items[0]).value=selectedHeightDepthPoints.ContainsKey(GameConstants.HeightDepthPoints.Normal);
+			((iGUIToggleButton)moveDepthContainer.items[0]).value=selectedHeightDepthPoints.ContainsKey(GameConstants.HeightDepthPoints.Surface);
 			((iGUIToggleButton)moveDepthContainer.items[1]).value=selectedHeightDepthPoints.ContainsKey(GameConstants.HeightDepthPoints.ThermalLayer);
 			((iGUIToggleButton)moveDepthContainer.items[2]).value=selectedHeightDepthPoints.ContainsKey(GameConstants.HeightDepthPoints.UpperLayer);
 			((iGUIToggleButton)moveDepthContainer.items[3]).value=selectedHeightDepthPoints.ContainsKey(GameConstants.HeightDepthPoints.Littoral);
@@ -427,15 +427,15 @@ public partial class iGUICode_Game : MonoBehaviour {
 		} else {
 			if(currUnit.IsAircraft) {
 				moveSpeedPanel.items[1].userData=GameConstants.UnitSpeedType.Loiter;
-				moveSpeedPanel.items[2].userData=GameConstants.UnitSpeedType.Standard;
-				moveSpeedPanel.items[3].userData=GameConstants.UnitSpeedType.Cruise;
+				moveSpeedPanel.items[2].userData=GameConstants.UnitSpeedType.Cruise;
+				moveSpeedPanel.items[3].userData=GameConstants.UnitSpeedType.AboveCruise;
 				moveSpeedPanel.items[4].userData=GameConstants.UnitSpeedType.Military;
-				moveSpeedPanel.items[5].userData=GameConstants.UnitSpeedType.Maximum;
+				moveSpeedPanel.items[5].userData=GameConstants.UnitSpeedType.Max;
 			} else {
 				moveSpeedPanel.items[1].userData=GameConstants.UnitSpeedType.Slow;
 				moveSpeedPanel.items[2].userData=GameConstants.UnitSpeedType.Loiter;
-				moveSpeedPanel.items[3].userData=GameConstants.UnitSpeedType.Standard;
-				moveSpeedPanel.items[4].userData=GameConstants.UnitSpeedType.Cruise;
+				moveSpeedPanel.items[3].userData=GameConstants.UnitSpeedType.Cruise;
+				moveSpeedPanel.items[4].userData=GameConstants.UnitSpeedType.AboveCruise;
 				moveSpeedPanel.items[5].userData=GameConstants.UnitSpeedType.Military;
 			}
 			moveSpeeds=new double[6];
@@ -447,16 +447,16 @@ public partial class iGUICode_Game : MonoBehaviour {
 				itemBtn.value=selectedSpeedTypes.Contains(speedType);
 				itemBtn.readOnly=itemBtn.value && selectedSpeedTypes.Count==1;
 				switch(speedType) {
-				case GameConstants.UnitSpeedType.Maximum:
+				case GameConstants.UnitSpeedType.Max:
 					moveSpeeds[i]=currUnit.Class.MaxSpeedKph;
 					break;
 				case GameConstants.UnitSpeedType.Military:
 					moveSpeeds[i]=currUnit.Class.MilitaryMaxSpeedKph;
 					break;
-				case GameConstants.UnitSpeedType.Cruise:
+				case GameConstants.UnitSpeedType.AboveCruise:
 					moveSpeeds[i]=currUnit.Class.CruiseSpeedKph;
 					break;
-				case GameConstants.UnitSpeedType.Standard:
+				case GameConstants.UnitSpeedType.Cruise:
 					moveSpeeds[i]=currUnit.Class.CruiseSpeedKph/2f;
 					break;
 				case GameConstants.UnitSpeedType.Loiter:
@@ -465,7 +465,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 				case GameConstants.UnitSpeedType.Slow:
 					moveSpeeds[i]=5;
 					break;
-				case GameConstants.UnitSpeedType.None:
+				case GameConstants.UnitSpeedType.Stopped:
 					moveSpeeds[i]=0.0f;
 					break;
 				default:

@@ -290,7 +290,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 			//De-activate unit buttons without carrier functions
 			foreach(iGUIButtonUnit button in selectedUnitsContainer.items.OfType<iGUIButtonUnit>()) {
 				Unit unit = button.unit as Unit;
-				if(unit == null || !unit.SupportsOrder(OrderType.Launch))
+				if(unit == null || !unit.SupportsOrder(OrderType.LaunchAircraft))
 					button.passive = true;
 			}
 			

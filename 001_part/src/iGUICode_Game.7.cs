@@ -335,30 +335,30 @@ public partial class iGUICode_Game : MonoBehaviour
             Color c = Color.white;
             switch (role)
             {
-                case Role.FIGHTER:
-                case Role.INTERCEPTOR:
+                case Role.AirSuperiority:
+                case Role.AirInterceptor:
                     c = environment.UnitRoleAttackAirColor;
                     break;
-                case Role.ATTACK:
-                case Role.STRIKE:
+                case Role.GroundAttack:
+                case Role.StrikeUnit:
                     c = environment.UnitRoleAttackLandColor;
                     break;
-                case Role.ANTISURFACE:
-                case Role.ANTISHIP:
+                case Role.USurfaceWarfare:
+                case Role.AntiShip:
                 case Role.MARITIME_PATROL:
                     c = environment.UnitRoleAttackSurfaceColor;
                     break;
-                case Role.ANTISUBMARINE:
+                case Role.AntiSubmarine:
                 case Role.SUBMARINE_PATROL:
                     c = environment.UnitRoleAttackSubmarineColor;
                     break;
-                case Role.TRANSPORT:
-                case Role.TANKER:
+                case Role.UFleetTransportation:
+                case Role.AerialRefueling:
                 case Role.AEW:
-                case Role.RECONNAISSANCE:
-                case Role.ELECTRONIC_WARFARE:
+                case Role.UnitReconnaissance:
+                case Role.JAMMING:
                 case Role.SEARCH_AND_RESCUE:
-                case Role.MINE_COUNTERMEASURES:
+                case Role.Minesweeping:
                     continue;
             }
 
@@ -459,7 +459,7 @@ public partial class iGUICode_Game : MonoBehaviour
 
     public void flightDeckElevationSlider_Init(iGUIIntHorizontalSlider caller)
     {
-        HeightDepthPoints[] heightDepths = new HeightDepthPoints[] { HeightDepthPoints.MAXIMUM_OPERATING_DEPTH, HeightDepthPoints.HOVER, HeightDepthPoints.VERY_LOW, HeightDepthPoints.LOW, HeightDepthPoints.MEDIUM, HeightDepthPoints.HIGH};
+        HeightDepthPoints[] heightDepths = new HeightDepthPoints[] { HeightDepthPoints.MaxDepth, HeightDepthPoints.HOVER, HeightDepthPoints.VERY_LOW, HeightDepthPoints.LowAltitude, HeightDepthPoints.MediumAltitude, HeightDepthPoints.HighAltitude};
         caller.min = 0;
         caller.max = heightDepths.Length - 1;
         caller.userData = heightDepths;

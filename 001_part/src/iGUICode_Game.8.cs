@@ -16,7 +16,7 @@ public partial class iGUICode_Game : MonoBehaviour
 		if (CurrentSelectedUnit != null && CurrentSelectedUnit.IsPlayerUnit)
 		{
 			var unit = CurrentSelectedUnit as Unit;
-			if (!unit.SupportsOrder(OrderType.CHANGE_WEAPON_AND_ENGAGEMENT_ORDERS))
+			if (!unit.SupportsOrder(OrderType.Attack))
 			{
 				// When units in a group are selected and that group changes control, the group will be selected
 				// instead of the unit
@@ -55,7 +55,7 @@ public partial class iGUICode_Game : MonoBehaviour
 			if (selectedOrderableUnitBtn.unit != null && selectedOrderableUnitBtn.unit.IsPlayerUnit)
 			{
 				var selectedOrderableUnit = selectedOrderableUnitBtn.unit as Unit;
-				selectedOrderableUnitBtn.passive = !selectedOrderableUnit.SupportsOrder(OrderType.CHANGE_WEAPON_AND_ENGAGEMENT_ORDERS);
+				selectedOrderableUnitBtn.passive = !selectedOrderableUnit.SupportsOrder(OrderType.Attack);
 				if (selectedOrderableUnitBtn.passive)
 					orderableUnits.Remove(selectedOrderableUnit);
 			}
@@ -308,11 +308,11 @@ public partial class iGUICode_Game : MonoBehaviour
 	public EngagementOrderType GetBattleEngagementOrderType()
 	{
 		if (btlPnlWeaponAbilitiesBearingTglBtn.value && !btlPnlWeaponAbilitiesBearingTglBtn.passive)
-			return EngagementOrderType.BEARING;
+			return EngagementOrderType.BearingFire;
 		else if (btlPnlCloseAndEngageTglBtn.value)
-			return EngagementOrderType.CLOSE_TARGET;
+			return EngagementOrderType.Sail;
 		else
-			return EngagementOrderType.ENGAGE;
+			return EngagementOrderType.Target;
 	}
 	
 	public EngagementStrength GetBattleEngagementStrength()
@@ -480,7 +480,7 @@ public partial class iGUICode_Game : MonoBehaviour
 			if (selectedOrderableUnitBtn.unit != null && selectedOrderableUnitBtn.unit.IsPlayerUnit)
 			{
 				var selectedOrderableUnit = selectedOrderableUnitBtn.unit as Unit;
-				if (!selectedOrderableUnit.SupportsOrder(OrderType.SCAN_OR_PING) && !selectedOrderableUnit.SupportsOrder(OrderType.CHANGE_SENSOR_SETTINGS))
+				if (!selectedOrderableUnit.SupportsOrder(OrderType.SetSensorActivePassive) && !selectedOrderableUnit.SupportsOrder(OrderType.SetSensorOperational))
 				{
 					selectedOrderableUnitBtn.passive = true;
 					continue;

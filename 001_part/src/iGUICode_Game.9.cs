@@ -81,7 +81,7 @@ public partial class iGUICode_Game : MonoBehaviour
             var weapons = new Dictionary<WeaponClass, List<Weapon>>();
             foreach (Weapon w in unit.Weapons)
             {
-                if (w.Class.IsNotWeapon && w.Class.EwCounterMeasures == EwCounterMeasuresType.NoneEwCounterMeasures)
+                if (w.Class.IsNotWeapon && w.Class.EwCounterMeasures == EwCounterMeasuresType.None)
                 {
                     if (weapons.ContainsKey(w.Class))
                     {
@@ -149,7 +149,7 @@ public partial class iGUICode_Game : MonoBehaviour
             foreach (iGUIButtonUnit b in this.selectedUnitsContainer.items.OfType<iGUIButtonUnit>())
             {
                 Unit u = b.unit as Unit;
-                if (u == null || !u.SupportsOrder(GameConstants.OrderType.SpecialOrders))
+                if (u == null || !u.SupportsOrder(GameConstants.OrderType.SpecialWeapons))
                 {
                     b.passive = true;
                 }
@@ -462,7 +462,7 @@ public partial class iGUICode_Game : MonoBehaviour
 					groups.Add (group);
 				}
 			}
-            else if (unit.SupportsOrder(GameConstants.OrderType.AssignFormationPosition))
+            else if (unit.SupportsOrder(GameConstants.OrderType.FormationOrder))
 			{
 				ungroupedUnits.Add (unit);
 			}

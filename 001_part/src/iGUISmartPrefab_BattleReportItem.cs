@@ -258,7 +258,7 @@ public class iGUISmartPrefab_BattleReportItem : MonoBehaviour
                             damagedHangarLbl.setEnabled(true);
                             break;
                         }
-                    case CriticalDamageType.FireLevel:
+                    case CriticalDamageType.Fire:
                         {
                             damagedFireLbl.label.image = UnitySingleton<GUIManager>.Instance.GetFireLevelIcon(damage.FireLevel);
 

@@ -65,15 +65,15 @@ namespace RALRENOR.NavalWar.NWData.Units
                     HitPoints = 0;
 
                     // check the unit type for aircraft
-                    if (UnitClass.UnitType == UnitType.Fixedwing || UnitClass.UnitType == UnitType.Rotarywing)
+                    if (UnitClass.UnitType == UnitType.Aircraft || UnitClass.UnitType == UnitType.Helicopter)
                     {
                         // squawk that a unit went MIA, it is too far from base
-                        OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitOutOfFuelMissingInAction, this.Id));
+                        OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitHasRunOutOfFuel, this.Id));
                     }
                     else
                     {
                         // check the unit type for watercraft
-                        if (UnitClass.UnitType == UnitType.Ship || UnitClass.UnitType == UnitType.Sub || UnitClass.UnitType == UnitType.Amphib)
+                        if (UnitClass.UnitType == UnitType.Ship || UnitClass.UnitType == UnitType.Submarine || UnitClass.UnitType == UnitType.Amphib)
                         {
                             // create a one-on-one damage report for the player (enemy will not be reported)
                             CreateBattleDamageReportOutOfFuel();
@@ -90,7 +90,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         
                         if (tankerUnit != null && Position != null && UnitClass != null && UnitClass.CanRefuelInAir && !IsPrimaryWeaponsOutOfAmmo())
                         {
-                            List<BaseUnit> refuelingUnitInRange = OwnerPlayer.FindAllAvailableUnitRole(Position.Coordinate, new List<Role> {Role.Refueling}, string.Empty, false, true);
+                            List<BaseUnit> refuelingUnitInRange = OwnerPlayer.FindAllAvailableUnitRole(Position.Coordinate, new List<Role> {Role.AerialRefueling}, string.Empty, false, true);
 
                             if (refuelingUnitInRange.Any())
                             {
@@ -110,7 +110,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                                             else
                                             {
                                                 OwnerPlayer.AIHandler.RefuelInAirFailed(tankerUnit, refuelUnit);
-                                                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitReceivingFailedListing, this.Id, refuelUnit.Id));
+                                                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitFailedToRefuel, this.Id, refuelUnit.Id));
                                             }
                                         }
                                     }
@@ -147,14 +147,14 @@ namespace RALRENOR.NavalWar.NWData.Units
 
             if ((int)newCarrier.UnitClass.CarriedRunwayStyle < (int)UnitClass.RequiredRunwayStyle)
             {
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitCarrierTypeMismatch, this.Id, newCarrierUnitId));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitNewCarrierHasWrongRunway, this.Id, newCarrierUnitId));
                 GameManager.Instance.Log.LogError("SetHomeToNearestCarrier: desired carrier unit has the wrong runway type.");
                 return;
             }
 
             if (!HasEnoughFuelToReachTarget(newCarrier.Position.Coordinate, false))
             {
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitDoesNotHaveEnoughFuelToReachCarrier, this.Id, newCarrierUnitId));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitNewCarrierIsLowOnFuel, this.Id, newCarrierUnitId));
                 GameManager.Instance.Log.LogError("SetHomeToNearestCarrier: unit does not have enough fuel to reach designated carrier.");
                 return;
             }
@@ -162,7 +162,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             //Make sure there's enough room on the carrier
             if (newCarrier.AircraftHangar.Aircraft.Count >= newCarrier.UnitClass.MaxCarriedUnitsTotal)
             {
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitCouldNotBePlacedInUnitHangar, this.Id, newCarrierUnitId));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitNewCarrierIsFull, this.Id, newCarrierUnitId));
                 GameManager.Instance.Log.LogError("SetHomeToNearestCarrier: carrier is full.");
                 return;
             }
@@ -225,7 +225,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             // no carriers found? then punch out and hold until rescued.
             if (result.Count() == 0)
             {
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitAircraftNoCarriersAvailable, this.Id));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitLacksCarrier, this.Id));
                 return;
             }
 
@@ -257,8 +257,8 @@ namespace RALRENOR.NavalWar.NWData.Units
             }
 
             // reset the mission type and target
-            MissionType = MissionType.ReturnToBase;
-            MissionTargetType = MissionTargetType.NoTarget;
+            MissionType = MissionType.MoveBase;
+            MissionTargetType = MissionTargetType.Undefined;
             TargetDetectedUnit = null;
 
             // check if we still have a valid home base, if not change it
@@ -421,7 +421,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     GameManager.Instance.Log.LogWarning(string.Format("MoveToNewPosition3D: Unit {0} STOPPED for impassible terrain: {1}m height", this, TerrainHeight10SecForwardM));
 
                     // stop the unit if the terrain is impassible
-                    OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitIsStoppedForImpassableTerrain, this.Id));
+                    OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.PlayerPlatformDamagedAndUnableToMove, this.Id));
                 }
             }
 
@@ -467,7 +467,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             // check for fuel bingo, homeward bound units have configured home unit and should be set to stop (bingo)
             if (IsOrderedToReturnToBase == false)
             {
-                if (UnitClass.UnitType == UnitType.Fixedwing || UnitClass.UnitType == UnitType.Rotarywing)
+                if (UnitClass.UnitType == UnitType.Aircraft || UnitClass.UnitType == UnitType.Helicopter)
                 {
                     if (LaunchedFromUnit != null && !LaunchedFromUnit.IsMarkedForDeletion)
                     {
@@ -677,7 +677,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         else
                         {
                             //Attack detected unit at the waypoint
-                            if (TargetDetectedUnit != null && TargetDetectedUnit.FriendOrFoeClassification == FriendOrFoe.IntelPositiveFoe)
+                            if (TargetDetectedUnit != null && TargetDetectedUnit.FriendOrFoeClassification == FriendOrFoe.Foe)
                             {
                                 var order = EngagementOrderType.Target;
 
@@ -706,8 +706,8 @@ namespace RALRENOR.NavalWar.NWData.Units
                                         OwnerPlayer.AIHandler.UnitHasNoMovementOrders(this);
                                     }
 
-                                    UserDefinedSpeed = UnitSpeedType.Economical;
-                                    OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitMovementCompleted, this.Id));
+                                    UserDefinedSpeed = UnitSpeedType.Cruise;
+                                    OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.PlayerPlatformHasNoOrders, this.Id));
                                 }
                             }
                         }

@@ -127,7 +127,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                     if (CarriedByUnit != null)
                     {
-                        GameStateInfo gsi = new GameStateInfo(GameStateInfoType.UnitIsReady, Id);
+                        GameStateInfo gsi = new GameStateInfo(GameStateInfoType.AirUnitIsReady, Id);
                         gsi.SecondaryId = CarriedByUnit.Id;
                         OwnerPlayer.Send(gsi);
                         CarriedByUnit.SetDirty(DirtyStatus.IsDirty);
@@ -344,7 +344,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
             if (GetEffectiveSeaState() > 6)
             {
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.FailTakoffDamage, Id));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitFailedToTakeOff, Id));
                 return false;
             }
             else if (GetEffectiveSeaState() == 6)
@@ -386,7 +386,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     aircraft.Position.HeightOverSeaLevelM = Position.HeightOverSeaLevelM + (UnitClass.HeightM * 0.20);
 
                     if (DomainType == DomainType.Surface &&
-                        aircraft.UnitClass.UnitType == UnitType.AircraftCraft && Position.HasBearing)
+                        aircraft.UnitClass.UnitType == UnitType.Aircraft && Position.HasBearing)
                     {
                         double newBearing = (double)Position.BearingDeg.Value;
                         newBearing = MapHelper.ToDegreeBearing(MapHelper.ToRadian(newBearing) + Math.PI);
@@ -400,20 +400,20 @@ namespace RALRENOR.NavalWar.NWData.Units
                     aircraft.CarriedByUnit = null;
                     aircraft.WeaponOrders = OwnerPlayer.DefaultWeaponOrders;
                     aircraft.LaunchedFromUnit = this;
-                    aircraft.MissionType = MissionType.NoMission;
+                    aircraft.MissionType = MissionType.None;
                     if (targetDetectedUnit != null)
                     {
                         aircraft.MissionType = MissionType.WorkingMission;
                         aircraft.TargetDetectedUnit = targetDetectedUnit;
                     }
 
-                    if (aircraft.UnitClass.UnitType != UnitType.AircraftCraft)
+                    if (aircraft.UnitClass.UnitType != UnitType.Aircraft)
                     {
                         Waypoint wpTemp = new Waypoint(aircraft.Position.Offset(new PositionOffset(Position.BearingDeg.Value,
                                                                                             1500)));
                         wpTemp.IsNotRecurring = true;
 
-                        if (aircraft.DomainType == DomainType.Submarine)
+                        if (aircraft.DomainType == DomainType.Subsurface)
                         {
                             wpTemp.Position.HeightOverSeaLevelM = 100.0;
                         }
@@ -424,7 +424,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                     if (fatigueActionExceededRiskPercent > 0 && GameManager.Instance.ThrowDice(fatigueActionExceededRiskPercent))
                     {
-                        GameStateInfo gsi = new GameStateInfo(GameStateInfoType.TakeOffDamaged, aircraft.Id, Id);
+                        GameStateInfo gsi = new GameStateInfo(GameStateInfoType.EmbarkedAirUnitHasCrashed, aircraft.Id, Id);
                         gsi.SecondaryId = Id;
                         OwnerPlayer.Send(gsi);
                         aircraft.IsMarkedForDeletion = true;
@@ -432,7 +432,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     else
                     {
                         aircraft.SetDirty(DirtyStatus.IsDirtyNew);
-                        OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.NewDetectionOrLostTrack, aircraft.Id, Id)
+                        OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.AirUnitTakenOff, aircraft.Id, Id)
                                                               {
                                                                   UnitClassId = aircraft.UnitClass.Id,
                                                                   BearingDeg = (double)aircraft.Position.BearingDeg.Value

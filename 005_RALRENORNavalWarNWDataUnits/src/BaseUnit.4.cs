@@ -56,18 +56,18 @@ namespace RALRENOR.NavalWar.NWData.Units
         info.TargetDetectedUnitId = TargetDetectedUnit.Id;
       }
 
-      if (UnitClass.IsFixed == false && UnitClass.IsMissileOrTorpedo == false && UnitClass.UnitType != UnitType.SonarBuoy && UnitClass.UnitType != UnitType.Mine)
+      if (UnitClass.IsFixed == false && UnitClass.IsMissileOrTorpedo == false && UnitClass.UnitType != UnitType.Sonobuoy && UnitClass.UnitType != UnitType.Mine)
       {
         info.SupportsOrderType.Add(OrderType.Move);
 
         if (UnitClass.GetPossibleSpeedTypes().Count > 1)
         {
-          info.SupportsOrderType.Add(OrderType.Speed);
+          info.SupportsOrderType.Add(OrderType.SetSpeed);
         }
 
         if (UnitClass.GetPossibleHeightDepth().Count > 1)
         {
-          info.SupportsOrderType.Add(OrderType.HeightDepth);
+          info.SupportsOrderType.Add(OrderType.SetElevation);
         }
 
         if (LaunchedFromUnit != null)
@@ -133,7 +133,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
       if (UnitClass.CanCarryUnits && AircraftHangar != null)
       {
-        info.SupportsOrderType.Add(OrderType.Deploy);
+        info.SupportsOrderType.Add(OrderType.LaunchAircraft);
         foreach (AircraftUnit unit in AircraftHangar.Aircraft)
         {
           info.CarriedUnits.Add(unit.GetCarriedUnitInfo());
@@ -162,7 +162,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
       if (Weapons.Any(w => w.WeaponClass.IsNotWeapon == false))
       {
-        info.SupportsOrderType.Add(OrderType.Weapon);
+        info.SupportsOrderType.Add(OrderType.Attack);
       }
 
       foreach (BaseWeapon weapon in Weapons)
@@ -181,8 +181,8 @@ namespace RALRENOR.NavalWar.NWData.Units
 
       if (UnitClass.IsMissileOrTorpedo == false && Sensors.Any())
       {
-        info.SupportsOrderType.Add(OrderType.Sensors);
-        info.SupportsOrderType.Add(OrderType.ActiveSensors);
+        info.SupportsOrderType.Add(OrderType.SetSensorOperational);
+        info.SupportsOrderType.Add(OrderType.SetSensorActivePassive);
       }
 
       info.IsUsingActiveRadar = false;
@@ -261,7 +261,7 @@ namespace RALRENOR.NavalWar.NWData.Units
         // Ignore waypoint if this uni is already where it should be. This could happen if it is a repeat order (AWOP or continuously throw chaff)
         double distM = MapHelper.CalculateDistanceM(order.Position.Coordinate, Position.Coordinate);
         double specialWeaponRangeM = 100;
-        if (order.SpecialOrders == SpecialOrders.CommunicationJamming || order.SpecialOrders == SpecialOrders.ThrowChaff || order.SpecialOrders == SpecialOrders.DropMine || order.SpecialOrders == SpecialOrders.RadarJamming)
+        if (order.SpecialOrders == SpecialOrders.JamCommunications || order.SpecialOrders == SpecialOrders.DistortRadar || order.SpecialOrders == SpecialOrders.DropMine || order.SpecialOrders == SpecialOrders.JamRadar)
         {
           BaseWeapon w = GetSpecialWeapon(order.SpecialOrders);
           if (w != null)
@@ -296,9 +296,9 @@ namespace RALRENOR.NavalWar.NWData.Units
         case SpecialOrders.DropMine:
           ExecuteDropMine(order);
           break;
-        case SpecialOrders.ThrowChaff:
-        case SpecialOrders.RadarJamming:
-        case SpecialOrders.CommunicationJamming:
+        case SpecialOrders.DistortRadar:
+        case SpecialOrders.JamRadar:
+        case SpecialOrders.JamCommunications:
           // For all radar, chaff and communications jamming (be it AC or decoy)
           ExecuteJammer(order);
           break;
@@ -454,11 +454,11 @@ namespace RALRENOR.NavalWar.NWData.Units
       // Create the area effect
       jammingWeapon.AmmunitionRemaining--;
       AreaEffectType aet = AreaEffectType.Chaff; // Note that this does not mean they are dropping chaff as this is fired from units too
-      if (order.SpecialOrders == SpecialOrders.RadarJamming)
+      if (order.SpecialOrders == SpecialOrders.JamRadar)
       {
         aet = AreaEffectType.RadarJamming;
       }
-      else if (order.SpecialOrders == SpecialOrders.CommunicationJamming)
+      else if (order.SpecialOrders == SpecialOrders.JamCommunications)
       {
         aet = AreaEffectType.CommunicationsJamming;
       }
@@ -474,7 +474,7 @@ namespace RALRENOR.NavalWar.NWData.Units
       BlackboardController.Objects.Add((IBlackboardObject) ae);
 
       // Inform human clients
-      GameStateInfo gsi = new GameStateInfo(GameStateInfoType.ChaffThrown, this.Id);
+      GameStateInfo gsi = new GameStateInfo(GameStateInfoType.JammingIsForced, this.Id);
       gsi.WeaponClassId = jammingWeapon.WeaponClass.Id;
       gsi.RadiusM = ae.RadiusM;
       if (order.Position != null)
@@ -548,7 +548,7 @@ namespace RALRENOR.NavalWar.NWData.Units
         {
           if (detectedUnit.DomainType == DomainType.Surface || detectedUnit.DomainType == DomainType.Subsurface)
           {
-            eo.EngagementStrength = EngagementStrength.Full;
+            eo.EngagementStrength = EngagementStrength.Maximum;
           }
         }
 

@@ -49,7 +49,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             {
                 if (MovementOrder == null || MovementOrder.CountWaypoints == 0)
                 {
-                    if (UserDefinedSpeed < UnitSpeedType.Full && order.UnitSpeedType == UnitSpeedType.Maximum)
+                    if (UserDefinedSpeed < UnitSpeedType.Full && order.UnitSpeedType == UnitSpeedType.Max)
                         UserDefinedSpeed = UnitSpeedType.Full;
                 }
             }
@@ -156,7 +156,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                 // first try firing with the best weapon if it is ready to fire and within range. We do not include further weapons if more ammo 
                 // is required, as this could lead to unpredictable behaviour
-                if (engagementStatusResult.EngagementStatusResult == EngagementStatusResultType.WithinRange)
+                if (engagementStatusResult.EngagementStatusResult == EngagementStatusResultType.Ready)
                 {
 
                     roundsFired += engagementStatusResult.Weapon.Fire(order.TargetDetectedUnit, roundCount,
@@ -210,7 +210,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     #endregion
                 }
 
-                if (engagementStatusResult.EngagementStatusResult == EngagementStatusResultType.TargetOutOfRange)
+                if (engagementStatusResult.EngagementStatusResult == EngagementStatusResultType.DisqualRangeMax)
                 {
                     if (order.EngagementOrderType == EngagementOrderType.Sail)
                     {
@@ -300,7 +300,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                 foreach (EngagementStatus estatus in statuses)
                 {
-                    if (estatus.EngagementStatusResult == EngagementStatusResultType.WithinRange &&
+                    if (estatus.EngagementStatusResult == EngagementStatusResultType.Ready &&
                         estatus.Weapon.Id != engagementStatusResult.Weapon.Id)
                     {
                         int roundsFired2 = estatus.Weapon.Fire(order.TargetDetectedUnit, roundsToFire,
@@ -339,7 +339,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     return false;
                 }
 
-                if (order.EngagementOrderType == EngagementOrderType.Bearing && !weapon.WeaponClass.CanFireBearingOnly)
+                if (order.EngagementOrderType == EngagementOrderType.BearingFire && !weapon.WeaponClass.CanFireBearingOnly)
                 {
                     GameManager.Instance.Log.LogError(
                         string.Format(
@@ -591,7 +591,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             {
                 if (HasAnyEngagementOrders())
                 {
-                    MissionType = MissionType.Attacking;
+                    MissionType = MissionType.Attack;
                     DetectedUnit detectedUnit = GetTargetUnitFromEngagementOrders();
                     if (detectedUnit != null)
                     {
@@ -600,7 +600,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                 } 
                 else if (IsOrderedToReturnToBase)
                 {
-                    MissionType = MissionType.ReturningToBase;
+                    MissionType = MissionType.MoveBase;
                 } 
                 else if (MissionType != MissionType.Critical)
                 {
@@ -638,7 +638,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                 {
                     channelFull = true;
                 }
-                else if (WeaponOrders == WeaponOrders.ReturnFire)
+                else if (WeaponOrders == WeaponOrders.WEAPON_SELF_DEFENCE)
                 {
                     if (CanImmediatelyFireOnTargetType(threateningDetectedUnit) && 
                             enemyMissilesInCourse < mslCap)
@@ -664,7 +664,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         channelFull = true;
                     }
                 }
-                else if (WeaponOrders == WeaponOrders.Free && threateningDetectedUnit.RefersToUnit != null)
+                else if (WeaponOrders == WeaponOrders.WEAPON_FIRE_AT_WILL && threateningDetectedUnit.RefersToUnit != null)
                 {
                     if (isClassifiedAsTorpedoOrMissile && 
                         CanImmediatelyFireOnTargetType(threateningDetectedUnit)  &&
@@ -791,7 +791,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     return detectedUnit.IsKnownToSupportRole(Role.AirToAirMissile);
 
                 case DomainType.Subsurface:
-                    return detectedUnit.IsKnownToSupportRole(Role.Torpedo);
+                    return detectedUnit.IsKnownToSupportRole(Role.TorpedoAttack);
 
                 case DomainType.Land:
                     return detectedUnit.IsKnownToSupportRole(Role.Artillery);

@@ -41,10 +41,10 @@ namespace RALRENOR.NavalWar.NWData.Units
             {
                 IEnumerable<BaseUnit> myKnownAAWShips = OwnerPlayer.Units.Where(u => !u.IsMarkedForDeletion &&
                                                                                             u.Position != null &&
-                                                                                            u.GetMaxWeaponRangeM(DomainType.AirDomain) >= 75000 &&
+                                                                                            u.GetMaxWeaponRangeM(DomainType.Air) >= 75000 &&
                                                                                             MapHelper.CalculateDistanceApproxM(
                                                                                                 Position.Coordinate,
-                                                                                                u.Position.Coordinate) <= u.GetMaxWeaponRangeM(DomainType.AirDomain) * 1.5);
+                                                                                                u.Position.Coordinate) <= u.GetMaxWeaponRangeM(DomainType.Air) * 1.5);
                 // own AAW ship is near, NO EVADING
                 if (myKnownAAWShips.Any())
                 {
@@ -77,7 +77,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     MovementOrder.RemoveEvasionWaypoints();
                     MovementOrder.AddWaypointToTop(evadePoint);
                 }
-                var gameStateInfo = new GameStateInfo(GameStateInfoType.UnitIsUnderFire, Id);
+                var gameStateInfo = new GameStateInfo(GameStateInfoType.AwacsTargetEngaged, Id);
                 OwnerPlayer.HasPlayerBeenFiredUpon = true;
                 gameStateInfo.SecondaryId = threateningDetectedUnit.Id;
                 OwnerPlayer.Send(gameStateInfo);
@@ -93,7 +93,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                             UserDefinedSpeed = UnitSpeedType.Max;
                         }
                     }
-                    BaseOrder increaseSpeedOrder = new BaseOrder(OwnerPlayer, OrderType.ChangeSpeed);
+                    BaseOrder increaseSpeedOrder = new BaseOrder(OwnerPlayer, OrderType.SetSpeed);
                     increaseSpeedOrder.UnitSpeedType = UnitSpeedType.AboveCruise;
                     evadePoint.Orders.Add(increaseSpeedOrder);
                 }
@@ -133,33 +133,33 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                 switch (DomainType)
                 {
-                    case DomainType.AirDomain:
+                    case DomainType.Air:
                         {
 
                             break;
                         }
-                    case DomainType.LandDomain:
+                    case DomainType.Land:
                         {
                             // a land unit is threatened by a naval threat that has a land attack capability or a military threat capable of targeting land
                             // check primary domain
                             // a land unit can only be threatened if the unit type is identified and its capability is known
-                            if (nearDetectedUnit.DomainType == DomainType.SeaDomain)
+                            if (nearDetectedUnit.DomainType == DomainType.Surface)
                             {
-                                if (nearDetectedUnit.IsKnownToSupportRole(Role.LandAttack))
+                                if (nearDetectedUnit.IsKnownToSupportRole(Role.GroundAttack))
                                 {
                                     return nearDetectedUnit;
                                 }
                             }
-                            else if (nearDetectedUnit.DomainType == DomainType.AirDomain)
+                            else if (nearDetectedUnit.DomainType == DomainType.Air)
                             {
-                                if (nearDetectedUnit.IsKnownToSupportRole(Role.LandAttack))
+                                if (nearDetectedUnit.IsKnownToSupportRole(Role.GroundAttack))
                                 {
                                     return nearDetectedUnit;
                                 }
                             }
                             break;
                         }
-                    case DomainType.SeaDomain:
+                    case DomainType.Surface:
                         {
 
                             break;
@@ -209,7 +209,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             {
                 return 0.0;
             }
-            if (sensorType == SensorType.RadarSensor)
+            if (sensorType == SensorType.Radar)
             {
                 double degradationPercent = 0.0;
                 degradationPercent = GameManager.Instance.Game.GetJammingDegradationPercent(Position.Coordinate, OwnerPlayer);
@@ -335,7 +335,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             }
             foreach (BaseSensor sensor in Sensors)
             {
-                if (sensor.SensorClass.SensorType == SensorType.RadarSensor &&
+                if (sensor.SensorClass.SensorType == SensorType.Radar &&
                     sensor.SensorClass.IsPassiveActiveSensor && sensor.IsActive)
                 {
                     if (sensor.SensorClass.AESAfactorPercent < 100.0 && radiationLevel < EsmRadiationLevel.RadiationMedium)
@@ -468,13 +468,13 @@ namespace RALRENOR.NavalWar.NWData.Units
                 case UnitSpeedType.Cruise:
                     speedKph = UnitClass.CruiseSpeedKph * 0.5;
                     break;
-                case UnitSpeedType.Slow:
+                case UnitSpeedType.Loiter:
                     speedKph = 10.0;
                     break;
-                case UnitSpeedType.Moor:
+                case UnitSpeedType.Slow:
                     speedKph = 5.0;
                     break;
-                case UnitSpeedType.NoMovement:
+                case UnitSpeedType.Stopped:
                     speedKph = 0.0;
                     break;
                 default:
@@ -493,19 +493,19 @@ namespace RALRENOR.NavalWar.NWData.Units
             }
             switch (detectedUnit.DomainType)
             {
-                case DomainType.AirDomain:
+                case DomainType.Air:
                     {
                         return MissionTargetType.Air;
                     }
-                case DomainType.LandDomain:
+                case DomainType.Land:
                     {
                         return MissionTargetType.LandUnit;
                     }
-                case DomainType.SeaDomain:
+                case DomainType.Surface:
                     {
                         return MissionTargetType.Ship;
                     }
-                case DomainType.UnderseaDomain:
+                case DomainType.Subsurface:
                     {
                         return MissionTargetType.Submarine;
                     }

@@ -15,8 +15,8 @@ namespace RALRENOR.NavalWar.NWData.Units
 
         private void UpdateDamageReportPriorityAndMessage(BattleDamageReport report)
         {
-            report.AttackeePriority = Priority.Routine;
-            report.AttackerPriority = Priority.Routine;
+            report.AttackeePriority = Priority.Normal;
+            report.AttackerPriority = Priority.Normal;
 
             var targetPlatformId = report.TargetPlatformId;
             var target = GameManager.Instance.Game.GetUnitById(targetPlatformId);
@@ -38,8 +38,8 @@ namespace RALRENOR.NavalWar.NWData.Units
             if (!report.IsTargetHit)
             {
                 // Attacker missed - so low priority.
-                report.AttackerPriority = Priority.Priority;
-                report.AttackeePriority = Priority.Priority;
+                report.AttackerPriority = Priority.Low;
+                report.AttackeePriority = Priority.Low;
             }
 
 
@@ -58,8 +58,8 @@ namespace RALRENOR.NavalWar.NWData.Units
             else if (target.UnitClass.IsMissileOrTorpedo)
             {
                 // Low priority
-                report.AttackerPriority = Priority.Priority;
-                report.AttackeePriority = Priority.Priority;
+                report.AttackerPriority = Priority.Low;
+                report.AttackeePriority = Priority.Low;
                 if (report.IsTargetPlatformDestroyed)
                 {
                     // default
@@ -159,13 +159,13 @@ namespace RALRENOR.NavalWar.NWData.Units
             // Yes, a bit hardcoded, but can always be somewhat refactored later
             var dice = 10.0;
 
-            if (FireLevel == FireLevel.None)
+            if (FireLevel == FireLevel.NoFire)
             {
                 return;
             }
 
             // Apply DC rolls depending on fireLevel
-            if (FireLevel == FireLevel.Low)
+            if (FireLevel == FireLevel.Minor)
             {
                 dice = 5.0;
             }
@@ -255,7 +255,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                 IsMarkedForDeletion = true;
 
                 // At least tell the owner that the unit is destroyed
-                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.RemoveUnitById, Id));
+                OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.PlatformWasDestroyedByFire, Id));
 
                 // Just fetch the last battle damage since it should be the one that inflicted the fire in the first place
                 var damageReports = OwnerPlayer.BattleDamageReports.Where(b => b.TargetPlatformId == Id && b.IsTargetHit);
@@ -492,7 +492,7 @@ namespace RALRENOR.NavalWar.NWData.Units
         {
             switch (DomainType)
             {
-                case DomainType.Submersible:
+                case DomainType.Subsurface:
                     return 67;
                 case DomainType.Air:
                     return 7; // not relevant for aircraft
@@ -536,7 +536,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                     FireLevel = (FireLevel)fireLevel;
                     var critical = new CriticalDamage();
-                    critical.CriticalDamageComponentType = CriticalDamageType.Fires;
+                    critical.CriticalDamageComponentType = CriticalDamageType.Fire;
                     critical.FireLevel = FireLevel;
                     list.Add(critical);
                 }
@@ -548,7 +548,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
                 if (isAntiRadiationWeapon)
                 {
-                    var radarSensors = Sensors.Where(r => r.SensorClass.SensorType == SensorType.RADAR && r.ReadyInSec < 60);
+                    var radarSensors = Sensors.Where(r => r.SensorClass.SensorType == SensorType.Radar && r.ReadyInSec < 60);
                     var radar = radarSensors.FirstOrDefault();
                     if (radar != null)
                     {
@@ -617,7 +617,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         {
                             // Total downtime for aviation
                             nextDamage.ReadyInSec = time.TotalSeconds;
-                            nextDamage.CriticalDamageComponentType = CriticalDamageType.Aviation;
+                            nextDamage.CriticalDamageComponentType = CriticalDamageType.Hangar;
                             list.Add(nextDamage);
                         }
                     }

@@ -153,7 +153,7 @@ namespace RALRENOR.NavalWar.NWData.Units {
                             }
                             break;
                         }
-                    case OrderType.SetDesiredHeight: {
+                    case OrderType.SetElevation: {
                             if (order.ValueParameter != 0) {
                                 ActualHeightOverSeaLevelM = order.ValueParameter;
                                 DesiredHeightOverSeaLevelM = order.ValueParameter;
@@ -224,7 +224,7 @@ namespace RALRENOR.NavalWar.NWData.Units {
                             }
                             break;
                         }
-                    case OrderType.SpecialOrder: {
+                    case OrderType.SpecialWeapons: {
                             ExecuteSpecialOrder(order);
                             break;
                         }
@@ -233,7 +233,7 @@ namespace RALRENOR.NavalWar.NWData.Units {
         }
 
         public void RemoveExistingEngagementOrders() {
-            MissionTargetType = MissionTargetType.None;
+            MissionTargetType = MissionTargetType.Undefined;
             MissionType = MissionType.None;
             TargetDetectedUnit = null;
             foreach (var order in Orders) {

@@ -108,7 +108,7 @@ namespace RALRENOR.NavalWar.NWData.Units
 
       switch (DomainType)
       {
-        case DomainType.Subsurf:
+        case DomainType.Subsurface:
         case DomainType.Surface:
         {
           return TerrainReader.GetHeightM(position.Coordinate) < 0;

@@ -129,7 +129,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             {
                 depthElevationM = GetMinHeightOverSeaLevelM();
             }
-            else if (heightDepthPoints == HeightDepthPoints.MaxHeight)
+            else if (heightDepthPoints == HeightDepthPoints.Atmosphere)
             {
                 depthElevationM = GetMaxHeightOverSeaLevelM();
             }
@@ -174,7 +174,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                 elevationM = (double)CarriedByUnit.Position.HeightOverSeaLevelM;
             }
             heightDepthPoints = MapHelper.ToHeightDepthMark(elevationM);
-            SpeedType speedType = GetSpeedTypeFromKph(ActualSpeedKph); // this will tell us with our current speed what our speed type is.
+            UnitSpeedType speedType = GetSpeedTypeFromKph(ActualSpeedKph); // this will tell us with our current speed what our speed type is.
             switch (UnitClass.PropulsionSystem)
             {
                 case PropulsionSystem.SingleJetEngine:
@@ -361,9 +361,9 @@ namespace RALRENOR.NavalWar.NWData.Units
             UnitSubType unitSubType = UnitSubType.Other;
             switch (UnitClass.UnitType)
             {
-                case UnitType.Sub:
+                case UnitType.Submarine:
                     unitSubType = UnitSubType.SubOther;
-                    if (SupportsRole(Role.USubWarfare))
+                    if (SupportsRole(Role.AntiSubmarine))
                     {
                         unitSubType = UnitSubType.SubAttackGroup;
                     }
@@ -376,7 +376,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         unitSubType = UnitSubType.SubBallisticMissile;
                     }
                     break;
-                case UnitType.CombatShip:
+                case UnitType.Ship:
                     unitSubType = UnitSubType.SurfaceOther;
                     if (SupportsRole(Role.USurfaceWarfare) || SupportsRole(Role.UFleetTransportation) || SupportsRole(Role.USurfaceMissileSelfGuided))
                     {
@@ -387,9 +387,9 @@ namespace RALRENOR.NavalWar.NWData.Units
                         unitSubType = UnitSubType.SurfaceMineSweeper;
                     }
                     break;
-                case UnitType.CombatAir:
+                case UnitType.Aircraft:
                     unitSubType = UnitSubType.AirOther;
-                    if (SupportsRole(Role.UAirRefuel))
+                    if (SupportsRole(Role.AerialRefueling))
                     {
                         unitSubType = UnitSubType.AirTanker;
                     }
@@ -409,7 +409,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     break;
                 case UnitType.Helicopter:
                     unitSubType = UnitSubType.HelicopterOther;
-                    if (SupportsRole(Role.USubWarfare))
+                    if (SupportsRole(Role.AntiSubmarine))
                     {
                         unitSubType = UnitSubType.HelicopterAntiSub;
                     }
