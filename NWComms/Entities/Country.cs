@@ -1,0 +1,11 @@
+namespace RALRENOR.NavalWar.NWComms.Entities
+{
+    /// <summary>
+    /// A country that scenario players belong to.
+    /// </summary>
+    public class Country
+    {
+        public string Id { get; set; }
+        public LocalizedText Name { get; set; } = new LocalizedText();
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALRENOR.NavalWar.NWComms
+{
+    public enum LogLevel
+    {
+        Info,
+        Warn,
+        Error
+    }
+}
