@@ -1,11 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System;
 
 namespace RALRENOR.NavalWar.NWComms
 {

@@ -1,6 +1,6 @@
-using System;
 using System.IO;
 using System.Net.Sockets;
+using System;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 
 namespace RALRENOR.NavalWar.NWComms

@@ -1,9 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
+using System.Net;
+using System;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 
 namespace RALRENOR.NavalWar.NWComms

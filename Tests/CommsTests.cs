@@ -6,9 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml.Serialization;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.GameConstants;
+using RALRENOR.NavalWar.NWComms.NonCommEntities;
 using Xunit;
 
 namespace Tests
@@ -242,6 +244,25 @@ namespace Tests
             Assert.Equal("Hei", text.GetLocalized());
             text.Texts.Add(new LocalizedTextEntry { Language = "en", Text = "Hello" });
             Assert.Equal("Hello", text.GetLocalized());
+        }
+
+        [Fact]
+        public void DataClassesLoadFromXml()
+        {
+            const string xml = "<UnitClass><Id>astute</Id><UnitType>Submarine</UnitType><WeaponLoads><UnitClassWeaponLoads><Name>std</Name>"
+                + "<WeaponLoads><UnitClassWeaponLoad><WeaponClassId>tt</WeaponClassId><MaxAmmunition>6</MaxAmmunition></UnitClassWeaponLoad></WeaponLoads>"
+                + "</UnitClassWeaponLoads></WeaponLoads></UnitClass>";
+            var unitClass = (UnitClass)new XmlSerializer(typeof(UnitClass)).Deserialize(new StringReader(xml));
+            Assert.Equal(6, unitClass.WeaponLoads.Single().WeaponLoads.Single().MaxAmmunition);
+
+            var scenario = (GameScenario)new XmlSerializer(typeof(GameScenario)).Deserialize(new StringReader(
+                "<GameScenario><GameName><Text Language=\"en\">Opening</Text></GameName><Alliences><GameScenarioAlliance><Id>NATO</Id>"
+                + "<ScenarioPlayers><GameScenarioPlayer><Id>p1</Id><IsPlayableAsHuman>true</IsPlayableAsHuman></GameScenarioPlayer></ScenarioPlayers>"
+                + "</GameScenarioAlliance></Alliences></GameScenario>"));
+            Assert.Equal("Opening", scenario.GameName.GetLocalized());
+            Assert.Equal("p1", scenario.GetPlayablePlayers().Single().Id);
+            foreach (Type type in new[] { typeof(Campaign), typeof(Formation), typeof(User), typeof(WeaponClass), typeof(SensorClass), typeof(DialogCharacter) })
+                new XmlSerializer(type).Serialize(new StringWriter(), Activator.CreateInstance(type));
         }
 
         [Fact]

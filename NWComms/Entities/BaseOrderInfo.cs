@@ -8,8 +8,5 @@ namespace RALRENOR.NavalWar.NWComms.Entities
     public class BaseOrderInfo
     {
         public OrderType OrderType { get; set; }
-        public string SecondId { get; set; }
-        public PositionInfo Position { get; set; }
-        public bool IsComputerGenerated { get; set; }
     }
 }

@@ -6,6 +6,5 @@ namespace RALRENOR.NavalWar.NWComms.Entities
     public class Country
     {
         public string Id { get; set; }
-        public LocalizedText Name { get; set; } = new LocalizedText();
     }
 }

@@ -1,5 +1,5 @@
-using RALRENOR.NavalWar.NWComms.GameConstants;
 using System.Collections.Generic;
+using RALRENOR.NavalWar.NWComms.GameConstants;
 
 namespace RALRENOR.NavalWar.NWComms.Entities
 {

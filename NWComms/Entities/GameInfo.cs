@@ -12,7 +12,6 @@ namespace RALRENOR.NavalWar.NWComms.Entities
             get { return CommsMarshaller.ObjectTokens.MarshallableGameInfo; }
         }
 
-        public string Id { get; set; }
         public string ScenarioId { get; set; }
         public string CampaignId { get; set; }
         /// <summary>1 easy, 2 normal, 3 hard.</summary>

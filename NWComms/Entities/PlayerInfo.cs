@@ -1,5 +1,5 @@
-using RALRENOR.NavalWar.NWComms.GameConstants;
 using System.Collections.Generic;
+using RALRENOR.NavalWar.NWComms.GameConstants;
 
 namespace RALRENOR.NavalWar.NWComms.Entities
 {
@@ -18,7 +18,6 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         /// <summary>The scenario side the player plays; empty until chosen.</summary>
         public string ScenarioPlayerId { get; set; }
         public bool IsAdministrator { get; set; }
-        public bool IsComputerPlayer { get; set; }
         public bool IsPlayerPermittedToOpenFire { get; set; }
         public bool HasPlayerWonGame { get; set; }
         public bool HasPlayerLostGame { get; set; }

@@ -5,7 +5,6 @@ namespace RALRENOR.NavalWar.NWComms.Entities
     /// </summary>
     public class PlayerObjective
     {
-        public string Id { get; set; }
         public string DescriptionPlayer { get; set; }
         public int CountDesired { get; set; }
         public int CountCurrent { get; set; }

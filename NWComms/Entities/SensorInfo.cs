@@ -8,12 +8,10 @@ namespace RALRENOR.NavalWar.NWComms.Entities
     public class SensorInfo
     {
         public string Id { get; set; }
-        public string OwnerUnitId { get; set; }
         public string SensorClassId { get; set; }
         public SensorType SensorType { get; set; }
         public bool IsActive { get; set; }
         public bool IsOperational { get; set; }
-        public bool IsDamaged { get; set; }
         public bool IsDeployed { get; set; }
         public bool IsDeployedIntermediateDepth { get; set; }
         public double ReadyInSec { get; set; }

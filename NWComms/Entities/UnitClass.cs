@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 
 namespace RALRENOR.NavalWar.NWComms.Entities

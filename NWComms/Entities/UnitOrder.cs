@@ -21,7 +21,6 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public string SecondId { get; set; }
         public bool IsParameter { get; set; }
         public string StringParameter { get; set; }
-        public double ValueParameter { get; set; }
         public List<string> ParameterList { get; set; } = new List<string>();
         public PositionInfo Position { get; set; }
         public double RadiusM { get; set; }

@@ -8,7 +8,6 @@ namespace RALRENOR.NavalWar.NWComms.Entities
     public class User
     {
         public string Id { get; set; }
-        public string Name { get; set; }
         public List<UserPlayedScenario> UserPlayedScenarios { get; set; } = new List<UserPlayedScenario>();
     }
 }

@@ -14,12 +14,10 @@ namespace RALRENOR.NavalWar.NWComms.Entities
             Position = position;
         }
 
-        public string Id { get; set; }
         public PositionInfo Position { get; set; }
         /// <summary>A detection the unit heads for, if any.</summary>
         public string TargetDetectedUnitId { get; set; }
         /// <summary>The unit (a carrier or base) the unit returns to, if any.</summary>
         public string ReturningToUnitId { get; set; }
-        public bool IsRecurring { get; set; }
     }
 }

@@ -10,7 +10,5 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public string WeaponClassId { get; set; }
         public int AmmunitionRemaining { get; set; }
         public double ReadyInSec { get; set; }
-        public bool IsOperational { get; set; }
-        public bool IsDamaged { get; set; }
     }
 }
