@@ -9,7 +9,6 @@ using UnityEngine;
 
 using System.Globalization;
 using iGUI;
-using NWData;
 
     public class CalculateDistanceFromScreen : MonoBehaviour
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RALRENOR.NavalWar.NWComms.Data;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 using UnityEngine;

@@ -616,7 +616,11 @@ public class CoolViewUnitGraphics : MonoBehaviour
 		Missile,
 		Gatling,
 		Cannon,
-		Torpedo
+		Torpedo,
+		PlayerMissile,
+		PlayerShip,
+		Submarine,
+		Vessel
 	}
 
 	private enum KillAnimationTypes

@@ -167,7 +167,7 @@ public class DetectedUnit : BaseUnit {
 
 				if (CoolViewGraphics != null)
 				{
-					CoolViewGraphics.UpdateTransform(animate:false);
+					CoolViewGraphics.UpdateTransform(snap:true);
 				}
 
 				PublishPositionUpdatedEvent();

@@ -1029,7 +1029,7 @@ public class GameManager : UnitySingleton<GameManager>
             message.Position = carrier.Position;
             messageManager.AddMessage(message);
           }
-          unit.DestroyUnit();
+          unit.DestroyUnit(false);
         }
         else if (Debug.isDebugBuild == true)
         {
@@ -1049,7 +1049,7 @@ public class GameManager : UnitySingleton<GameManager>
             message.Icon = carriedUnit.GetUnitTypeIcon();
             message.Position = airUnit.Position;
             messageManager.AddMessage(message);
-            carriedUnit.DestroyUnit();
+            carriedUnit.DestroyUnit(false);
           }
         }
         break;
@@ -1567,7 +1567,7 @@ public class GameManager : UnitySingleton<GameManager>
       var missileUnit = UnitManager.Instance.GetUnit(battleReport.MissileId);
       if (missileUnit != null)
       {
-        missileUnit.DestroyUnit();
+        missileUnit.DestroyUnit(false);
       }
       if (battleReport.IsTargetPlatformDestroyed == true)
       {

@@ -93,5 +93,9 @@ public enum MessageType {
 	/// <summary>
 	/// A game error.
 	/// </summary>
-	GameError
+	GameError,
+	/// <summary>
+	/// Any other game event.
+	/// </summary>
+	GenericEvent
 };

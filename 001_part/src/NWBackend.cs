@@ -13,12 +13,9 @@ using System.Threading;
 
 using RALRENOR.NavalWar.NWData;
 using RALRENOR.NavalWar.NWData.GamePlay;
-using RALRENOR.NavalWar.NWData.Weapons;
 using RALRENOR.NavalWar.NWData.Util;
 
 using RALRENOR.NavalWar.NWComms;
-using RALRENOR.NavalWar.NWComms.Message;
-using RALRENOR.NavalWar.NWComms.Util;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 
 public static class NWBackend

@@ -540,7 +540,7 @@ public class OrderManager : UnitySingleton<OrderManager>
 		UnitMovementOrder targetMovementOrder = new UnitMovementOrder ();
 		targetMovementOrder.IsParameter = true;
 
-		foreach (Coordinate coordinate in region.Coordinates) {
+		foreach (RALRENOR.NavalWar.NWData.OrderSystem.Coordinate coordinate in region.Coordinates) {
 			targetMovementOrder.Waypoints.Add (new WaypointInfo (new PositionInfo(coordinate.LatitudeDeg, coordinate.LongitudeDeg)));
 		}
 

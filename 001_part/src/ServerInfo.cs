@@ -1,4 +1,3 @@
-using FullSerializer;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
 using UnityEngine;

@@ -511,20 +511,20 @@ public class SteamStatsAndAchievements
 				// load achievements
 				foreach (var ach in _achievements)
 				{
-					_steamUserStats.GetAchievement(ach.IdString, out ach.IsAchieved);
+					_steamUserStats.GetAchievement(ach.IdString, ref ach.IsAchieved);
 				}
 
 				// load stats
-				_steamUserStats.GetStat("NumMPGamesWon", out _totalNumMpGamesWon);
-				_steamUserStats.GetStat("NumMPGamesLost", out _totalNumMpGamesLost);
-				_steamUserStats.GetStat("NumAircraftDestroyed", out _totalNumAircraftDestroyed);
-				_steamUserStats.GetStat("NumSurfaceShipsDestroyed", out _totalNumSurfaceShipsDestroyed);
-				_steamUserStats.GetStat("NumSubmarinesDestroyed", out _totalNumSubmarinesDestroyed);
-				_steamUserStats.GetStat("NumLandInstallationsDestroyed", out _totalNumLandInstallationsDestroyed);
-				_steamUserStats.GetStat("NumAircraftLost", out _totalNumAircraftLost);
-				_steamUserStats.GetStat("NumSurfaceShipsLost", out _totalNumSurfaceShipsLost);
-				_steamUserStats.GetStat("NumSubmarinesLost", out _totalNumSubmarinesLost);
-				_steamUserStats.GetStat("NumLandInstallationsLost", out _totalNumLandInstallationsLost);
+				_steamUserStats.GetStat("NumMPGamesWon", ref _totalNumMpGamesWon);
+				_steamUserStats.GetStat("NumMPGamesLost", ref _totalNumMpGamesLost);
+				_steamUserStats.GetStat("NumAircraftDestroyed", ref _totalNumAircraftDestroyed);
+				_steamUserStats.GetStat("NumSurfaceShipsDestroyed", ref _totalNumSurfaceShipsDestroyed);
+				_steamUserStats.GetStat("NumSubmarinesDestroyed", ref _totalNumSubmarinesDestroyed);
+				_steamUserStats.GetStat("NumLandInstallationsDestroyed", ref _totalNumLandInstallationsDestroyed);
+				_steamUserStats.GetStat("NumAircraftLost", ref _totalNumAircraftLost);
+				_steamUserStats.GetStat("NumSurfaceShipsLost", ref _totalNumSurfaceShipsLost);
+				_steamUserStats.GetStat("NumSubmarinesLost", ref _totalNumSubmarinesLost);
+				_steamUserStats.GetStat("NumLandInstallationsLost", ref _totalNumLandInstallationsLost);
 			}
 			else
 			{

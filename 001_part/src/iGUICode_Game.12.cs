@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using RALRENOR.NavalWar.NWComms;
-using RALRENOR.NavalWar.NWComms.Game;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.NonCommEntities;
@@ -29,6 +28,7 @@ public partial class iGUICode_Game : MonoBehaviour
         Weapons = 0,
         Specials = 1,
         Sensors = 2,
+        main = 3,
     }
 
     private void OnConnectionStatusChanged(GameConstants.ConnectionStatusEnum status)

@@ -4,11 +4,9 @@ using System.Linq;
 using iGUI;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
-using RALRENOR.NavalWar.NWComms.Reports;
 using UnityEngine;
 
 using GC = RALRENOR.NavalWar.NWComms.GameConstants;
-using NWDB = RALRENOR.NavalWar.NWData.NavalWarDB;
 
 public partial class iGUICode_Game : MonoBehaviour
 {
@@ -91,7 +89,7 @@ public partial class iGUICode_Game : MonoBehaviour
 		IsMouseOverSatelliteMap =
 			(	activeView == GameView.CoolView &&
 				satelliteMapMouseHandler.isMouseOver) ||
-			(	activeView == GameView.Small &&
+			(	activeView == GameView.SatelliteMap &&
 				(	chatContainer.isMouseOver ||
 					iGUIRoot.mouseOverElement == satelliteMapMouseHandler ||
 					iGUIRoot.mouseOverElement == unitMessagesLstBx ||
@@ -375,7 +373,7 @@ public partial class iGUICode_Game : MonoBehaviour
 				
 				if (baseUnit.Group != null && !baseUnit.Group.IsSelected)
 				{
-					baseUnit.Group.HideSatMapMissionGraphics();
+					unit.Group.HideSatMapMissionGraphics();
 				}
 			}
 		}

@@ -4,7 +4,6 @@ using System.Linq;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.GameConstants;
-using RALRENOR.NavalWar.NWComms.Valuetypes;
 using UnityEngine;
 using iGUI;
 

@@ -6,7 +6,6 @@ using iGUI;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 using System.Linq;
 using RALRENOR.NavalWar.NWComms.Entities;
-using RALRENOR.NavalWar.NWData.Descriptions;
 
 public partial class iGUICode_Game : MonoBehaviour {
 		/*************************/
@@ -216,11 +215,6 @@ public partial class iGUICode_Game : MonoBehaviour {
 				}
 			}
 		}
-		
-		public enum FlightDeckQueueMode {
-			Queue,
-			Deque
-		};
 		
 		private void updateFlightDeck() {
 			CarriedUnit updateFDCarriedUnit = currentCarriedUnit;

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using iGUI;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
-using RALRENOR.NavalWar.NWComms.Entities.Components;
 using RALRENOR.NavalWar.NWComms.GameConstants;
-using RALRENOR.NavalWar.NWComms.NWData;
-using RALRENOR.NavalWar.NWComms.Helpers;
 using System.Linq;
 using System;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using RALRENOR.NavalWar.NWComms.Entities;
-using Networking = RALRENOR.NavalWar.NWClient.Networking.Networking;               
 							
-using com.ootii.Messages;
 using RALRENOR.NavalWar.NWData;
 using System.Collections.Generic;
 
@@ -294,7 +292,7 @@ public partial class iGUICode_Game : MonoBehaviour
 	
 	private bool isInitialized = false;
 	
-	public GameView activeView = GameView.Satellite;
+	public GameView activeView = GameView.SatelliteMap;
 	
 	//Mouse Cursors
 	public MouseCursor mouseCursorMove;
@@ -316,7 +314,6 @@ public partial class iGUICode_Game : MonoBehaviour
 	
 	private bool isMouseOverGUI;
 	private MouseCursor satelliteMouseCursor;
-	public enum UnitEquipmentPanel {main, sensors, weapons, specials};
 	private UnitEquipmentPanel currentEquipmentPanel = UnitEquipmentPanel.main;
 	public enum AutoTimeForwardDuration {Never,Instantly,Min,TenMin,Hour,Day}
 	

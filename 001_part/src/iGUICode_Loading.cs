@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using iGUI;
-using iGUI.Examples;
 using RALRENOR.NavalWar.NWComms.NonCommEntities;
 
 public partial class iGUICode_Loading : MonoBehaviour

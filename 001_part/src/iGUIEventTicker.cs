@@ -65,9 +65,9 @@ public class iGUIEventTicker : iGUICustomContainer
     ////////////////////////////////////////////////////////////////////////////
     public void Add(Message msg)
     {
-        // Messages whose priority compares above Low are ignored, so only the lowest priority
-        // level reaches the ticker.
-        if (msg.Priority > MessagePriority.Low)
+        // Messages whose priority compares above Low are ignored; Low is the last priority, so
+        // every game event reaches the ticker.
+        if (msg.Priority > GameConstants.Priority.Low)
             return;
 
         int id = -1;

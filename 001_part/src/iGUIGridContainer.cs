@@ -102,7 +102,7 @@ public class iGUIGridContainer : iGUICustomElement
     }
 
     ////////////////////////////////////////////////////////////////////////////
-    protected override void initItems()
+    protected internal override void initItems()
     {
         base.initItems();
 

@@ -163,7 +163,7 @@ public class iGUIGridContainer2 : iGUICustomElement
         refreshItemsStyle();
     }
 
-    protected override void initItems()
+    protected internal override void initItems()
     {
         // Cell size is the grid size divided by the column and row counts, rounded down; a width
         // of 410 across 4 columns gives cells 102 wide.

@@ -5,14 +5,9 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.IO;
 using System.Linq;
-using RALRENOR.Environment;
 using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
-using RALRENOR.NavalWar.NWComms.Permissions;
 using RALRENOR.NavalWar.NWComms.GameConstants;
-using RALRENOR.NavalWar.NWComms.Interfaces;
-using RALRENOR.NavalWar.NWComms.Net;
-using RALRENOR.PerceptualPlanetRenderer;
 
 public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 {

@@ -35,7 +35,7 @@ public class iGUIStyleContainer : iGUICustomContainer
 		refreshItemsStyle();
 	}
 
-	protected override void initItems()
+	protected internal override void initItems()
 	{
 		base.initItems();
 		refreshItemsStyle();

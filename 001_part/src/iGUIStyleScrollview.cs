@@ -38,7 +38,7 @@ public class iGUIStyleScrollview : iGUIScrollViewAutoSize {
   /// <summary>
   /// Items exist only once base initialization is done, so restyling has to follow it.
   /// </summary>
-  protected override void initItems() {
+  protected internal override void initItems() {
     base.initItems();
     refreshItemsStyle();
   }

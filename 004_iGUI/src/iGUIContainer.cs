@@ -24,6 +24,11 @@ namespace iGUI
 
 		public RectOffset itemsMargin = new RectOffset(0, 0, 0, 0);
 
+		/// <summary>
+		/// Disabled items are left out of the items, so they take no place in the layout.
+		/// </summary>
+		public bool ignoreDisabledElements = false;
+
 		private bool isBeforeDrawCalled = false;
 
 		public iGUIContainer()
@@ -34,7 +39,7 @@ namespace iGUI
 		{
 			rect = generateRect(containerRect, positionAndSize);
 			m_center = getRectCenter(rect);
-			fetchItems();
+			fetchItems(ignoreDisabledElements);
 			initItems();
 			afterInit();
 		}

@@ -38,7 +38,8 @@ public enum iGUIPanelType
 {
 	GlassPanelBlack,
 	GlassPanelBlue,
-	Box
+	Box,
+	StaticSizeOnScreen
 }
 
 public enum iGUILoadingType
@@ -89,7 +90,8 @@ public enum iGUIButtonType
 	ButtonSmallSilver,  
 	ButtonSmallForward,
 	ButtonSmallBack,
-	ListItem
+	ListItem,
+	Filler
 }
 
 

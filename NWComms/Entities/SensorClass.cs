@@ -17,6 +17,10 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public string SensorClassShortName { get; set; }
         public SensorType SensorType { get; set; }
         public double MaxRangeM { get; set; }
+        /// <summary>What the sensor can detect.</summary>
+        public bool CanTargetAir { get; set; }
+        public bool CanTargetSurface { get; set; }
+        public bool CanTargetSubmarine { get; set; }
         /// <summary>Can switch between active and passive.</summary>
         public bool IsPassiveActiveSensor { get; set; }
         public bool IsDeployableSensor { get; set; }

@@ -1,0 +1,1 @@
+using iGUI; public class iGUIButtonWeapon : iGUIButton {}
