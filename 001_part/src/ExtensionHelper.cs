@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using RALRENOR.NavalWar.NWComms.Entities;
+using RALRENOR.NavalWar.NWComms.GameConstants;
 
 public static class ExtensionHelper
 {
@@ -84,8 +85,8 @@ public static class ExtensionHelper
 
     public static bool IsInCameraView(this Vector3 position, Camera camera)
     {
-        Vector3 viewport = camera.WorldToViewportPoint(position);
-        return viewport.z > 0 && viewport.x >= 0 && viewport.x <= 1 && viewport.y >= 0 && viewport.y <= 1;
+        Vector3 screenPoint = camera.WorldToScreenPoint(position);
+        return screenPoint.z > 0 && camera.pixelRect.Contains(new Vector2(screenPoint.x, screenPoint.y));
     }
 
     /// <summary>
@@ -102,6 +103,14 @@ public static class ExtensionHelper
     }
 
     #endregion
+
+    /// <summary>
+    /// The mission type's name as the unit panel shows it.
+    /// </summary>
+    public static string getShortName(this MissionType missionType)
+    {
+        return Language.Get("MISSION_TYPE_" + missionType.ToString().ToUpper());
+    }
 
     public static List<Waypoint> ToWaypoints(this List<WaypointInfo> waypoints, Unit owner)
     {
@@ -170,7 +179,7 @@ public static class ExtensionHelper
     /// </summary>
     public static float ToDecibelFromVolume(this float volume)
     {
-        return 20f * Mathf.Log10(Mathf.Max(volume, 0.0001f));
+        return 20f * (float)Math.Log10(Mathf.Max(volume, 0.0001f));
     }
 
     public static float ToVolumeFromDecibel(this float decibel)
@@ -179,6 +188,14 @@ public static class ExtensionHelper
     }
 
     #endregion
+
+    /// <summary>
+    /// The same width, height and refresh rate.
+    /// </summary>
+    public static bool Matches(this Resolution resolution, Resolution other)
+    {
+        return resolution.width == other.width && resolution.height == other.height && resolution.refreshRate == other.refreshRate;
+    }
 
     /// <summary>
     /// Hours, minutes and seconds, such as 26:05:09 for a day, two hours, five minutes and nine

@@ -561,4 +561,17 @@ public class GUIManager : UnitySingleton<GUIManager>
 
         return null;
     }
+    /// <summary>
+    /// True when a unit of the group has used its bingo fuel.
+    /// </summary>
+    public bool isUnitLowOnFuel(Group group)
+    {
+        foreach (BaseUnit unit in group.Units)
+        {
+            Unit playerUnit = unit as Unit;
+            if (playerUnit != null && playerUnit.BingoFuelPercent >= 100)
+                return true;
+        }
+        return false;
+    }
 }

@@ -383,4 +383,42 @@ public class Group : BaseGroup
       
       return avgEndurance;
     }
+    /// <summary>
+    /// The average damage of the group's units.
+    /// </summary>
+    public int DamagePercent
+    {
+      get { return Units.Count > 0 ? (int)Units.Average(u => u.DamagePercent) : 0; }
+    }
+
+    /// <summary>
+    /// The average share of bingo fuel used, 1 at bingo.
+    /// </summary>
+    public double FuelRatio
+    {
+      get { return GetAvgBingoFuelPercent() / 100.0; }
+    }
+
+    public double ActualSpeedKph
+    {
+      get { return MainUnit != null ? MainUnit.ActualSpeedKph : 0; }
+    }
+
+    public float HeightOverSeaLevelM
+    {
+      get { return MainUnit != null ? MainUnit.HeightOverSeaLevelM : 0; }
+    }
+
+    /// <summary>
+    /// The time the main unit needs to reach its last waypoint.
+    /// </summary>
+    public string ETA
+    {
+      get { return MainUnit != null ? MainUnit.EtaAllWaypoints.ToShortString() : string.Empty; }
+    }
+
+    public int GetCarriedUnitCount()
+    {
+      return Units.OfType<Unit>().Sum(u => u.CarriedUnits.Count);
+    }
 }

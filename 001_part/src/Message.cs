@@ -117,7 +117,7 @@ public class Message
     /// </summary>
     public static Message CreateBattleReportMessage(BattleDamageReport report)
     {
-        PlayerInfo player = GameManager.Instance.PlayerInfo;
+        PlayerInfo player = GameManager.Instance != null ? GameManager.Instance.PlayerInfo : null;
         bool isAttacker = player != null && report.PlayerInflictingDamageId == player.Id;
 
         MessageType type;

@@ -44,7 +44,7 @@ public class SateliteController : MonoBehaviour
         if (Input.GetMouseButton(2))
         {
             Vector3 delta = Input.mousePosition - _LastMousePosition;
-            float unitsPerPixel = 2f * camera.orthographicSize / Mathf.Max(1f, camera.pixelHeight);
+            float unitsPerPixel = 2f * camera.orthographicSize / Mathf.Max(1f, camera.pixelRect.height);
             transform.position -= new Vector3(delta.x, 0f, delta.y) * unitsPerPixel;
         }
         _LastMousePosition = Input.mousePosition;
@@ -70,6 +70,6 @@ public class SateliteController : MonoBehaviour
 
     public void UpdateZoomFactor()
     {
-        ZoomFactor = camera.orthographicSize / ReferenceOrthographicSize * ReferencePixelHeight / Mathf.Max(1f, camera.pixelHeight);
+        ZoomFactor = camera.orthographicSize / ReferenceOrthographicSize * ReferencePixelHeight / Mathf.Max(1f, camera.pixelRect.height);
     }
 }

@@ -633,7 +633,7 @@ public partial class iGUICode_Game : MonoBehaviour
 			
 			case EClientGameState.WaitingToStartGame :
 				SetEnabled(true);
-				StartCoroutine(ShowMissionBriefing());
+				StartCoroutine(_ShowMissionBriefingBox());
 				break;
 				
 			case EClientGameState.GameActive :

@@ -54,7 +54,7 @@ public partial class iGUICode_Game : MonoBehaviour
         this.unitMissionTypeBtn.passive = false;
 
         // small ETA btn triggers clicking on the orderTab->MovePlanner
-        this.unitETABtn.setData("{0}", () => { return (group != null && group.Orders.IsOrdered(OrderType.PatrolArea)) ? Language.Get("UNIT_INFO_PATROLLING") : group.ETA; });
+        this.unitETABtn.setData("{0}", () => { return (group != null && group.MissionType == GameConstants.MissionType.Racetrack) ? Language.Get("UNIT_INFO_PATROLLING") : group.ETA; });
         this.unitETABtn.passive = false;
 
         if (group.IsSurfaceGroup)

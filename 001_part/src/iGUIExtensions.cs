@@ -71,4 +71,14 @@ public static class iGUIExtensions
 		act.targets     = new iGUIElement[] { element };
 		act.startActRoutine(element);
 	}
+
+	/// <summary>
+	/// Shows the element, fading it in from transparent to its opacity over half a second.
+	/// </summary>
+	public static void fadeIn(this iGUIElement element)
+	{
+		float opacity = element.opacity > 0f ? element.opacity : 1f;
+		element.setEnabled(true);
+		element.fadeTo(0f, opacity, 0f, 0.5f);
+	}
 }
