@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using RALRENOR.NavalWar.NWComms;
-using RALRENOR.NavalWar.NWComms.CommMessages;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.GameConstants;
-using RALRENOR.NavalWar.NWData.AI;
-using RALRENOR.NavalWar.NWData.Art;
 using RALRENOR.NavalWar.NWData.GamePlay;
-using RALRENOR.NavalWar.NWData.Manager;
 using RALRENOR.NavalWar.NWData.OrderSystem;
 using RALRENOR.NavalWar.NWData.Util;
-using RALRENOR.NavalWar.NWData.Weapon;
 
 namespace RALRENOR.NavalWar.NWData.Units
 {

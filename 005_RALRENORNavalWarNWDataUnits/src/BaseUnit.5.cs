@@ -704,7 +704,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     case DomainType.Subsurface:
                         if (threateningDetectedUnit.DetectionClassification == DetectionClassification.Torpedo)
                         {
-                            EvadeIncomingThreat(threateningDetectedUnit, 19000, true);
+                            EvadeIncomingThreat(threateningDetectedUnit, 19000, true, null);
                             channelFull = true;
                             return;
                         }
@@ -716,7 +716,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         if ((isClassifiedAsTorpedoOrMissile) ||
                             (distToThreateningUnitM < 150000))
                         {
-                            EvadeIncomingThreat(threateningDetectedUnit, 37500, true);
+                            EvadeIncomingThreat(threateningDetectedUnit, 37500, true, null);
                             channelFull = true;
                         }
 

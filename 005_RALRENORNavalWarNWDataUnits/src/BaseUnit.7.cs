@@ -138,7 +138,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             }
             if (damagePercent > 0)
             {
-                str += $"\nDamage: {Math.Round(damagePercent)} %";
+                str += $"\nDamage: {Math.Round((double)damagePercent)} %";
             }
 
             if (MaxRangeCruiseM > 0)

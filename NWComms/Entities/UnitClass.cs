@@ -38,7 +38,7 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public double WidthM { get; set; }
         public double HeightM { get; set; }
         public int MaxHitpoints { get; set; }
-        public double StabilityBonus { get; set; }
+        public int StabilityBonus { get; set; }
         public PropulsionSystem PropulsionSystem { get; set; }
         public SonarNoiseLevel NoiseLevel { get; set; }
         public RadarCrossSectionSize RadarCrossSectionSize { get; set; }
