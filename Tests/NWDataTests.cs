@@ -33,15 +33,26 @@ namespace Tests
             throw new DirectoryNotFoundException("BattleSets/NWAC");
         }
 
-        /// <summary>Loads the data as the client does and sets up a game of the scenario, as NWBackend and the game do.</summary>
-        internal static Game StartScenario(string scenarioId)
+        /// <summary>Points the data, user data and terrain folders where the client and NWBackend point them, and loads the data.</summary>
+        internal static void LoadData()
         {
             string data = DataFolder();
             SerializationHelper.SetDataFolder(data);
-            SerializationHelper.SetUserDataFolder(Path.Combine(Path.GetTempPath(), "nwdata-tests-" + Guid.NewGuid().ToString("N")));
+            string userData = Path.Combine(Path.GetTempPath(), "nwdata-tests");
+            if (Directory.Exists(userData))
+            {
+                Directory.Delete(userData, true);
+            }
+            SerializationHelper.SetUserDataFolder(userData);
             TerrainReader.TerrainFilePath = Path.Combine(data, "Terrain");
             GameManager.Instance.ResetAll();
             GameManager.Instance.GameData.InitAllData();
+        }
+
+        /// <summary>Loads the data and sets up a game of the scenario, as the game does when a client selects it.</summary>
+        internal static Game StartScenario(string scenarioId)
+        {
+            LoadData();
             var game = new Game();
             GameManager.Instance.SetGame(game);
             game.LoadScenario(GameManager.Instance.GameData.GetGameScenarioById(scenarioId), 2);

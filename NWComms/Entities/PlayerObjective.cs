@@ -10,5 +10,11 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public int CountCurrent { get; set; }
         public bool IsPassiveObjective { get; set; }
         public bool HasBeenTriggered { get; set; }
+        /// <summary>
+        /// Met when the player's client sends this trigger signal, after the player selects a unit
+        /// of class TriggerUnitClassId; empty for an objective met by destroying enemy units.
+        /// </summary>
+        public string TriggerSignal { get; set; }
+        public string TriggerUnitClassId { get; set; }
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
-using RALRENOR.NavalWar.NWComms;
 using RALRENOR.NavalWar.NWComms.Entities;
 using RALRENOR.NavalWar.NWComms.GameConstants;
 using RALRENOR.NavalWar.NWData.Ai;
@@ -14,18 +11,13 @@ using RALRENOR.NavalWar.NWData.Util;
 namespace RALRENOR.NavalWar.NWData.GamePlay
 {
     /// <summary>
-    /// One match: its scenario, players and clock. Its loop advances the game world by real
-    /// time times the compression factor once play has started.
+    /// One match: its scenario, players and clock, and the world step that runs its units. (Its
+    /// loop and its clients are in Game.Network.cs, their requests and orders in Game.Requests.cs.)
     /// </summary>
-    public class Game
+    public partial class Game
     {
-        /// <summary>Milliseconds the loop waits between ticks.</summary>
-        public const int TickIntervalMs = 20;
-
-        /// <summary>The longest step of the world in one go; longer ticks are cut into such steps.</summary>
+        /// <summary>The longest step of the world in one go; longer steps are cut into such steps.</summary>
         public const double MaxWorldStepSec = 1.0;
-
-        volatile bool _IsTerminated;
 
         public Game()
         {
@@ -34,25 +26,11 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             GameStartTime = DateTime.Today.AddHours(12);
         }
 
-        #region Events
-
-        public event ConnectionDelegate ClientAdded;
-
-        public event ConnectionDelegate ClientRemoved;
-
-        public event ConnectionStatusChangedDelegate ConnectionStatusChanged;
-
-        public event ServerDataReceivedDelegate ServerDataReceived;
-
-        #endregion
-
         #region Properties
 
         public string Id { get; set; }
 
         public string GameName { get; set; }
-
-        public bool IsNetworkEnabled { get; set; }
 
         public int MinNonComputerPlayersToStartGame { get; set; }
 
@@ -67,9 +45,6 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         public string CampaignId { get; set; }
 
         public WeatherSystem WeatherSystem { get; set; } = new WeatherSystem();
-
-        /// <summary>Real milliseconds the loop has run.</summary>
-        public long GameEngineTimeMs { get; private set; }
 
         /// <summary>Game seconds since play started.</summary>
         public double GameWorldTimeSec { get; private set; }
@@ -150,7 +125,9 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                         {
                             DescriptionPlayer = objective.DescriptionPlayer,
                             CountDesired = objective.CountDesired,
-                            IsPassiveObjective = objective.IsPassiveObjective
+                            IsPassiveObjective = objective.IsPassiveObjective,
+                            TriggerSignal = objective.TriggerSignal,
+                            TriggerUnitClassId = objective.TriggerUnitClassId
                         });
                     }
                     Players.Add(player);
@@ -287,48 +264,6 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 }
                 player.Send(new GameStateInfo(GameStateInfoType.PlayerPlatformLost, unit.Id));
             }
-        }
-
-        #endregion
-
-        #region Loop
-
-        protected virtual IGameServer CreateGameServer()
-        {
-            return new GameServer();
-        }
-
-        /// <summary>
-        /// Runs the game until it is terminated: once play has started, each tick advances the
-        /// world by the real time passed times the compression factor.
-        /// </summary>
-        public void StartGameLoop()
-        {
-            Stopwatch stopwatch = Stopwatch.StartNew();
-            long lastTickMs = 0;
-            while (!_IsTerminated)
-            {
-                long nowMs = stopwatch.ElapsedMilliseconds;
-                double realSec = (nowMs - lastTickMs) / 1000.0;
-                lastTickMs = nowMs;
-                GameEngineTimeMs = nowMs;
-
-                if (IsGamePlayStarted && RealTimeCompressionFactor > 0)
-                {
-                    UpdateGameWorld(realSec * RealTimeCompressionFactor);
-                }
-                foreach (Player player in Players)
-                {
-                    player.MessagesToSend.Clear();
-                }
-                Thread.Sleep(TickIntervalMs);
-            }
-        }
-
-        /// <summary>Makes StartGameLoop return.</summary>
-        public void Terminate()
-        {
-            _IsTerminated = true;
         }
 
         #endregion

@@ -54,6 +54,14 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         /// <summary>The id of the player's client connection; 0 while no client plays it.</summary>
         public int TcpPlayerIndex { get; set; }
 
+        /// <summary>The user (of GameData) the client plays as; the scenarios played are recorded for it.</summary>
+        public string UserId { get; set; }
+
+        public bool IsAdministrator { get; set; }
+
+        /// <summary>The player's client has loaded the game view and receives the game's state.</summary>
+        public bool IsClientReady { get; set; }
+
         public AIHandler AIHandler { get; set; }
 
         public List<BaseUnit> Units { get; } = new List<BaseUnit>();
@@ -84,6 +92,21 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         public bool IsAutomaticallyEvadingAttacks { get; set; }
 
+        public bool IsAutomaticallyRespondingToActiveSensor { get; set; }
+
+        public bool IsAutomaticallyChangingTimeOnDetection { get; set; }
+
+        public bool IsAutomaticallyChangingTimeOnBattleReport { get; set; }
+
+        public bool IsAutomaticallyChangingTimeOnNoOrder { get; set; }
+
+        /// <summary>The time compression to slow to on a new detection, when changing automatically.</summary>
+        public int TimeCompressionOnDetection { get; set; } = 1;
+
+        public int TimeCompressionOnBattleReport { get; set; } = 1;
+
+        public int TimeCompressionOnNoOrder { get; set; } = 1;
+
         public bool HasPlayerBeenFiredUpon { get; set; }
 
         public bool HasPlayerWonGame { get; set; }
@@ -102,6 +125,66 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         public void SendNewBattleDamageReport(BattleDamageReport report)
         {
             Send(report);
+        }
+
+        #endregion
+
+        #region Client
+
+        /// <summary>
+        /// Takes over the client (and its settings) of the other player, which leaves the client;
+        /// the player keeps the other's id, so the client's player id does not change.
+        /// </summary>
+        public void TakeClientFrom(Player player)
+        {
+            Id = player.Id;
+            Name = player.Name;
+            UserId = player.UserId;
+            TcpPlayerIndex = player.TcpPlayerIndex;
+            IsAdministrator = player.IsAdministrator;
+            IsClientReady = player.IsClientReady;
+            IsComputerPlayer = false;
+            DefaultWeaponOrders = player.DefaultWeaponOrders;
+            IsAllUnknownContactsHostile = player.IsAllUnknownContactsHostile;
+            IsAutomaticallyEvadingAttacks = player.IsAutomaticallyEvadingAttacks;
+            IsAutomaticallyRespondingToActiveSensor = player.IsAutomaticallyRespondingToActiveSensor;
+            IsAutomaticallyChangingTimeOnDetection = player.IsAutomaticallyChangingTimeOnDetection;
+            IsAutomaticallyChangingTimeOnBattleReport = player.IsAutomaticallyChangingTimeOnBattleReport;
+            IsAutomaticallyChangingTimeOnNoOrder = player.IsAutomaticallyChangingTimeOnNoOrder;
+            TimeCompressionOnDetection = player.TimeCompressionOnDetection;
+            TimeCompressionOnBattleReport = player.TimeCompressionOnBattleReport;
+            TimeCompressionOnNoOrder = player.TimeCompressionOnNoOrder;
+
+            player.Id = GameManager.Instance.GetNewId();
+            player.TcpPlayerIndex = 0;
+            player.IsClientReady = false;
+            player.IsAdministrator = false;
+            player.IsComputerPlayer = true;
+        }
+
+        public PlayerInfo GetPlayerInfo()
+        {
+            return new PlayerInfo
+            {
+                Id = Id,
+                Name = Name,
+                ScenarioPlayerId = ScenarioPlayerId,
+                IsAdministrator = IsAdministrator,
+                IsPlayerPermittedToOpenFire = IsPlayerPermittedToOpenFire,
+                HasPlayerWonGame = HasPlayerWonGame,
+                HasPlayerLostGame = HasPlayerLostGame,
+                DefaultWeaponOrders = DefaultWeaponOrders,
+                IsAllUnknownContactsHostile = IsAllUnknownContactsHostile,
+                IsAutomaticallyEvadingAttacks = IsAutomaticallyEvadingAttacks,
+                IsAutomaticallyRespondingToActiveSensor = IsAutomaticallyRespondingToActiveSensor,
+                IsAutomaticallyChangingTimeOnDetection = IsAutomaticallyChangingTimeOnDetection,
+                IsAutomaticallyChangingTimeOnBattleReport = IsAutomaticallyChangingTimeOnBattleReport,
+                IsAutomaticallyChangingTimeOnNoOrder = IsAutomaticallyChangingTimeOnNoOrder,
+                TimeCompressionOnDetection = TimeCompressionOnDetection,
+                TimeCompressionOnBattleReport = TimeCompressionOnBattleReport,
+                TimeCompressionOnNoOrder = TimeCompressionOnNoOrder,
+                PlayerObjectives = Objectives.ToList()
+            };
         }
 
         #endregion
@@ -276,11 +359,22 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         #region Objectives
 
+        /// <summary>Meets the objectives that wait for the signal, and brings the others up to date.</summary>
+        public void ReceiveTriggerSignal(string signal)
+        {
+            foreach (PlayerObjective objective in Objectives.Where(o => !string.IsNullOrEmpty(o.TriggerSignal) && o.TriggerSignal == signal))
+            {
+                objective.CountCurrent = objective.CountDesired;
+                objective.HasBeenTriggered = true;
+            }
+            ExecuteEventTriggers();
+        }
+
         /// <summary>
-        /// Brings the objectives up to date: each counts the enemy units (not weapons) the player
-        /// has destroyed, and is met at its desired count. Meeting every primary (not passive)
-        /// objective wins the game, and losing every unit loses it; the competitive enemies then
-        /// lose or win.
+        /// Brings the objectives up to date: each (but those met by a trigger signal) counts the
+        /// enemy units (not weapons) the player has destroyed, and is met at its desired count.
+        /// Meeting every primary (not passive) objective wins the game, and losing every unit
+        /// loses it; the competitive enemies then lose or win.
         /// </summary>
         public void ExecuteEventTriggers()
         {
@@ -294,7 +388,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 })
                 .Select(r => r.TargetPlatformId).Distinct().Count();
 
-            foreach (PlayerObjective objective in Objectives)
+            foreach (PlayerObjective objective in Objectives.Where(o => string.IsNullOrEmpty(o.TriggerSignal)))
             {
                 objective.CountCurrent = System.Math.Min(destroyedCount, objective.CountDesired);
                 if (!objective.HasBeenTriggered && objective.CountCurrent >= objective.CountDesired)
