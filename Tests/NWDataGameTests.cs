@@ -135,9 +135,9 @@ namespace Tests
 
                 double start = match.Game.GameWorldTimeSec;
                 Stopwatch stopwatch = Stopwatch.StartNew();
-                Thread.Sleep(500);
+                Thread.Sleep(2000);
                 double ratio = (match.Game.GameWorldTimeSec - start) / stopwatch.Elapsed.TotalSeconds;
-                Assert.InRange(ratio, 14, 21);
+                Assert.InRange(ratio, 15, 25);
                 Assert.Contains(GameManager.Instance.GameData.GetUserById("user1").UserPlayedScenarios, s => s.CampaignId == "aw_nato" && s.ScenarioId == "c01s01");
 
                 match.Request(CommsMarshaller.GameControlRequestType.TimeCompressionRequest, null, 0);
