@@ -97,8 +97,14 @@ namespace iGUI
 		[NonSerialized]
 		public bool showTooltip = false;
 
+		/// <summary>
+		/// The tooltip text the game sets for what the mouse is over outside the elements (the map).
+		/// </summary>
 		[NonSerialized]
-		public GUIContent tooltip = new GUIContent();
+		public string tooltip = string.Empty;
+
+		[NonSerialized]
+		private GUIContent tooltipContent = new GUIContent();
 
 		private Rect tooltipRect;
 		private float lastRealtime;
@@ -310,7 +316,7 @@ namespace iGUI
 
 		public void prepareTooltipFixedBottom(GUIContent content, float y)
 		{
-			tooltip = content;
+			tooltipContent = content;
 			Vector2 size = GUI.skin.box.CalcSize(content);
 			tooltipRect = new Rect(mousePositionGUI.x - size.x * 0.5f, y - size.y - labelHeight, size.x, size.y);
 			showTooltip = true;
@@ -318,7 +324,7 @@ namespace iGUI
 
 		public void prepareTooltipFixedLeft(GUIContent content, float x)
 		{
-			tooltip = content;
+			tooltipContent = content;
 			Vector2 size = GUI.skin.box.CalcSize(content);
 			tooltipRect = new Rect(x - size.x - labelHeight, mousePositionGUI.y - size.y * 0.5f, size.x, size.y);
 			showTooltip = true;
@@ -328,7 +334,7 @@ namespace iGUI
 		{
 			if (showTooltip)
 			{
-				GUI.Box(tooltipRect, tooltip, GUI.skin.box);
+				GUI.Box(tooltipRect, tooltipContent, GUI.skin.box);
 			}
 		}
 
