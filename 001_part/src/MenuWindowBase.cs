@@ -1,7 +1,7 @@
 /*
  * Base of the menu's smart-object windows. iGUI injects rootWindow, closeBtn and closeXBtn by
  * variable name. Show enables the window, runs OnShow and raises OnShowCallback; Hide and Close
- * disable it, run OnHide and raise OnHideCallback. Start localizes the labels once and keeps a
+ * disable it, raise OnHideCallback and run OnHide. Start localizes the labels once and keeps a
  * window that nobody has shown yet hidden.
  */
 using UnityEngine;
@@ -16,7 +16,8 @@ public class MenuWindowBase : MonoBehaviour
     /// </summary>
     public event WindowEventHandler OnShowCallback;
     /// <summary>
-    /// Raised after the window is hidden and OnHide has run.
+    /// Raised once the window is hidden, before OnHide runs, so a window that OnHide shows
+    /// (the lobby's caller) is announced after this one.
     /// </summary>
     public event WindowEventHandler OnHideCallback;
 
@@ -63,9 +64,9 @@ public class MenuWindowBase : MonoBehaviour
 
         IsShowing = false;
         rootWindow.setEnabled(false);
-        OnHide();
         if (OnHideCallback != null)
             OnHideCallback(this);
+        OnHide();
     }
 
     /// <summary>
