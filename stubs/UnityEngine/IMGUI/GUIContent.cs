@@ -26,6 +26,12 @@ namespace UnityEngine
 			this.image = image;
 		}
 
+		public GUIContent(Texture image, string tooltip)
+		{
+			this.image = image;
+			this.tooltip = tooltip;
+		}
+
 		public GUIContent(string text, string tooltip)
 		{
 			this.text = text;

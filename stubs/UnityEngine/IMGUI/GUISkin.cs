@@ -10,6 +10,7 @@ namespace UnityEngine
 		public GUIStyle horizontalSlider, horizontalSliderThumb, verticalSlider, verticalSliderThumb;
 		public GUIStyle horizontalScrollbar, horizontalScrollbarThumb, verticalScrollbar, verticalScrollbarThumb, scrollView;
 		public GUIStyle[] customStyles = new GUIStyle[0];
+		public Font font;
 
 		private GUIStyle[] builtIn
 		{

@@ -47,6 +47,7 @@ namespace UnityEngine
 		public RectOffset margin = new RectOffset();
 		public RectOffset padding = new RectOffset();
 		public RectOffset overflow = new RectOffset();
+		public Font font;
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;

@@ -5,6 +5,8 @@ namespace UnityEngine
 {
 	public sealed class Debug
 	{
+		public static bool isDebugBuild { get { return false; } }
+
 		public static void Log(object message)
 		{
 			Console.WriteLine(message);

@@ -311,6 +311,7 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(source.name);
 			go.m_ActiveSelf = source.m_ActiveSelf;
+			go.layer = source.layer;
 			map[source] = go;
 			map[source.transform] = go.transform;
 			go.transform.m_Parent = parent;
@@ -334,7 +335,7 @@ namespace UnityEngine
 				{
 					((Behaviour)n).m_Enabled = ((Behaviour)c).m_Enabled;
 				}
-				if (n is MonoBehaviour)
+				if (n is MonoBehaviour && !go.m_IsAsset)
 				{
 					behaviours.Add((MonoBehaviour)n);
 				}
@@ -446,6 +447,28 @@ namespace UnityEngine
 			return co;
 		}
 
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, string methodName, object value)
+		{
+			MethodInfo method = null;
+			for (Type t = owner.GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				method = Array.Find(t.GetMethods(Declared), m => m.Name == methodName && m.GetParameters().Length == (value == null ? 0 : 1));
+			}
+			IEnumerator routine = method == null ? null : Call(owner, method, value == null ? null : new object[] { value }) as IEnumerator;
+			if (routine == null)
+			{
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			Coroutine co = new Coroutine();
+			co.owner = owner;
+			co.routine = routine;
+			co.methodName = methodName;
+			coroutines.Add(co);
+			Step(co);
+			return co;
+		}
+
 		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in coroutines)
@@ -479,6 +502,7 @@ namespace UnityEngine
 			co.resumeTime = current is WaitForSeconds ? Time.time + ((WaitForSeconds)current).m_Seconds : 0f;
 			co.endOfFrame = current is WaitForEndOfFrame;
 			co.waitingOn = current is Coroutine ? (Coroutine)current : (current is IEnumerator ? StartCoroutine(co.owner, (IEnumerator)current) : null);
+			co.waitingOnOperation = current as AsyncOperation;
 		}
 
 		private static void RunCoroutines(bool endOfFrame)
@@ -494,6 +518,7 @@ namespace UnityEngine
 					continue;
 				}
 				bool ready = co.waitingOn != null ? co.waitingOn.done : (endOfFrame || (co.frame < Time.frameCount && Time.time >= co.resumeTime));
+				ready &= co.waitingOnOperation == null || co.waitingOnOperation.isDone;
 				if (ready)
 				{
 					Step(co);

@@ -1,7 +1,8 @@
 // Stand-in for the engine's player loop (UnityEngine). The host drives it through this small API:
-// Frame / Run advance the game, MoveMouse / PressMouse / ReleaseMouse / PressKey / TypeText feed
-// input (screen coordinates from the top left, as GUI rects), and DrawnControls lists every GUI
-// control drawn in the last frame.
+// Frame / Run advance the game, MoveMouse / PressMouse / ReleaseMouse / ScrollMouse / PressKey /
+// TypeText feed input (screen coordinates from the top left, as GUI rects), DrawnControls lists
+// every GUI control drawn in the last frame, QuitRequested and Shutdown end the game; scenes and
+// assets are registered as Engine.Scenes says.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ namespace UnityEngine
 	{
 		private enum InputKind
 		{
-			Move, Press, Release, KeyDown, KeyUp, Text
+			Move, Press, Release, Scroll, KeyDown, KeyUp, Text
 		}
 
 		private sealed class InputItem
@@ -47,7 +48,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate,
-		/// the GUI events and the repaint, end-of-frame coroutines, then pending destruction.</summary>
+		/// the GUI events and the repaint, end-of-frame coroutines, pending destruction, then the
+		/// scene loads that are due.</summary>
 		public static void Frame()
 		{
 			Time.frameCount++;
@@ -81,6 +83,32 @@ namespace UnityEngine
 			drawnControls = drawn;
 			RunCoroutines(true);
 			DestroyPending();
+			RunSceneLoads();
+		}
+
+		/// <summary>True while fed input waits for the frames that take it.</summary>
+		public static bool InputPending { get { return inputQueue.Count > 0; } }
+
+		/// <summary>True once the game has called Application.Quit: the host ends its loop.</summary>
+		public static bool QuitRequested { get; private set; }
+
+		internal static void Quit()
+		{
+			QuitRequested = true;
+		}
+
+		/// <summary>Ends the game as the player does on quitting: OnApplicationQuit to every running
+		/// script, then every object is destroyed.</summary>
+		public static void Shutdown()
+		{
+			SendToAll("OnApplicationQuit");
+			foreach (GameObject go in gameObjects.ToArray())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 		}
 
 		public static void MoveMouse(float x, float y)
@@ -88,6 +116,15 @@ namespace UnityEngine
 			InputItem item = new InputItem();
 			item.kind = InputKind.Move;
 			item.position = new Vector2(x, y);
+			inputQueue.Add(item);
+		}
+
+		/// <summary>Turns the mouse wheel (positive away from the user) in the next frame.</summary>
+		public static void ScrollMouse(float delta)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.Scroll;
+			item.position = new Vector2(0f, delta);
 			inputQueue.Add(item);
 		}
 
@@ -153,6 +190,9 @@ namespace UnityEngine
 						{
 							frameEvents.Add(NewEvent(EventType.MouseDrag));
 						}
+						continue;
+					case InputKind.Scroll:
+						Input.s_Scroll += item.position.y;
 						continue;
 					case InputKind.Press:
 					case InputKind.Release:

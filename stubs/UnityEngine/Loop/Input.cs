@@ -1,5 +1,7 @@
-// Stand-in for the engine's Input (UnityEngine): mouse, buttons and keys as the host fed them
-// (see Engine); a press or release shows for the one frame it happened in. No touch screen.
+// Stand-in for the engine's Input (UnityEngine): mouse, wheel, buttons and keys as the host fed them
+// (see Engine); a press or release shows for the one frame it happened in. The axes "Mouse X" and
+// "Mouse Y" are the mouse's move in the frame (a tenth of its pixels), "Mouse ScrollWheel" the
+// wheel's. No touch screen.
 using System;
 using System.Collections.Generic;
 
@@ -40,9 +42,13 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> s_KeysUp = new HashSet<KeyCode>();
 		internal static string s_InputString = "";
+		internal static Vector3 s_FrameStartMouse;
+		internal static float s_Scroll;
 
 		internal static void BeginFrame()
 		{
+			s_FrameStartMouse = s_MousePosition;
+			s_Scroll = 0f;
 			Array.Clear(s_ButtonsDown, 0, 3);
 			Array.Clear(s_ButtonsUp, 0, 3);
 			s_KeysDown.Clear();
@@ -62,6 +68,21 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
+
+		public static float GetAxis(string axisName)
+		{
+			switch (axisName)
+			{
+				case "Mouse X":
+					return (s_MousePosition.x - s_FrameStartMouse.x) * 0.1f;
+				case "Mouse Y":
+					return (s_MousePosition.y - s_FrameStartMouse.y) * 0.1f;
+				case "Mouse ScrollWheel":
+					return s_Scroll;
+				default:
+					throw new ArgumentException("Input Axis " + axisName + " is not setup.");
+			}
+		}
 
 		public static Touch GetTouch(int index)
 		{

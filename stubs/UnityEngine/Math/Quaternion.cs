@@ -109,6 +109,49 @@ namespace UnityEngine
 			return LookRotation(forward, Vector3.up);
 		}
 
+		public static float Dot(Quaternion a, Quaternion b)
+		{
+			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		}
+
+		/// <summary>Normalized linear blend from a to b, taking the shorter way round.</summary>
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			float sign = Dot(a, b) < 0f ? -1f : 1f;
+			Quaternion q = new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t, a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
+			float length = Mathf.Sqrt(Dot(q, q));
+			return length > 0f ? new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length) : identity;
+		}
+
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			float cos = Dot(a, b);
+			float sign = cos < 0f ? -1f : 1f;
+			cos *= sign;
+			if (cos > 0.9995f)
+			{
+				return Lerp(a, b, t);
+			}
+			float angle = (float)Math.Acos(cos);
+			float wa = Mathf.Sin((1f - t) * angle) / Mathf.Sin(angle), wb = sign * Mathf.Sin(t * angle) / Mathf.Sin(angle);
+			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
+		}
+
+		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
+		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
+
+		public override bool Equals(object other)
+		{
+			return other is Quaternion && this == (Quaternion)other;
+		}
+
+		public override int GetHashCode()
+		{
+			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

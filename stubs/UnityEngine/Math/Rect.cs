@@ -18,10 +18,14 @@ namespace UnityEngine
 			this.height = height;
 		}
 
+		public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
+		{
+		}
+
 		public float xMin { get { return x; } }
 		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
+		public float xMax { get { return x + width; } set { width = value - x; } }
+		public float yMax { get { return y + height; } set { height = value - y; } }
 		public Vector2 center { get { return new Vector2(x + width * 0.5f, y + height * 0.5f); } }
 
 		public bool Contains(Vector2 point)

@@ -19,6 +19,14 @@ namespace UnityEngine
 	{
 	}
 
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName)
+		{
+		}
+	}
+
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class ContextMenu : Attribute
 	{

@@ -17,6 +17,12 @@ namespace UnityEngine
 		internal List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true;
 		internal bool m_DontDestroy;
+		// An asset (a prefab built for Resources.Load) is not in the scene: it is never active and
+		// its scripts do not run until it is instantiated.
+		internal bool m_IsAsset;
+
+		/// <summary>The layer (0..31) the physics ray casts and cameras select by.</summary>
+		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -28,11 +34,20 @@ namespace UnityEngine
 			Transform t = new Transform();
 			t.m_GameObject = this;
 			m_Components.Add(t);
-			Engine.gameObjects.Add(this);
+			m_IsAsset = Engine.s_BuildingAsset > 0;
+			if (!m_IsAsset)
+			{
+				Engine.gameObjects.Add(this);
+			}
 		}
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
@@ -41,7 +56,7 @@ namespace UnityEngine
 			get
 			{
 				Transform parent = transform.parent;
-				return m_ActiveSelf && !m_Destroyed && (parent == null || parent.gameObject.activeInHierarchy);
+				return m_ActiveSelf && !m_Destroyed && !m_IsAsset && (parent == null || parent.gameObject.activeInHierarchy);
 			}
 		}
 
@@ -60,6 +75,15 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			m_ActiveSelf = value;
 			Engine.ActivationChanged(this, was);
+		}
+
+		public void SetActiveRecursively(bool state)
+		{
+			SetActive(state);
+			foreach (Transform child in transform.m_Children.ToArray())
+			{
+				child.gameObject.SetActiveRecursively(state);
+			}
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -84,7 +108,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
-			if (c is MonoBehaviour)
+			if (c is MonoBehaviour && !m_IsAsset)
 			{
 				Engine.behaviours.Add((MonoBehaviour)c);
 			}

@@ -16,12 +16,20 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine);
 		}
 
+		/// <summary>Starts the coroutine method of that name with one argument; StopCoroutine can
+		/// stop it by that name.</summary>
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			return Engine.StartCoroutine(this, methodName, value);
+		}
+
 		/// <summary>
-		/// Stops coroutines started by method name; this player starts them from an IEnumerator
-		/// only, and those go on, as in the engine.
+		/// Stops the coroutines started by that method name; those started from an IEnumerator go
+		/// on, as in the engine.
 		/// </summary>
 		public void StopCoroutine(string methodName)
 		{
+			Engine.coroutines.ForEach(co => co.done |= co.owner == this && co.methodName == methodName);
 		}
 
 		public void StopAllCoroutines()

@@ -5,10 +5,18 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	[Flags]
+	public enum HideFlags
+	{
+		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13
+	}
+
 	public class Object
 	{
 		private string m_Name = "";
 		internal bool m_Destroyed;
+
+		public HideFlags hideFlags;
 
 		public virtual string name
 		{
@@ -31,6 +39,11 @@ namespace UnityEngine
 			Engine.DestroyNow(obj);
 		}
 
+		public static void DestroyObject(Object obj)
+		{
+			Destroy(obj, 0f);
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -44,6 +57,11 @@ namespace UnityEngine
 		{
 			Object[] found = FindObjectsOfType(type);
 			return found.Length > 0 ? found[0] : null;
+		}
+
+		public static Object[] FindSceneObjectsOfType(Type type)
+		{
+			return FindObjectsOfType(type);
 		}
 
 		public static Object[] FindObjectsOfType(Type type)

@@ -6,6 +6,10 @@ namespace UnityEngine
 	{
 		public static Color color;
 
+		public static void DrawCube(Vector3 center, Vector3 size)
+		{
+		}
+
 		public static void DrawSphere(Vector3 center, float radius)
 		{
 		}

@@ -18,5 +18,13 @@ namespace UnityEngine
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{
 		}
+
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+		}
+
+		public void AddRelativeForce(Vector3 force, ForceMode mode)
+		{
+		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-ins for the engine's textures (UnityEngine): they keep their size and pixels and show
-// nothing.
+// Stand-ins for the engine's textures and fonts (UnityEngine): they keep their size and pixels and
+// show nothing.
 using System;
 
 namespace UnityEngine
@@ -22,6 +22,10 @@ namespace UnityEngine
 	public enum ScaleMode
 	{
 		StretchToFill, ScaleAndCrop, ScaleToFit
+	}
+
+	public sealed class Font : Object
+	{
 	}
 
 	public class Texture : Object
@@ -83,6 +87,24 @@ namespace UnityEngine
 
 		public void Apply()
 		{
+		}
+
+		/// <summary>Reads from the active render target, where nothing is drawn: the pixels read
+		/// are clear.</summary>
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+			for (int y = 0; y < (int)source.height; y++)
+			{
+				for (int x = 0; x < (int)source.width; x++)
+				{
+					SetPixel(destX + x, destY + y, Color.clear);
+				}
+			}
+		}
+
+		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+		{
+			ReadPixels(source, destX, destY);
 		}
 	}
 }
