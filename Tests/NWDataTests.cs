@@ -44,7 +44,7 @@ namespace Tests
                 Directory.Delete(userData, true);
             }
             SerializationHelper.SetUserDataFolder(userData);
-            TerrainReader.TerrainFilePath = Path.Combine(data, "Terrain");
+            TerrainReader.TerrainFilePath = Path.Combine(data, "..", "..", "Data", "Terrain");
             GameManager.Instance.ResetAll();
             GameManager.Instance.GameData.InitAllData();
         }
