@@ -22,7 +22,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		// SceneRegistry.RegisterAll(); // registers the client's scenes and prefabs; uncomment when 001's views are in the build
+		SceneRegistry.RegisterAll(); // registers the client's scenes and prefabs
 		Application.LoadLevel("Start");
 
 		BlockingCollection<string> commands = new BlockingCollection<string>();

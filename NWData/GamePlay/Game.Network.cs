@@ -149,7 +149,11 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             {
                 ClientAdded(clientId);
             }
-            SendGameInfo();
+            // A game info without a scenario would take away the one the new client is selecting.
+            if (CurrentScenario != null)
+            {
+                SendGameInfo();
+            }
             SendPlayerInfo(player);
         }
 

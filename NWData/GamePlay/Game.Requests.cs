@@ -29,8 +29,9 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                     SendGameInfo();
                     break;
                 case CommsMarshaller.GameControlRequestType.SelectCampaign:
+                    // No game info yet: the client selects the campaign's scenario next, and until
+                    // then a game info would take its scenario away from it.
                     CampaignId = request.ControlParameterString;
-                    SendGameInfo();
                     break;
                 case CommsMarshaller.GameControlRequestType.SelectScenario:
                     SelectScenario(player, request.ControlParameterString, request.ControlParameterValue);

@@ -1,0 +1,38 @@
+/*
+ * Registers with the engine what the client's code loads by name: every scene (in build order,
+ * "Start" first), every smart object passed to addSmartObject (with the type of its code
+ * component) and every asset passed to Resources.Load that a view builds.
+ */
+using UnityEngine;
+using iGUI;
+
+public static class SceneRegistry
+{
+    public static void RegisterAll()
+    {
+        Engine.RegisterScene("Start", StartSceneView.Build);
+        Engine.RegisterScene("Menu", MenuSceneView.Build);
+        Engine.RegisterScene("Loading", LoadingSceneView.Build);
+        Engine.RegisterScene("News", NewsSceneView.Build);
+        Engine.RegisterScene("Dialog", DialogSceneView.Build);
+        Engine.RegisterScene("Credits", CreditsSceneView.Build);
+        Engine.RegisterScene("DemoEnd", DemoEndSceneView.Build);
+
+        iGUIRoot.registerSmartObject("SingleMissionWindow", typeof(iGUISmartPrefab_SingleMissionWindow), SingleMissionWindowView.Build);
+        iGUIRoot.registerSmartObject("NewCampaignWindow", typeof(iGUISmartPrefab_NewCampaignWindow), NewCampaignWindowView.Build);
+        iGUIRoot.registerSmartObject("ContinueCampaignWindow", typeof(iGUISmartPrefab_ContinueCampaignWindow), ContinueCampaignWindowView.Build);
+        iGUIRoot.registerSmartObject("TutorialWindow", typeof(iGUISmartPrefab_TutorialWindow), TutorialWindowView.Build);
+        iGUIRoot.registerSmartObject("CreateGameWindow", typeof(iGUISmartPrefab_CreateGameWindow), CreateGameWindowView.Build);
+        iGUIRoot.registerSmartObject("JoinGameWindow", typeof(iGUISmartPrefab_JoinGameWindow), JoinGameWindowView.Build);
+        iGUIRoot.registerSmartObject("JoinGameServerItem", typeof(iGUISmartPrefab_JoinGameServerItem), JoinGameServerItemView.Build);
+        iGUIRoot.registerSmartObject("GameLobbyWindow", typeof(iGUISmartPrefab_GameLobbyWindow), GameLobbyWindowView.Build);
+        iGUIRoot.registerSmartObject("GameLobbyPlayerItem", typeof(iGUISmartPrefab_GameLobbyPlayerItem), GameLobbyPlayerItemView.Build);
+        iGUIRoot.registerSmartObject("ConnectIPDialog", typeof(iGUISmartPrefab_ConnectIPDialog), ConnectIPDialogView.Build);
+        iGUIRoot.registerSmartObject("OptionsWindow", typeof(iGUISmartPrefab_OptionsWindow), OptionsWindowView.Build);
+        iGUIRoot.registerSmartObject("MessageBox", typeof(iGUISmartPrefab_MessageBox), MessageBoxView.Build);
+        iGUIRoot.registerSmartObject("DialogCharacterItem", typeof(iGUISmart_DialogCharacterItem), DialogCharacterItemView.Build);
+        iGUIRoot.registerSmartObject("DialogEntryItem", null, DialogEntryItemView.Build);
+
+        // Game scene, its windows and prefabs
+    }
+}
