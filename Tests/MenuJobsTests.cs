@@ -15,8 +15,17 @@ using ServerManager = RALRENOR.NavalWar.NWData.GameManager;
 
 namespace Tests
 {
+	/// <summary>After the last test the game ends as a player ends it, leaving nothing running.</summary>
+	public class MenuJobsEnd : IDisposable
+	{
+		public void Dispose()
+		{
+			Engine.Shutdown();
+		}
+	}
+
 	[Collection("NWData")]
-	public class MenuJobsTests : IDisposable
+	public class MenuJobsTests : IDisposable, IClassFixture<MenuJobsEnd>
 	{
 		public MenuJobsTests()
 		{
@@ -41,11 +50,13 @@ namespace Tests
 
 		public void Dispose()
 		{
+			// The server stops first; the client takes in what it had sent before leaving.
+			NWBackend.Stop();
 			if (NetworkManager.Instance != null)
 			{
+				Engine.Run(2);
 				NetworkManager.Instance.Disconnect();
 			}
-			NWBackend.Stop();
 		}
 
 		#region Helpers
@@ -93,7 +104,8 @@ namespace Tests
 			Engine.MoveMouse(rect.center.x, rect.center.y);
 			Engine.PressMouse(0);
 			Engine.ReleaseMouse(0);
-			Engine.Run(0.2f);
+			// A drop-down list opened by a click stays open for a moment.
+			Engine.Run(0.4f);
 		}
 
 		private static T Window<T>() where T : Component
@@ -220,6 +232,161 @@ namespace Tests
 			Assert.Equal(EClientGameState.Dialog, GameManager.Instance.GameState);
 			Engine.PressKey(KeyCode.Space);
 			RunUntil(() => GameManager.Instance.GameState == EClientGameState.WaitingToStartGame, 5);
+		}
+
+		/// <summary>Creates a game of the multiplayer scenario: its Steam lobby opens, with the local player alone.</summary>
+		private static iGUISmartPrefab_GameLobbyWindow CreateLobby()
+		{
+			Open("MULTIPLAYER", "Create game");
+			Click("Kola gap");
+			Click("Create game");
+			RunUntil(() => iGUISmartPrefab_GameLobbyWindow.Instance.IsShowing && Drawn("Random") != null, 5);
+			return iGUISmartPrefab_GameLobbyWindow.Instance;
+		}
+
+		/// <summary>The newest public lobby.</summary>
+		private static CSteamID Lobby
+		{
+			get
+			{
+				SteamMono.SteamMatchmaking().RequestLobbyList();
+				CSteamID lobby = SteamMono.SteamMatchmaking().GetLobbyByIndex(0);
+				for (int i = 1; SteamMono.SteamMatchmaking().GetLobbyByIndex(i).IsValid(); i++)
+				{
+					lobby = SteamMono.SteamMatchmaking().GetLobbyByIndex(i);
+				}
+				return lobby;
+			}
+		}
+
+		[Fact]
+		public void CreatingAGameOpensASteamLobbyThatClosingLeaves()
+		{
+			CreateLobby();
+			CSteamID lobby = Lobby;
+			string me = SteamMono.SteamFriends().GetPersonaName();
+			Assert.NotNull(Drawn(me));
+			Assert.NotNull(Drawn(string.Format(Language.Get("PLAYER_JOINED_LOBBY"), me)));
+			Assert.Equal("betapvp3", SteamMono.SteamMatchmaking().GetLobbyData(lobby, "levelid"));
+			// One player cannot start the game.
+			Assert.Null(Drawn(Language.Get("GAMELOBBY_START_GAME")));
+
+			Click("X");
+			Assert.True(Window<iGUISmartPrefab_CreateGameWindow>().IsShowing);
+			Assert.Equal(0, SteamMono.SteamMatchmaking().GetNumLobbyMembers(lobby));
+		}
+
+		[Fact]
+		public void InTheLobbyThePlayerPicksASideAndChats()
+		{
+			iGUISmartPrefab_GameLobbyWindow lobby = CreateLobby();
+			Click("Random");
+			Click("Russia");
+			// The lobby's owner (the player) confirms the side to every member.
+			string me = SteamAPI.Instance.GetLocalPlayerId().ToString();
+			RunUntil(() => SteamMono.SteamMatchmaking().GetLobbyData(Lobby, "AL_" + me) == "RUSSIA", 5);
+			Assert.NotNull(Drawn("Russia"));
+			Assert.Null(Drawn("Random"));
+
+			ClickAt(lobby.chatTxtField.rect);
+			Engine.TypeText("hello");
+			Engine.PressKey(KeyCode.Return);
+			// A chat entry comes with the terminating zero byte it was sent with.
+			RunUntil(() => Drawn(SteamMono.SteamFriends().GetPersonaName() + ": hello\0") != null, 5);
+		}
+
+		[Fact]
+		public void ConnectingByAddressJoinsAServerOrSaysItFailed()
+		{
+			Open("MULTIPLAYER", "Join game");
+			Click("Connect to address");
+			Engine.TypeText("127.0.0.1");
+			Click("Connect");
+			Assert.NotNull(Drawn("Failed to connect to host"));
+			Click(Language.Get("UI_GENERIC_OK"));
+
+			// A game hosted here takes the connection, and its lobby opens.
+			NWBackend.Start(2);
+			Click("Connect to address");
+			Click("Connect");
+			Assert.True(NetworkManager.Instance.IsConnected);
+			Assert.True(iGUISmartPrefab_GameLobbyWindow.Instance.IsShowing);
+			Assert.False(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
+		}
+
+		[Fact]
+		public void AudioOptionsTakeEffectAtOnceAndCancelRestoresTheSavedOnes()
+		{
+			Open("OPTIONS", "Audio");
+			iGUISmartPrefab_OptionsWindow options = Window<iGUISmartPrefab_OptionsWindow>();
+			float saved = AudioListener.volume;
+			Rect slider = Engine.DrawnControls.First(c => c.kind == "HorizontalSlider").rect;
+			Engine.MoveMouse(slider.x + slider.width / 4, slider.center.y);
+			Engine.PressMouse(0);
+			Engine.ReleaseMouse(0);
+			Engine.Run(0.2f);
+			Assert.NotEqual(saved, AudioListener.volume);
+			Assert.Equal(options.tabAudioMasterVolumeSlider.value, AudioListener.volume);
+
+			Click(Language.Get("UI_GENERIC_CANCEL"));
+			Assert.Equal(saved, AudioListener.volume);
+		}
+
+		[Fact]
+		public void GraphicsOptionsAreAppliedAndKeptWithOk()
+		{
+			Open("OPTIONS", "Graphics");
+			iGUISmartPrefab_OptionsWindow options = Window<iGUISmartPrefab_OptionsWindow>();
+			// Low, or very low when low is set already (the list shows the first three qualities).
+			GraphicsOptions.Quality choice = OptionsManager.Instance.Graphics.TextureQuality == GraphicsOptions.Quality.Low ? GraphicsOptions.Quality.VeryLow : GraphicsOptions.Quality.Low;
+			ClickAt(options.tabGraphicsGfxTextureDrpDwnLst.rect);
+			Click(choice == GraphicsOptions.Quality.Low ? "Low" : "Very low");
+			Click(Language.Get("UI_GENERIC_OK"));
+			Engine.Run(0.2f);
+
+			Assert.Equal(choice, OptionsManager.Instance.Graphics.TextureQuality);
+			Assert.Equal(choice.ToString(), PreviewLabs.PlayerPrefs.GetString("Graphics/TextureQuality"));
+			Click("Graphics");
+			iGUIDropDownList texture = Window<iGUISmartPrefab_OptionsWindow>().tabGraphicsGfxTextureDrpDwnLst;
+			Assert.Equal((int)choice, texture.selectedIndex);
+		}
+
+		[Fact]
+		public void TheCreditsScrollAndAnyKeyReturnsToTheMenu()
+		{
+			Click("CREDITS");
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.Credits, 5);
+			iGUIScrollView credits = Window<iGUICode_Credits>().creditsScrollView;
+			Engine.Run(3);
+			Assert.True(credits.scrollPosition.y > 0);
+
+			Engine.PressKey(KeyCode.Space);
+			RunUntil(() => iGUICode_Menu.Instance != null && GameManager.Instance.GameState == EClientGameState.Menu, 5);
+		}
+
+		[Fact]
+		public void TheStartShowsTheSplashThenTheMenuAndQuittingTheDemoEndsOnItsLastPage()
+		{
+			ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
+			start.ArgumentList.Add("exec");
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+			start.WorkingDirectory = Root;
+			start.RedirectStandardInput = true;
+			start.RedirectStandardOutput = true;
+			using (Process host = Process.Start(start))
+			{
+				// The input stays open: only the game's own quit ends the host.
+				host.StandardInput.Write("wait 1.5\nlook\nwait 0.5\nkey Space\nwait 1\nlook\nclick QUIT\nwait 1\nlook\nclick Web site\nclick Quit\n");
+				host.StandardInput.Flush();
+				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+				Assert.True(host.WaitForExit(60000));
+				string[] looks = output.Result.Split(new[] { "Box [0,0 1280x800] \"\" image:GUI/Splash" }, StringSplitOptions.None);
+				Assert.Equal(2, looks.Length);
+				Assert.Contains("\"SINGLE PLAYER\"", looks[1]);
+				Assert.Contains("\"Buy the full game\"", looks[1]);
+				Assert.DoesNotContain("\"Main menu\"", looks[1]);
+				Assert.Contains("OpenURL: http://www.game.example", looks[1]);
+			}
 		}
 	}
 }
