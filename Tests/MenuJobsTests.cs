@@ -128,6 +128,7 @@ namespace Tests
 
 		#endregion
 
+		// Jobs 4 (and 10: no campaign to continue in the demo).
 		[Fact]
 		public void TheMenuShowsOneSectionAndOneWindowAtATime()
 		{
@@ -149,6 +150,7 @@ namespace Tests
 			Assert.True(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
+		// Jobs 8, 28, 70-72.
 		[Fact]
 		public void ASingleMissionStartsTheServerWithTheChosenScenarioSideAndSkill()
 		{
@@ -177,6 +179,7 @@ namespace Tests
 			RunUntil(() => UnitySingleton<iGUICode_Dialog>.Instance != null && UnitySingleton<iGUICode_Dialog>.Instance.guiRoot != null, 5);
 		}
 
+		// Jobs 9, 28.
 		[Fact]
 		public void ANewCampaignStartsItsFirstMissionWithItsNewsAndDialogBehindTheLoadingScreen()
 		{
@@ -192,6 +195,7 @@ namespace Tests
 			Assert.Equal("c01s01", ServerGame.CurrentScenario.Id);
 		}
 
+		// Jobs 11.
 		[Fact]
 		public void TheTutorialStartsTheTutorialScenario()
 		{
@@ -203,6 +207,7 @@ namespace Tests
 			Assert.Equal("tutorialtest", ServerGame.CurrentScenario.Id);
 		}
 
+		// Jobs 29, 30.
 		[Fact]
 		public void TheNewspaperThenTheDialogLeadToTheMissionStart()
 		{
@@ -259,6 +264,7 @@ namespace Tests
 			}
 		}
 
+		// Jobs 12, 18, 24.
 		[Fact]
 		public void CreatingAGameOpensASteamLobbyThatClosingLeaves()
 		{
@@ -276,6 +282,7 @@ namespace Tests
 			Assert.Equal(0, SteamMono.SteamMatchmaking().GetNumLobbyMembers(lobby));
 		}
 
+		// Jobs 17, 19.
 		[Fact]
 		public void InTheLobbyThePlayerPicksASideAndChats()
 		{
@@ -291,10 +298,12 @@ namespace Tests
 			ClickAt(lobby.chatTxtField.rect);
 			Engine.TypeText("hello");
 			Engine.PressKey(KeyCode.Return);
-			// A chat entry comes with the terminating zero byte it was sent with.
-			RunUntil(() => Drawn(SteamMono.SteamFriends().GetPersonaName() + ": hello\0") != null, 5);
+			// A chat entry may come with the terminating zero byte it was sent with.
+			string line = SteamMono.SteamFriends().GetPersonaName() + ": hello";
+			RunUntil(() => Engine.DrawnControls.Any(c => c.text != null && c.text.TrimEnd('\0') == line), 5);
 		}
 
+		// Jobs 16, 71.
 		[Fact]
 		public void ConnectingByAddressJoinsAServerOrSaysItFailed()
 		{
@@ -314,6 +323,7 @@ namespace Tests
 			Assert.False(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
+		// Jobs 25.
 		[Fact]
 		public void AudioOptionsTakeEffectAtOnceAndCancelRestoresTheSavedOnes()
 		{
@@ -332,6 +342,7 @@ namespace Tests
 			Assert.Equal(saved, AudioListener.volume);
 		}
 
+		// Jobs 26, 27.
 		[Fact]
 		public void GraphicsOptionsAreAppliedAndKeptWithOk()
 		{
@@ -351,6 +362,7 @@ namespace Tests
 			Assert.Equal((int)choice, texture.selectedIndex);
 		}
 
+		// Jobs 6, 31.
 		[Fact]
 		public void TheCreditsScrollAndAnyKeyReturnsToTheMenu()
 		{
@@ -364,6 +376,7 @@ namespace Tests
 			RunUntil(() => iGUICode_Menu.Instance != null && GameManager.Instance.GameState == EClientGameState.Menu, 5);
 		}
 
+		// Jobs 1, 2, 5, 32.
 		[Fact]
 		public void TheStartShowsTheSplashThenTheMenuAndQuittingTheDemoEndsOnItsLastPage()
 		{
@@ -383,6 +396,7 @@ namespace Tests
 				string[] looks = output.Result.Split(new[] { "Box [0,0 1280x800] \"\" image:GUI/Splash" }, StringSplitOptions.None);
 				Assert.Equal(2, looks.Length);
 				Assert.Contains("\"SINGLE PLAYER\"", looks[1]);
+				Assert.Contains("\"Demo\"", looks[1]);
 				Assert.Contains("\"Buy the full game\"", looks[1]);
 				Assert.DoesNotContain("\"Main menu\"", looks[1]);
 				Assert.Contains("OpenURL: http://www.game.example", looks[1]);
