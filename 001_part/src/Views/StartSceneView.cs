@@ -1,7 +1,8 @@
 /*
  * Builds the first scene, "Start": the managers that live from here on (each on its own object,
- * kept over scene loads by UnitySingleton), the splash camera and the splash screen, an iGUI root
- * run by iGUICode_Start whose rootContainer shows the splash image.
+ * kept over scene loads by UnitySingleton; those of the mission's views, the cameras, object pools,
+ * 3D and formation views, come with the Game scene), the splash camera and the splash screen, an
+ * iGUI root run by iGUICode_Start whose rootContainer shows the splash image.
  */
 using UnityEngine;
 using iGUI;

@@ -1,7 +1,8 @@
 /*
  * What the views share: adding an element under the variable name its code component reads, at a
- * rect in pixels from the top left of its container, and the frame of a menu window (the window
- * element with the two close buttons that MenuWindowBase binds).
+ * rect in pixels from the top left of its container; the frame of a menu window (the window element
+ * with the two close buttons that MenuWindowBase binds); and the difficulty choice and the headed
+ * texts the menu windows repeat.
  */
 using UnityEngine;
 using iGUI;
