@@ -34,6 +34,13 @@ namespace UnityEngine
 		private static float fixedTime;
 		private static List<DrawnControl> drawnControls = new List<DrawnControl>();
 
+		// A desktop player finds the user's documents folder in place; where this platform has none
+		// yet it is made, so that paths the game builds on it are real folders.
+		static Engine()
+		{
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Documents"));
+		}
+
 		/// <summary>The GUI controls drawn in the last frame, back to front.</summary>
 		public static IList<DrawnControl> DrawnControls { get { return drawnControls.AsReadOnly(); } }
 
