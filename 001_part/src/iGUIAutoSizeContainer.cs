@@ -18,20 +18,28 @@ public class iGUIAutoSizeContainer : iGUIContainer
             return;
         }
 
-        float bottom = rect.y;
-        foreach (iGUIElement item in items)
-        {
-            if (item != null && item.enabled)
-            {
-                bottom = Mathf.Max(bottom, item.rect.yMax + item.margin.bottom);
-            }
-        }
-        float height = Mathf.Max(2f, bottom - rect.y + padding.bottom);
+        float height = HeightOfItems(this);
         if (!Mathf.Approximately(height, rect.height))
         {
             _Resizing = true;
             setHeight(height);
             _Resizing = false;
         }
+    }
+
+    /// <summary>
+    /// The height, in pixels, that reaches the bottom of the container's lowest enabled item and its padding.
+    /// </summary>
+    public static float HeightOfItems(iGUIContainer container)
+    {
+        float bottom = container.rect.y;
+        foreach (iGUIElement item in container.items)
+        {
+            if (item != null && item.enabled)
+            {
+                bottom = Mathf.Max(bottom, item.rect.yMax + item.margin.bottom);
+            }
+        }
+        return Mathf.Max(2f, bottom - container.rect.y + container.padding.bottom);
     }
 }

@@ -16,15 +16,7 @@ public class iGUIAutoSizePanel : iGUIPanel
             return;
         }
 
-        float bottom = rect.y;
-        foreach (iGUIElement item in items)
-        {
-            if (item != null && item.enabled)
-            {
-                bottom = Mathf.Max(bottom, item.rect.yMax + item.margin.bottom);
-            }
-        }
-        float height = Mathf.Max(2f, bottom - rect.y + padding.bottom);
+        float height = iGUIAutoSizeContainer.HeightOfItems(this);
         if (!Mathf.Approximately(height, rect.height))
         {
             _Resizing = true;
