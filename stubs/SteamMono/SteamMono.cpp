@@ -1,20 +1,35 @@
 /*
  * Stand-in for the Steam runtime: the native SteamMono library behind the C# wrapper in 003_part,
  * exporting the CSharp_* entry points that the game reaches (and the constants the SteamMono
- * class reads when it initializes). Everything is local to this process:
- *  - SteamAPI_Init succeeds with one logged-on local user; RestartAppIfNecessary answers false and
- *    keeps the app id it is given as the running app's id; BIsSubscribedApp always answers no, so
- *    the game runs as the demo; the game language is "english".
+ * class reads when it initializes).
+ *  - SteamAPI_Init succeeds with a logged-on user; RestartAppIfNecessary answers false and keeps
+ *    the app id it is given as the running app's id; BIsSubscribedApp always answers no, so the
+ *    game runs as the demo; the game language is "english".
  *  - Lobbies (create, join, leave, list, data, members, owner, limit, type, chat, game server),
  *    rich presence, auth tickets, a game server with an anonymous logon, and P2P packets between
- *    the game server and the local user.
+ *    users and game servers.
  *  - Stats and achievements, kept in a file under the user's data folder
  *    ($XDG_DATA_HOME, else $HOME/.local/share, then SteamMono/).
- * Callbacks are queued and delivered by SteamAPI_RunCallbacks (client) and
+ * The Steam world (users, lobbies, auth tickets, P2P routing and the callbacks these post) is
+ * shared by the game processes on this machine: the first process to need it serves it on
+ * 127.0.0.1 at port $STEAMMONO_PORT (default 27060), later ones connect there and forward those
+ * calls. STEAMMONO_PORT=0 keeps a process's world its own, as does a port where no world answers.
+ * Each process is a user of its own: account 1, 2, ... in the order they join, with the persona
+ * name $STEAMMONO_NAME, else $USER (or "Player") followed by the account's number after the first.
+ * A process that goes leaves its lobbies; when the serving process goes, the others' next call
+ * finds or serves a new world, keeping their accounts. Rich presence, stats and achievements stay
+ * with the process.
+ * Callbacks are queued per process and delivered by SteamAPI_RunCallbacks (client) and
  * SteamGameServer_RunCallbacks (game server) through the one dispatcher the wrapper connects, with
  * no lock held, so a handler may call back in. Safe to call from several threads.
  */
+#include <arpa/inet.h>
+#include <netinet/in.h>
+#include <netinet/tcp.h>
+#include <sys/socket.h>
 #include <sys/stat.h>
+#include <unistd.h>
+#include <chrono>
 #include <cstdint>
 #include <cstdio>
 #include <cstdlib>
@@ -23,12 +38,14 @@
 #include <map>
 #include <mutex>
 #include <string>
+#include <thread>
 #include <vector>
 
 #define API(ret, name) extern "C" __attribute__((visibility("default"))) ret CSharp_##name
 typedef uint64_t u64;
 typedef uint32_t u32;
 typedef uint16_t u16;
+typedef uint8_t u8;
 
 struct CSteamID { u64 id; };
 struct CGameID { u64 id; };
@@ -37,6 +54,7 @@ struct Iface { int side; };  // the side an interface serves: 0 the client, 1 th
 
 enum { FlagRegistered = 1, FlagGameServer = 2 };
 enum { ResultOK = 1, ChatEntryTypeChatMsg = 1, LobbyTypePublic = 2, ServerModeAuthAndSecure = 3 };
+enum { MemberEntered = 1, MemberLeft = 2 };
 
 typedef void (*RunFn)(CCallbackBase *cb, int iCallback, void *payload);
 typedef void (*ArgNullFn)(const char *message, const char *paramName);
@@ -47,7 +65,9 @@ static ArgNullFn g_argNull;
 #define NEEDID(p, r) if (!(p)) { if (g_argNull) g_argNull("Attempt to dereference null CSteamID", 0); return r; }
 #define LOCK std::lock_guard<std::mutex> lock(g_mutex)
 
-static std::mutex g_mutex;
+// Shared state is made once and never destroyed: a connection's thread may still use it while the
+// process exits.
+static std::mutex &g_mutex = *new std::mutex;
 static Iface g_iface[2] = {{0}, {1}};
 static bool g_init;
 static u32 g_appId;
@@ -57,14 +77,11 @@ static bool g_gsLoggedOn;
 static constexpr u64 MakeId(u32 account, u32 instance, u32 type) {
   return account | (u64)instance << 32 | (u64)type << 52 | (u64)1 << 56;  // universe: public
 }
-static const u64 kUser = MakeId(1, 1, 1);        // an individual account, desktop instance
-static const u64 kGameServer = MakeId(1, 0, 4);  // an anonymous game server
-
-static u64 IdOf(int side) { return side ? kGameServer : kUser; }
-static bool Up(int side) { return side ? g_gsCount > 0 && g_gsLoggedOn : g_init; }
+static u64 UserId(u32 account) { return MakeId(account, 1, 1); }        // an individual account, desktop instance
+static u64 ServerId(u32 account) { return MakeId(account, 0, 4); }      // an anonymous game server
 static CSteamID *NewId(u64 id) { return new CSteamID{id}; }
 
-static std::string PersonaName() {
+static std::string DefaultName() {
   const char *user = getenv("USER");
   return user && *user ? user : "Player";
 }
@@ -101,6 +118,7 @@ struct GSPolicyResponse_t { uint8_t m_bSecure; };
 struct ValidateAuthTicketResponse_t { CSteamID m_SteamID; int m_eAuthSessionResponse; };
 struct LobbyEnter_t { u64 m_ulSteamIDLobby; u32 m_rgfChatPermissions; bool m_bLocked; u32 m_EChatRoomEnterResponse; };
 struct LobbyDataUpdate_t { u64 m_ulSteamIDLobby; u64 m_ulSteamIDMember; uint8_t m_bSuccess; };
+struct LobbyChatUpdate_t { u64 m_ulSteamIDLobby; u64 m_ulSteamIDUserChanged; u64 m_ulSteamIDMakingChange; u32 m_rgfChatMemberStateChange; };
 struct LobbyChatMsg_t { u64 m_ulSteamIDLobby; u64 m_ulSteamIDUser; uint8_t m_eChatEntryType; u32 m_iChatID; };
 struct LobbyGameCreated_t { u64 m_ulSteamIDLobby; u64 m_ulSteamIDGameServer; u32 m_unIP; u16 m_usPort; };
 struct LobbyMatchList_t { u32 m_nLobbiesMatching; };
@@ -119,6 +137,7 @@ FIELD(LobbyCreated_t, u64, m_ulSteamIDLobby)
 FIELD(LobbyEnter_t, u64, m_ulSteamIDLobby)
 FIELD(LobbyEnter_t, u32, m_EChatRoomEnterResponse)
 FIELD(LobbyDataUpdate_t, u64, m_ulSteamIDLobby)
+FIELD(LobbyChatUpdate_t, u64, m_ulSteamIDLobby)
 FIELD(LobbyChatMsg_t, u64, m_ulSteamIDLobby)
 FIELD(LobbyChatMsg_t, u64, m_ulSteamIDUser)
 FIELD(LobbyChatMsg_t, u32, m_iChatID)
@@ -141,14 +160,354 @@ API(void, UserStatsReceived_t_m_nGameID_set)(UserStatsReceived_t *p, u64 v) { p-
 API(void, UserStatsReceived_t_m_eResult_set)(UserStatsReceived_t *p, int v) { p->m_eResult = v; }
 
 struct Message { int id; std::vector<char> payload; };
-static std::deque<Message> g_queue[2];
+static std::deque<Message> g_local[2];  // the callbacks this process posts to itself (logon, stats)
 static std::vector<CCallbackBase *> g_registered;
 
-// Queues a callback for one side; the caller holds the lock.
-template <class T> static void Post(int side, int id, const T &data) {
+template <class T> static Message MakeMessage(int id, const T &data) {
   Message m{id, std::vector<char>(sizeof(T))};
   memcpy(m.payload.data(), &data, sizeof(T));
-  g_queue[side].push_back(std::move(m));
+  return m;
+}
+// Queues a callback of this process for one side; the caller holds the lock.
+template <class T> static void PostLocal(int side, int id, const T &data) { g_local[side].push_back(MakeMessage(id, data)); }
+
+// ---- the world ----
+
+struct Packet { u64 from; std::string data; };
+// Each side's peer-to-peer state: the users it has a session with, those whose session request
+// was posted, and the packets sent to it.
+struct Peer { std::vector<u64> sessions, requested; std::deque<Packet> inbox; };
+// A process in the world: its account and persona name, which of its sides are up (the user
+// initialized, the game server logged on), the callbacks posted to each side, each side's
+// peer-to-peer state and the lobbies it listed last.
+struct Proc {
+  u32 account;
+  std::string name;
+  bool up[2];
+  std::deque<Message> queue[2];
+  Peer peer[2];
+  std::vector<u64> lobbyList;
+};
+// The world's processes by connection, 0 being the serving process itself; they live in the
+// serving process and are used under the lock.
+static std::map<int, Proc> &g_procs = *new std::map<int, Proc>;
+
+template <class T> static void Post(Proc &p, int side, int id, const T &data) { p.queue[side].push_back(MakeMessage(id, data)); }
+static Proc *ProcOfUser(u64 user) {
+  for (auto &it : g_procs) if (UserId(it.second.account) == user) return &it.second;
+  return 0;
+}
+// The process and side that are up as the given user or game server.
+static Proc *Reach(u64 id, int *side) {
+  for (auto &it : g_procs)
+    for (*side = 0; *side < 2; ++*side)
+      if (it.second.up[*side] && (*side ? ServerId(it.second.account) : UserId(it.second.account)) == id) return &it.second;
+  return 0;
+}
+
+struct Lobby {
+  u64 owner;
+  int type, limit;
+  std::vector<u64> members;
+  std::map<std::string, std::string> data;
+  u64 server;
+  u32 ip;
+  u16 port;
+  std::vector<std::pair<u64, std::string>> chat;
+};
+static std::map<u64, Lobby> &g_lobbies = *new std::map<u64, Lobby>;
+static u32 g_lastLobby;
+static u64 g_lastCall;
+
+static Lobby *FindLobby(u64 id) {
+  auto it = g_lobbies.find(id);
+  return it == g_lobbies.end() ? 0 : &it->second;
+}
+static bool IsMember(const Lobby *l, u64 user) {
+  for (u64 m : l->members) if (m == user) return true;
+  return false;
+}
+
+// A call's arguments or results as bytes: plain values as they lie in memory, strings after their length.
+struct Buf {
+  std::string bytes;
+  size_t at = 0;
+  template <class T> void Put(const T &v) { bytes.append((const char *)&v, sizeof v); }
+  void Put(const std::string &s) { Put((u32)s.size()); bytes += s; }
+  void Put(const char *s) { Put(std::string(s ? s : "")); }
+  template <class T> T Get() {
+    T v = T();
+    if (at + sizeof v <= bytes.size()) memcpy(&v, &bytes[at], sizeof v);
+    at += sizeof v;
+    return v;
+  }
+  std::string Str() {
+    u32 n = Get<u32>();
+    std::string s = at < bytes.size() ? bytes.substr(at, n) : "";
+    at += n;
+    return s;
+  }
+};
+// A call carried out in the world for one of its processes.
+struct Ctx { Proc &me; Buf in, out; };
+
+// The calls the world carries out; each is done by the function Do<name>.
+#define OPS(X) X(State) X(Take) X(Name) X(CreateLobby) X(JoinLobby) X(LeaveLobby) X(RequestLobbyList) \
+  X(GetLobbyByIndex) X(RequestLobbyData) X(GetLobbyData) X(SetLobbyData) X(GetNumLobbyMembers) \
+  X(GetLobbyMemberByIndex) X(GetLobbyMemberLimit) X(GetLobbyOwner) X(SetLobbyType) X(SetLobbyGameServer) \
+  X(GetLobbyGameServer) X(SendLobbyChatMsg) X(GetLobbyChatEntry) X(Ticket) X(CancelTicket) X(BeginAuth) \
+  X(SendP2P) X(P2PAvailable) X(ReadP2P) X(AcceptP2P) X(CloseP2P)
+#define OP_ENUM(n) Op##n,
+#define OP_DECLARE(n) static void Do##n(Ctx &c);
+#define OP_FUNCTION(n) Do##n,
+enum { OPS(OP_ENUM) OpCount, OpHello = 255 };
+OPS(OP_DECLARE)
+static void (*const g_ops[])(Ctx &) = {OPS(OP_FUNCTION)};
+
+static const u32 kMagic = 0x574d5353;  // a world's answer to a hello
+static const int kDefaultPort = 27060;
+static std::mutex &g_connMutex = *new std::mutex;  // one call at a time on the connection
+static bool g_joined;
+static int g_fd = -1;  // the connection to the serving process, or -1 when this process serves
+static u32 g_account;
+static std::string g_name;
+
+static bool WriteAll(int fd, const void *p, size_t n) {
+  for (const char *c = (const char *)p; n > 0;) {
+    ssize_t k = send(fd, c, n, MSG_NOSIGNAL);
+    if (k <= 0) return false;
+    c += k;
+    n -= k;
+  }
+  return true;
+}
+static bool ReadAll(int fd, void *p, size_t n) {
+  for (char *c = (char *)p; n > 0;) {
+    ssize_t k = recv(fd, c, n, 0);
+    if (k <= 0) return false;
+    c += k;
+    n -= k;
+  }
+  return true;
+}
+// A frame is its length and its bytes.
+static bool WriteFrame(int fd, const std::string &bytes) {
+  u32 n = (u32)bytes.size();
+  return WriteAll(fd, &n, 4) && WriteAll(fd, bytes.data(), n);
+}
+static bool ReadFrame(int fd, std::string &bytes) {
+  u32 n;
+  if (!ReadAll(fd, &n, 4) || n > 64 * 1024 * 1024) return false;
+  bytes.resize(n);
+  return ReadAll(fd, &bytes[0], n);
+}
+// Sends a call (its op, then its arguments) and reads its results.
+static bool Exchange(int fd, int op, const Buf &in, Buf &out) {
+  out = Buf();
+  return WriteFrame(fd, std::string(1, (char)op) + in.bytes) && ReadFrame(fd, out.bytes);
+}
+
+// Adds a process to the world under the account it asks for, if free, else the lowest free one;
+// the caller holds the lock.
+static Proc &Register(int key, u32 wanted, const std::string &name, const std::string &base) {
+  auto taken = [](u32 a) {
+    for (auto &it : g_procs) if (it.second.account == a) return true;
+    return false;
+  };
+  u32 account = wanted;
+  if (!account || taken(account))
+    for (account = 1; taken(account); account++) {}
+  Proc &p = g_procs[key] = Proc();
+  p.account = account;
+  p.name = !name.empty() ? name : account == 1 ? base : base + " " + std::to_string(account);
+  return p;
+}
+
+static void LeaveLobby(Proc &me, u64 lobby);
+
+// Carries out the calls of one connected process; when it goes, it leaves the world.
+static void Serve(int fd, int key) {
+  std::string frame;
+  while (ReadFrame(fd, frame) && !frame.empty()) {
+    Buf out;
+    {
+      LOCK;
+      Ctx c{g_procs[key], Buf(), Buf()};
+      c.in.bytes = frame.substr(1);
+      int op = (u8)frame[0];
+      if (op == OpHello) {
+        u32 wanted = c.in.Get<u32>();
+        std::string name = c.in.Str(), base = c.in.Str();
+        Proc &p = Register(key, wanted, name, base);
+        c.out.Put(kMagic);
+        c.out.Put(p.account);
+        c.out.Put(p.name);
+      } else if (op < OpCount) {
+        g_ops[op](c);
+      }
+      out = c.out;
+    }
+    if (!WriteFrame(fd, out.bytes)) break;
+  }
+  close(fd);
+  LOCK;
+  std::vector<u64> lobbies;
+  for (auto &it : g_lobbies)
+    if (IsMember(&it.second, UserId(g_procs[key].account))) lobbies.push_back(it.first);
+  for (u64 lobby : lobbies) LeaveLobby(g_procs[key], lobby);
+  g_procs.erase(key);
+}
+
+static sockaddr_in Loopback(int port) {
+  sockaddr_in a = sockaddr_in();
+  a.sin_family = AF_INET;
+  a.sin_port = htons((u16)port);
+  a.sin_addr.s_addr = htonl(INADDR_LOOPBACK);
+  return a;
+}
+static void NoDelay(int fd) {
+  int one = 1;
+  setsockopt(fd, IPPROTO_TCP, TCP_NODELAY, &one, sizeof one);
+}
+
+// This process's sides that are up, as the world's State call takes them; reset clears a side's
+// callbacks (and a game server's peer-to-peer state) there.
+static Buf StateArgs(int reset) {
+  Buf in;
+  LOCK;
+  in.Put((u8)g_init);
+  in.Put((u8)(g_gsCount > 0 && g_gsLoggedOn));
+  in.Put(reset);
+  return in;
+}
+static void DoState(Ctx &c) {
+  c.me.up[0] = c.in.Get<u8>();
+  c.me.up[1] = c.in.Get<u8>();
+  int reset = c.in.Get<int>();
+  if (reset == 0 || reset == 1) c.me.queue[reset].clear();
+  if (reset == 1) c.me.peer[1] = Peer();
+}
+
+// Serves the world on the port, this process in it first: false if the port is taken.
+static bool Listen(int port, const char *name) {
+  int fd = socket(AF_INET, SOCK_STREAM, 0), one = 1;
+  setsockopt(fd, SOL_SOCKET, SO_REUSEADDR, &one, sizeof one);
+  sockaddr_in a = Loopback(port);
+  if (bind(fd, (sockaddr *)&a, sizeof a) != 0 || listen(fd, 16) != 0) {
+    close(fd);
+    return false;
+  }
+  {
+    LOCK;
+    Proc &p = Register(0, g_account, name ? name : "", DefaultName());
+    g_account = p.account;
+    g_name = p.name;
+  }
+  std::thread([fd] {
+    for (int key = 1;; key++) {
+      int c = accept(fd, 0, 0);
+      if (c < 0) {
+        std::this_thread::sleep_for(std::chrono::milliseconds(10));
+        continue;
+      }
+      NoDelay(c);
+      std::thread(Serve, c, key).detach();
+    }
+  }).detach();
+  return true;
+}
+
+// Joins the world at $STEAMMONO_PORT: connects to the process that serves it and says hello, or
+// serves it here; with port 0, or where something else answers, this process has a world of its
+// own. The caller holds the connection's lock.
+static void Join() {
+  const char *port = getenv("STEAMMONO_PORT"), *name = getenv("STEAMMONO_NAME");
+  int p = port && *port ? atoi(port) : kDefaultPort;
+  g_joined = true;
+  for (int tries = 0; p > 0 && p < 65536 && tries < 100; tries++) {
+    int fd = socket(AF_INET, SOCK_STREAM, 0);
+    sockaddr_in a = Loopback(p);
+    if (connect(fd, (sockaddr *)&a, sizeof a) == 0) {
+      timeval wait{5, 0};
+      setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &wait, sizeof wait);
+      NoDelay(fd);
+      Buf hello, out;
+      hello.Put(g_account);
+      hello.Put(name);
+      hello.Put(DefaultName());
+      if (Exchange(fd, OpHello, hello, out) && out.Get<u32>() == kMagic) {
+        g_account = out.Get<u32>();
+        g_name = out.Str();
+        wait = timeval{0, 0};
+        setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &wait, sizeof wait);
+        g_fd = fd;
+        Exchange(fd, OpState, StateArgs(-1), out);
+        return;
+      }
+      close(fd);
+      fprintf(stderr, "SteamMono: no Steam world answers on port %d; this process keeps its own\n", p);
+      break;
+    }
+    close(fd);
+    if (Listen(p, name)) break;
+    std::this_thread::sleep_for(std::chrono::milliseconds(10));
+  }
+  Buf state = StateArgs(-1);
+  LOCK;
+  if (!g_procs.count(0)) {
+    Proc &me = Register(0, g_account, name ? name : "", DefaultName());
+    g_account = me.account;
+    g_name = me.name;
+  }
+  Ctx c{g_procs[0], state, Buf()};
+  DoState(c);
+}
+
+// Carries out a call in the world, here or in the serving process.
+static Buf Call(int op, const Buf &in) {
+  std::lock_guard<std::mutex> conn(g_connMutex);
+  for (int tries = 0; tries < 2; tries++) {
+    if (!g_joined) Join();
+    if (g_fd < 0) {
+      LOCK;
+      Ctx c{g_procs[0], in, Buf()};
+      g_ops[op](c);
+      return c.out;
+    }
+    Buf out;
+    if (Exchange(g_fd, op, in, out)) return out;
+    close(g_fd);  // the serving process has gone: find or serve a new world
+    g_fd = -1;
+    g_joined = false;
+  }
+  return Buf();
+}
+template <class... A> static Buf Ask(int op, const A &... args) {
+  Buf in;
+  (in.Put(args), ...);
+  return Call(op, in);
+}
+// Tells the world which sides of this process are up (see StateArgs).
+static void Tell(int reset) { Call(OpState, StateArgs(reset)); }
+static u32 Account() {
+  std::lock_guard<std::mutex> conn(g_connMutex);
+  if (!g_joined) Join();
+  return g_account;
+}
+static std::string PersonaName() {
+  std::lock_guard<std::mutex> conn(g_connMutex);
+  if (!g_joined) Join();
+  return g_name;
+}
+
+static void DoTake(Ctx &c) {
+  std::deque<Message> &queue = c.me.queue[c.in.Get<int>() & 1];
+  c.out.Put((u32)queue.size());
+  for (Message &m : queue) {
+    c.out.Put(m.id);
+    c.out.Put(std::string(m.payload.begin(), m.payload.end()));
+  }
+  queue.clear();
 }
 
 static void Unregister(CCallbackBase *cb) {
@@ -157,11 +516,17 @@ static void Unregister(CCallbackBase *cb) {
   cb->m_nCallbackFlags &= ~FlagRegistered;
 }
 
-// Delivers what was queued for one side before the call, each message to the objects registered
-// for its id on that side, in the order they registered.
+// Delivers what was queued for one side before the call (here, then in the world), each message
+// to the objects registered for its id on that side, in the order they registered.
 static void RunCallbacks(int side) {
   std::deque<Message> queue;
-  { LOCK; queue.swap(g_queue[side]); }
+  { LOCK; queue.swap(g_local[side]); }
+  Buf taken = Ask(OpTake, side);
+  for (u32 n = taken.Get<u32>(); n > 0; n--) {
+    int id = taken.Get<int>();
+    std::string payload = taken.Str();
+    queue.push_back(Message{id, std::vector<char>(payload.begin(), payload.end())});
+  }
   for (Message &m : queue) {
     std::vector<CCallbackBase *> targets;
     {
@@ -259,8 +624,15 @@ NAME(STEAMHTTP_INTERFACE_VERSION, "SteamHTTP")
 NAME(STEAMGAMESERVER_INTERFACE_VERSION, "SteamGameServer")
 
 API(int, SteamAPI_RestartAppIfNecessary)(u32 appId) { LOCK; g_appId = appId; return 0; }
-API(int, SteamAPI_Init)() { LOCK; g_init = true; return 1; }
-API(void, SteamAPI_Shutdown)() { LOCK; g_init = false; g_queue[0].clear(); }
+API(int, SteamAPI_Init)() {
+  { LOCK; g_init = true; }
+  Tell(-1);
+  return 1;
+}
+API(void, SteamAPI_Shutdown)() {
+  { LOCK; g_init = false; g_local[0].clear(); }
+  Tell(0);
+}
 
 #define CLIENT_ACCESSOR(name) API(Iface *, name)() { LOCK; return g_init ? &g_iface[0] : 0; }
 CLIENT_ACCESSOR(SteamClient)
@@ -282,11 +654,15 @@ API(u32, ISteamUtils_GetAppID)(Iface *) { LOCK; return g_appId; }
 API(int, ISteamApps_BIsSubscribedApp)(Iface *, u32) { return 0; }
 API(char *, ISteamApps_GetCurrentGameLanguage)(Iface *) { return strdup("english"); }
 API(int, ISteamUser_BLoggedOn)(Iface *) { LOCK; return g_init; }
-API(CSteamID *, ISteamUser_GetSteamID)(Iface *) { return NewId(kUser); }
+API(CSteamID *, ISteamUser_GetSteamID)(Iface *) { return NewId(UserId(Account())); }
 API(char *, ISteamFriends_GetPersonaName)(Iface *) { return strdup(PersonaName().c_str()); }
 API(char *, ISteamFriends_GetFriendPersonaName)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  return strdup(id->id == kUser ? PersonaName().c_str() : "");
+  return strdup(id->id == UserId(Account()) ? PersonaName().c_str() : Ask(OpName, id->id).Str().c_str());
+}
+static void DoName(Ctx &c) {
+  Proc *p = ProcOfUser(c.in.Get<u64>());
+  c.out.Put(p ? p->name : "");
 }
 static std::map<std::string, std::string> g_richPresence;
 API(int, ISteamFriends_SetRichPresence)(Iface *, const char *key, const char *value) {
@@ -298,178 +674,221 @@ API(int, ISteamFriends_SetRichPresence)(Iface *, const char *key, const char *va
 API(void, ISteamFriends_ActivateGameOverlay)(Iface *, const char *) {}
 
 // ---- lobbies ----
+// Each call is carried out in the world (Do<name>) for the calling process's user; the lobby's
+// members hear of joins, leaves, data, chat and its game server.
 
-struct Lobby {
-  u64 owner;
-  int type, limit;
-  std::vector<u64> members;
-  std::map<std::string, std::string> data;
-  u64 server;
-  u32 ip;
-  u16 port;
-  std::vector<std::pair<u64, std::string>> chat;
-};
-static std::map<u64, Lobby> g_lobbies;
-static std::vector<u64> g_lobbyList;
-static u32 g_lastLobby;
-static u64 g_lastCall;
-
-static Lobby *FindLobby(const CSteamID *id) {
-  auto it = g_lobbies.find(id->id);
-  return it == g_lobbies.end() ? 0 : &it->second;
+template <class T> static void PostMembers(const Lobby &l, int id, const T &data) {
+  for (u64 m : l.members)
+    if (Proc *p = ProcOfUser(m)) Post(*p, 0, id, data);
 }
-static bool IsMember(const Lobby *l, u64 user) {
-  for (u64 m : l->members) if (m == user) return true;
-  return false;
-}
+static u64 Me(Ctx &c) { return UserId(c.me.account); }
 
-API(u64, ISteamMatchmaking_CreateLobby)(Iface *, int type, int maxMembers) {
-  LOCK;
+API(u64, ISteamMatchmaking_CreateLobby)(Iface *, int type, int maxMembers) { return Ask(OpCreateLobby, type, maxMembers).Get<u64>(); }
+static void DoCreateLobby(Ctx &c) {
   u64 id = MakeId(++g_lastLobby, 0x40000, 7);  // a chat account flagged as a lobby
   Lobby &l = g_lobbies[id] = Lobby();
-  l.owner = kUser;
-  l.type = type;
-  l.limit = maxMembers;
-  l.members.push_back(kUser);
-  Post(0, LobbyCreated_t_id, LobbyCreated_t{ResultOK, id});
-  Post(0, LobbyEnter_t_id, LobbyEnter_t{id, 0, false, 1});
-  return ++g_lastCall;
+  l.owner = Me(c);
+  l.type = c.in.Get<int>();
+  l.limit = c.in.Get<int>();
+  l.members.push_back(Me(c));
+  Post(c.me, 0, LobbyCreated_t_id, LobbyCreated_t{ResultOK, id});
+  Post(c.me, 0, LobbyEnter_t_id, LobbyEnter_t{id, 0, false, 1});
+  c.out.Put(++g_lastCall);
 }
 API(u64, ISteamMatchmaking_JoinLobby)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
+  return Ask(OpJoinLobby, id->id).Get<u64>();
+}
+static void DoJoinLobby(Ctx &c) {
+  u64 id = c.in.Get<u64>();
   Lobby *l = FindLobby(id);
   u32 response = 1;  // success
   if (!l) response = 2;  // does not exist
-  else if (!IsMember(l, kUser)) {
+  else if (!IsMember(l, Me(c))) {
     if ((int)l->members.size() >= l->limit) response = 4;  // full
-    else l->members.push_back(kUser);
+    else {
+      PostMembers(*l, LobbyChatUpdate_t_id, LobbyChatUpdate_t{id, Me(c), Me(c), MemberEntered});
+      l->members.push_back(Me(c));
+    }
   }
-  Post(0, LobbyEnter_t_id, LobbyEnter_t{id->id, 0, false, response});
-  return ++g_lastCall;
+  Post(c.me, 0, LobbyEnter_t_id, LobbyEnter_t{id, 0, false, response});
+  c.out.Put(++g_lastCall);
 }
 API(void, ISteamMatchmaking_LeaveLobby)(Iface *, CSteamID *id) {
   NEEDID(id, );
-  LOCK;
+  Ask(OpLeaveLobby, id->id);
+}
+static void LeaveLobby(Proc &me, u64 id) {
   Lobby *l = FindLobby(id);
-  if (!l) return;
+  u64 user = UserId(me.account);
+  if (!l || !IsMember(l, user)) return;
   for (size_t i = 0; i < l->members.size(); i++)
-    if (l->members[i] == kUser) l->members.erase(l->members.begin() + i--);
-  if (l->members.empty()) g_lobbies.erase(id->id);
-  else if (l->owner == kUser) l->owner = l->members[0];
+    if (l->members[i] == user) l->members.erase(l->members.begin() + i--);
+  if (l->members.empty()) {
+    g_lobbies.erase(id);
+    return;
+  }
+  if (l->owner == user) l->owner = l->members[0];
+  PostMembers(*l, LobbyChatUpdate_t_id, LobbyChatUpdate_t{id, user, user, MemberLeft});
 }
-API(u64, ISteamMatchmaking_RequestLobbyList)(Iface *) {
-  LOCK;
-  g_lobbyList.clear();
+static void DoLeaveLobby(Ctx &c) { LeaveLobby(c.me, c.in.Get<u64>()); }
+API(u64, ISteamMatchmaking_RequestLobbyList)(Iface *) { return Ask(OpRequestLobbyList).Get<u64>(); }
+static void DoRequestLobbyList(Ctx &c) {
+  c.me.lobbyList.clear();
   for (auto &it : g_lobbies)
-    if (it.second.type == LobbyTypePublic) g_lobbyList.push_back(it.first);
-  Post(0, LobbyMatchList_t_id, LobbyMatchList_t{(u32)g_lobbyList.size()});
-  return ++g_lastCall;
+    if (it.second.type == LobbyTypePublic) c.me.lobbyList.push_back(it.first);
+  Post(c.me, 0, LobbyMatchList_t_id, LobbyMatchList_t{(u32)c.me.lobbyList.size()});
+  c.out.Put(++g_lastCall);
 }
-API(CSteamID *, ISteamMatchmaking_GetLobbyByIndex)(Iface *, int i) {
-  LOCK;
-  return NewId(i >= 0 && i < (int)g_lobbyList.size() ? g_lobbyList[i] : 0);
+API(CSteamID *, ISteamMatchmaking_GetLobbyByIndex)(Iface *, int i) { return NewId(Ask(OpGetLobbyByIndex, i).Get<u64>()); }
+static void DoGetLobbyByIndex(Ctx &c) {
+  int i = c.in.Get<int>();
+  c.out.Put(i >= 0 && i < (int)c.me.lobbyList.size() ? c.me.lobbyList[i] : 0);
 }
 API(int, ISteamMatchmaking_RequestLobbyData)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  if (!FindLobby(id)) return 0;
-  Post(0, LobbyDataUpdate_t_id, LobbyDataUpdate_t{id->id, id->id, 1});
-  return 1;
+  return Ask(OpRequestLobbyData, id->id).Get<int>();
+}
+static void DoRequestLobbyData(Ctx &c) {
+  u64 id = c.in.Get<u64>();
+  if (FindLobby(id)) Post(c.me, 0, LobbyDataUpdate_t_id, LobbyDataUpdate_t{id, id, 1});
+  c.out.Put((int)(FindLobby(id) != 0));
 }
 API(char *, ISteamMatchmaking_GetLobbyData)(Iface *, CSteamID *id, const char *key) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  const char *value = "";
-  if (l && key) {
-    auto it = l->data.find(key);
-    if (it != l->data.end()) value = it->second.c_str();
-  }
-  return strdup(value);
+  return strdup(Ask(OpGetLobbyData, id->id, key).Str().c_str());
+}
+static void DoGetLobbyData(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  std::string key = c.in.Str();
+  auto it = l ? l->data.find(key) : std::map<std::string, std::string>::iterator();
+  c.out.Put(l && it != l->data.end() ? it->second : "");
 }
 API(int, ISteamMatchmaking_SetLobbyData)(Iface *, CSteamID *id, const char *key, const char *value) {
   NEEDID(id, 0);
-  LOCK;
+  if (!key || !value || strlen(key) > 255) return 0;
+  return Ask(OpSetLobbyData, id->id, key, value).Get<int>();
+}
+static void DoSetLobbyData(Ctx &c) {
+  u64 id = c.in.Get<u64>();
   Lobby *l = FindLobby(id);
-  if (!l || l->owner != kUser || !key || !value || strlen(key) > 255) return 0;
+  std::string key = c.in.Str(), value = c.in.Str();
+  if (!l || l->owner != Me(c)) return c.out.Put(0);
   l->data[key] = value;
-  Post(0, LobbyDataUpdate_t_id, LobbyDataUpdate_t{id->id, id->id, 1});
-  return 1;
+  PostMembers(*l, LobbyDataUpdate_t_id, LobbyDataUpdate_t{id, id, 1});
+  c.out.Put(1);
 }
 API(int, ISteamMatchmaking_GetNumLobbyMembers)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  return l ? (int)l->members.size() : 0;
+  return Ask(OpGetNumLobbyMembers, id->id).Get<int>();
+}
+static void DoGetNumLobbyMembers(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  c.out.Put(l ? (int)l->members.size() : 0);
 }
 API(CSteamID *, ISteamMatchmaking_GetLobbyMemberByIndex)(Iface *, CSteamID *id, int i) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  return NewId(l && i >= 0 && i < (int)l->members.size() ? l->members[i] : 0);
+  return NewId(Ask(OpGetLobbyMemberByIndex, id->id, i).Get<u64>());
+}
+static void DoGetLobbyMemberByIndex(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  int i = c.in.Get<int>();
+  c.out.Put(l && i >= 0 && i < (int)l->members.size() ? l->members[i] : 0);
 }
 API(int, ISteamMatchmaking_GetLobbyMemberLimit)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  return l ? l->limit : 0;
+  return Ask(OpGetLobbyMemberLimit, id->id).Get<int>();
+}
+static void DoGetLobbyMemberLimit(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  c.out.Put(l ? l->limit : 0);
 }
 API(CSteamID *, ISteamMatchmaking_GetLobbyOwner)(Iface *, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  return NewId(l ? l->owner : 0);
+  return NewId(Ask(OpGetLobbyOwner, id->id).Get<u64>());
+}
+static void DoGetLobbyOwner(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  c.out.Put(l ? l->owner : 0);
 }
 API(int, ISteamMatchmaking_SetLobbyType)(Iface *, CSteamID *id, int type) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  if (!l || l->owner != kUser) return 0;
+  return Ask(OpSetLobbyType, id->id, type).Get<int>();
+}
+static void DoSetLobbyType(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  int type = c.in.Get<int>();
+  if (!l || l->owner != Me(c)) return c.out.Put(0);
   l->type = type;
-  return 1;
+  c.out.Put(1);
 }
 API(void, ISteamMatchmaking_SetLobbyGameServer)(Iface *, CSteamID *id, u32 ip, u16 port, CSteamID *server) {
   NEEDID(id, );
   NEEDID(server, );
-  LOCK;
+  Ask(OpSetLobbyGameServer, id->id, ip, port, server->id);
+}
+static void DoSetLobbyGameServer(Ctx &c) {
+  u64 id = c.in.Get<u64>();
   Lobby *l = FindLobby(id);
-  if (!l || l->owner != kUser) return;
-  l->server = server->id;
-  l->ip = ip;
-  l->port = port;
-  Post(0, LobbyGameCreated_t_id, LobbyGameCreated_t{id->id, server->id, ip, port});
+  if (!l || l->owner != Me(c)) return;
+  l->ip = c.in.Get<u32>();
+  l->port = c.in.Get<u16>();
+  l->server = c.in.Get<u64>();
+  PostMembers(*l, LobbyGameCreated_t_id, LobbyGameCreated_t{id, l->server, l->ip, l->port});
 }
 API(int, ISteamMatchmaking_GetLobbyGameServer)(Iface *, CSteamID *id, u32 *ip, u16 *port, CSteamID *server) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  if (!l || (!l->server && !l->ip)) return 0;
-  if (ip) *ip = l->ip;
-  if (port) *port = l->port;
-  if (server) server->id = l->server;
+  Buf out = Ask(OpGetLobbyGameServer, id->id);
+  if (!out.Get<int>()) return 0;
+  u32 i = out.Get<u32>();
+  u16 p = out.Get<u16>();
+  u64 s = out.Get<u64>();
+  if (ip) *ip = i;
+  if (port) *port = p;
+  if (server) server->id = s;
   return 1;
+}
+static void DoGetLobbyGameServer(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  if (!l || (!l->server && !l->ip)) return c.out.Put(0);
+  c.out.Put(1);
+  c.out.Put(l->ip);
+  c.out.Put(l->port);
+  c.out.Put(l->server);
 }
 API(int, ISteamMatchmaking_SendLobbyChatMsg)(Iface *, CSteamID *id, const char *body, int size) {
   NEEDID(id, 0);
-  LOCK;
+  if (!body || size <= 0 || size > 4096) return 0;
+  return Ask(OpSendLobbyChatMsg, id->id, std::string(body, size)).Get<int>();
+}
+static void DoSendLobbyChatMsg(Ctx &c) {
+  u64 id = c.in.Get<u64>();
   Lobby *l = FindLobby(id);
-  if (!l || !IsMember(l, kUser) || !body || size <= 0 || size > 4096) return 0;
-  l->chat.push_back(std::make_pair(kUser, std::string(body, size)));
-  Post(0, LobbyChatMsg_t_id, LobbyChatMsg_t{id->id, kUser, ChatEntryTypeChatMsg, (u32)l->chat.size() - 1});
-  return 1;
+  if (!l || !IsMember(l, Me(c))) return c.out.Put(0);
+  l->chat.push_back(std::make_pair(Me(c), c.in.Str()));
+  PostMembers(*l, LobbyChatMsg_t_id, LobbyChatMsg_t{id, Me(c), ChatEntryTypeChatMsg, (u32)l->chat.size() - 1});
+  c.out.Put(1);
 }
 API(int, ISteamMatchmaking_GetLobbyChatEntry)(Iface *, CSteamID *id, int chatId, CSteamID *user, void *data, int size, int *entryType) {
   NEEDID(id, 0);
-  LOCK;
-  Lobby *l = FindLobby(id);
-  if (!l || chatId < 0 || chatId >= (int)l->chat.size() || !data) return 0;
-  const std::pair<u64, std::string> &entry = l->chat[chatId];
-  int n = (int)entry.second.size() < size ? (int)entry.second.size() : size;
-  memcpy(data, entry.second.data(), n);
-  if (user) user->id = entry.first;
+  if (!data) return 0;
+  Buf out = Ask(OpGetLobbyChatEntry, id->id, chatId);
+  if (!out.Get<int>()) return 0;
+  u64 from = out.Get<u64>();
+  std::string entry = out.Str();
+  int n = (int)entry.size() < size ? (int)entry.size() : size;
+  memcpy(data, entry.data(), n);
+  if (user) user->id = from;
   if (entryType) *entryType = ChatEntryTypeChatMsg;
   return n;
+}
+static void DoGetLobbyChatEntry(Ctx &c) {
+  Lobby *l = FindLobby(c.in.Get<u64>());
+  int chatId = c.in.Get<int>();
+  if (!l || chatId < 0 || chatId >= (int)l->chat.size()) return c.out.Put(0);
+  c.out.Put(1);
+  c.out.Put(l->chat[chatId].first);
+  c.out.Put(l->chat[chatId].second);
 }
 
 // ---- stats and achievements ----
@@ -491,6 +910,7 @@ static std::string StatsPath() {
 }
 
 API(int, ISteamUserStats_RequestCurrentStats)(Iface *) {
+  u64 user = UserId(Account());
   LOCK;
   if (!g_init) return 0;
   if (!g_statsLoaded) {
@@ -506,7 +926,7 @@ API(int, ISteamUserStats_RequestCurrentStats)(Iface *) {
     }
     g_statsLoaded = true;
   }
-  Post(0, UserStatsReceived_t_id, UserStatsReceived_t{g_appId, ResultOK, {kUser}});
+  PostLocal(0, UserStatsReceived_t_id, UserStatsReceived_t{g_appId, ResultOK, {user}});
   return 1;
 }
 API(int, ISteamUserStats_GetStat__SWIG_0)(Iface *, const char *name, int *value) {
@@ -547,12 +967,12 @@ API(int, ISteamUserStats_StoreStats)(Iface *) {
   for (auto &s : g_stats) fprintf(f, "S %s %d\n", s.first.c_str(), s.second);
   for (auto &a : g_achievements) fprintf(f, "A %s %d\n", a.first.c_str(), a.second ? 1 : 0);
   fclose(f);
-  Post(0, UserStatsStored_t_id, UserStatsStored_t{g_appId, ResultOK});
+  PostLocal(0, UserStatsStored_t_id, UserStatsStored_t{g_appId, ResultOK});
   for (const std::string &name : g_unlocked) {
     UserAchievementStored_t stored = UserAchievementStored_t();
     stored.m_nGameID = g_appId;
     strcpy(stored.m_rgchAchievementName, name.c_str());
-    Post(0, UserAchievementStored_t_id, stored);
+    PostLocal(0, UserAchievementStored_t_id, stored);
   }
   g_unlocked.clear();
   return 1;
@@ -561,44 +981,48 @@ API(int, ISteamUserStats_StoreStats)(Iface *) {
 // ---- auth and game server ----
 
 // A ticket holds the user's id, the ticket's handle and the app id; it is good until cancelled.
-static std::map<u32, u64> g_tickets;
+// The world keeps the tickets' users by handle.
+static std::map<u32, u64> &g_tickets = *new std::map<u32, u64>;
 static u32 g_lastTicket;
 static const int kTicketSize = 16;
 
 API(u32, ISteamUser_GetAuthSessionTicket)(Iface *, void *ticket, int maxSize, u32 *size) {
-  LOCK;
   if (size) *size = 0;
   if (!ticket || maxSize < kTicketSize) return 0;
-  u32 handle = ++g_lastTicket;
-  memcpy(ticket, &kUser, 8);
+  u64 user = UserId(Account());
+  u32 handle = Ask(OpTicket).Get<u32>(), appId;
+  { LOCK; appId = g_appId; }
+  memcpy(ticket, &user, 8);
   memcpy((char *)ticket + 8, &handle, 4);
-  memcpy((char *)ticket + 12, &g_appId, 4);
+  memcpy((char *)ticket + 12, &appId, 4);
   if (size) *size = kTicketSize;
-  g_tickets[handle] = kUser;
   return handle;
 }
-API(void, ISteamUser_CancelAuthTicket)(Iface *, u32 handle) { LOCK; g_tickets.erase(handle); }
+static void DoTicket(Ctx &c) {
+  g_tickets[++g_lastTicket] = Me(c);
+  c.out.Put(g_lastTicket);
+}
+API(void, ISteamUser_CancelAuthTicket)(Iface *, u32 handle) { Ask(OpCancelTicket, handle); }
+static void DoCancelTicket(Ctx &c) { g_tickets.erase(c.in.Get<u32>()); }
 API(int, ISteamGameServer_BeginAuthSession)(Iface *, const void *ticket, int size, CSteamID *id) {
   NEEDID(id, 1);
-  LOCK;
+  if (!ticket || size != kTicketSize) return 1;  // invalid ticket
+  return Ask(OpBeginAuth, std::string((const char *)ticket, size), id->id).Get<int>();
+}
+static void DoBeginAuth(Ctx &c) {
+  std::string ticket = c.in.Str();
+  CSteamID id{c.in.Get<u64>()};
   u64 user;
   u32 handle;
-  if (!ticket || size != kTicketSize) return 1;  // invalid ticket
-  memcpy(&user, ticket, 8);
-  memcpy(&handle, (const char *)ticket + 8, 4);
+  memcpy(&user, ticket.data(), 8);
+  memcpy(&handle, ticket.data() + 8, 4);
   auto it = g_tickets.find(handle);
-  if (user != id->id || it == g_tickets.end() || it->second != user) return 1;
-  Post(1, ValidateAuthTicketResponse_t_id, ValidateAuthTicketResponse_t{*id, 0});  // OK
-  return 0;
+  if (user != id.id || it == g_tickets.end() || it->second != user) return c.out.Put(1);
+  Post(c.me, 1, ValidateAuthTicketResponse_t_id, ValidateAuthTicketResponse_t{id, 0});  // OK
+  c.out.Put(0);
 }
 API(void, ISteamGameServer_EndAuthSession)(Iface *, CSteamID *id) { NEEDID(id, ); }
 API(void, ISteamGameServer_SendUserDisconnect)(Iface *, CSteamID *id) { NEEDID(id, ); }
-
-struct Packet { u64 from; std::string data; };
-// Each side's peer-to-peer state: the users it has a session with, those whose session request
-// was posted, and the packets sent to it.
-struct Peer { std::vector<u64> sessions, requested; std::deque<Packet> inbox; };
-static Peer g_peer[2];
 
 static bool Has(const std::vector<u64> &v, u64 id) {
   for (u64 x : v) if (x == id) return true;
@@ -610,18 +1034,21 @@ static void Drop(std::vector<u64> &v, u64 id) {
 
 // Game servers share one state: it lives while any is initialized, and shutdowns are counted.
 API(int, SteamGameServer_Init)(u32, u16, u16, u16, int mode, const char *) {
-  LOCK;
-  g_gsCount++;
-  g_gsMode = mode;
+  { LOCK; g_gsCount++; g_gsMode = mode; }
+  Tell(-1);
   return 1;
 }
 API(void, SteamGameServer_Shutdown)() {
-  LOCK;
-  if (g_gsCount > 0 && --g_gsCount == 0) {
-    g_gsLoggedOn = false;
-    g_queue[1].clear();
-    g_peer[1] = Peer();
+  bool last = false;
+  {
+    LOCK;
+    if (g_gsCount > 0 && --g_gsCount == 0) {
+      g_gsLoggedOn = false;
+      g_local[1].clear();
+      last = true;
+    }
   }
+  if (last) Tell(1);
 }
 API(void, ISteamGameServer_SetModDir)(Iface *, const char *) {}
 API(void, ISteamGameServer_SetProduct)(Iface *, const char *) {}
@@ -632,45 +1059,60 @@ API(void, ISteamGameServer_SetServerName)(Iface *, const char *) {}
 API(void, ISteamGameServer_SetBotPlayerCount)(Iface *, int) {}
 API(void, ISteamGameServer_SetMapName)(Iface *, const char *) {}
 API(void, ISteamGameServer_LogOnAnonymous)(Iface *) {
-  LOCK;
-  g_gsLoggedOn = true;
-  Post(1, SteamServersConnected_t_id, SteamServersConnected_t());
-  Post(1, GSPolicyResponse_t_id, GSPolicyResponse_t{g_gsMode == ServerModeAuthAndSecure});
+  {
+    LOCK;
+    g_gsLoggedOn = true;
+    PostLocal(1, SteamServersConnected_t_id, SteamServersConnected_t());
+    PostLocal(1, GSPolicyResponse_t_id, GSPolicyResponse_t{g_gsMode == ServerModeAuthAndSecure});
+  }
+  Tell(-1);
 }
 API(void, ISteamGameServer_LogOff)(Iface *) {
-  LOCK;
-  if (!g_gsLoggedOn) return;
-  g_gsLoggedOn = false;
-  Post(1, SteamServersDisconnected_t_id, SteamServersDisconnected_t{ResultOK});
+  {
+    LOCK;
+    if (!g_gsLoggedOn) return;
+    g_gsLoggedOn = false;
+    PostLocal(1, SteamServersDisconnected_t_id, SteamServersDisconnected_t{ResultOK});
+  }
+  Tell(-1);
 }
 API(int, ISteamGameServer_BLoggedOn)(Iface *) { LOCK; return g_gsLoggedOn; }
 API(int, ISteamGameServer_BSecure)(Iface *) { LOCK; return g_gsLoggedOn && g_gsMode == ServerModeAuthAndSecure; }
-API(CSteamID *, ISteamGameServer_GetSteamID)(Iface *) { LOCK; return NewId(g_gsLoggedOn ? kGameServer : 0); }
+API(CSteamID *, ISteamGameServer_GetSteamID)(Iface *) {
+  u64 id = ServerId(Account());
+  LOCK;
+  return NewId(g_gsLoggedOn ? id : 0);
+}
 
 // ---- peer-to-peer ----
 
-// Reliable and in order on one channel. A packet reaches the other side at once; it can be read
-// there once that side has a session with the sender (it sent to the sender, or accepted it).
+// Reliable and in order on one channel, between the users and game servers that are up in the
+// world. A packet reaches the other side at once; it can be read there once that side has a
+// session with the sender (it sent to the sender, or accepted it).
 API(int, ISteamNetworking_SendP2PPacket__SWIG_1)(Iface *self, CSteamID *to, const void *data, u32 size, int) {
   NEEDID(to, 0);
-  LOCK;
-  int side = self->side;
-  if (!Up(side) || !data || size == 0 || size > 1024 * 1024) return 0;
-  Peer &me = g_peer[side];
-  if (!Has(me.sessions, to->id)) me.sessions.push_back(to->id);
-  int dest = Up(0) && to->id == IdOf(0) ? 0 : Up(1) && to->id == IdOf(1) ? 1 : -1;
-  if (dest < 0) {
-    Post(side, P2PSessionConnectFail_t_id, P2PSessionConnectFail_t{*to, 3});  // not logged on
-    return 1;
+  if (!data || size == 0 || size > 1024 * 1024) return 0;
+  return Ask(OpSendP2P, self->side, to->id, std::string((const char *)data, size)).Get<int>();
+}
+static void DoSendP2P(Ctx &c) {
+  int side = c.in.Get<int>() & 1, dest;
+  CSteamID to{c.in.Get<u64>()};
+  if (!c.me.up[side]) return c.out.Put(0);
+  Peer &me = c.me.peer[side];
+  if (!Has(me.sessions, to.id)) me.sessions.push_back(to.id);
+  Proc *other = Reach(to.id, &dest);
+  if (!other) {
+    Post(c.me, side, P2PSessionConnectFail_t_id, P2PSessionConnectFail_t{to, 3});  // not logged on
+    return c.out.Put(1);
   }
-  Peer &peer = g_peer[dest];
-  u64 from = IdOf(side);
-  peer.inbox.push_back(Packet{from, std::string((const char *)data, size)});
+  Peer &peer = other->peer[dest];
+  u64 from = side ? ServerId(c.me.account) : Me(c);
+  peer.inbox.push_back(Packet{from, c.in.Str()});
   if (!Has(peer.sessions, from) && !Has(peer.requested, from)) {
     peer.requested.push_back(from);
-    Post(dest, P2PSessionRequest_t_id, P2PSessionRequest_t{{from}});
+    Post(*other, dest, P2PSessionRequest_t_id, P2PSessionRequest_t{{from}});
   }
-  return 1;
+  c.out.Put(1);
 }
 static std::deque<Packet>::iterator NextPacket(Peer &p) {
   for (auto it = p.inbox.begin(); it != p.inbox.end(); ++it)
@@ -678,41 +1120,61 @@ static std::deque<Packet>::iterator NextPacket(Peer &p) {
   return p.inbox.end();
 }
 API(int, ISteamNetworking_IsP2PPacketAvailable__SWIG_1)(Iface *self, u32 *size) {
-  LOCK;
-  Peer &p = g_peer[self->side];
-  auto it = NextPacket(p);
-  if (it == p.inbox.end()) return 0;
-  if (size) *size = (u32)it->data.size();
+  Buf out = Ask(OpP2PAvailable, self->side);
+  if (!out.Get<int>()) return 0;
+  u32 n = out.Get<u32>();
+  if (size) *size = n;
   return 1;
 }
-API(int, ISteamNetworking_ReadP2PPacket__SWIG_1)(Iface *self, void *dest, u32 capacity, u32 *size, CSteamID *from) {
-  LOCK;
-  Peer &p = g_peer[self->side];
+static void DoP2PAvailable(Ctx &c) {
+  Peer &p = c.me.peer[c.in.Get<int>() & 1];
   auto it = NextPacket(p);
-  if (it == p.inbox.end() || !dest) return 0;
-  u32 n = it->data.size() < capacity ? (u32)it->data.size() : capacity;
-  memcpy(dest, it->data.data(), n);
+  if (it == p.inbox.end()) return c.out.Put(0);
+  c.out.Put(1);
+  c.out.Put((u32)it->data.size());
+}
+API(int, ISteamNetworking_ReadP2PPacket__SWIG_1)(Iface *self, void *dest, u32 capacity, u32 *size, CSteamID *from) {
+  if (!dest) return 0;
+  Buf out = Ask(OpReadP2P, self->side);
+  if (!out.Get<int>()) return 0;
+  u64 sender = out.Get<u64>();
+  std::string data = out.Str();
+  u32 n = data.size() < capacity ? (u32)data.size() : capacity;
+  memcpy(dest, data.data(), n);
   if (size) *size = n;
-  if (from) from->id = it->from;
-  p.inbox.erase(it);
+  if (from) from->id = sender;
   return 1;
+}
+static void DoReadP2P(Ctx &c) {
+  Peer &p = c.me.peer[c.in.Get<int>() & 1];
+  auto it = NextPacket(p);
+  if (it == p.inbox.end()) return c.out.Put(0);
+  c.out.Put(1);
+  c.out.Put(it->from);
+  c.out.Put(it->data);
+  p.inbox.erase(it);
 }
 API(int, ISteamNetworking_AcceptP2PSessionWithUser)(Iface *self, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  Peer &p = g_peer[self->side];
-  Drop(p.requested, id->id);
-  if (!Has(p.sessions, id->id)) p.sessions.push_back(id->id);
-  return 1;
+  return Ask(OpAcceptP2P, self->side, id->id).Get<int>();
+}
+static void DoAcceptP2P(Ctx &c) {
+  Peer &p = c.me.peer[c.in.Get<int>() & 1];
+  u64 id = c.in.Get<u64>();
+  Drop(p.requested, id);
+  if (!Has(p.sessions, id)) p.sessions.push_back(id);
+  c.out.Put(1);
 }
 API(int, ISteamNetworking_CloseP2PSessionWithUser)(Iface *self, CSteamID *id) {
   NEEDID(id, 0);
-  LOCK;
-  Peer &p = g_peer[self->side];
-  Drop(p.sessions, id->id);
-  Drop(p.requested, id->id);
-  for (auto it = p.inbox.begin(); it != p.inbox.end();)
-    it = it->from == id->id ? p.inbox.erase(it) : it + 1;
-  return 1;
+  return Ask(OpCloseP2P, self->side, id->id).Get<int>();
 }
-
+static void DoCloseP2P(Ctx &c) {
+  Peer &p = c.me.peer[c.in.Get<int>() & 1];
+  u64 id = c.in.Get<u64>();
+  Drop(p.sessions, id);
+  Drop(p.requested, id);
+  for (auto it = p.inbox.begin(); it != p.inbox.end();)
+    it = it->from == id ? p.inbox.erase(it) : it + 1;
+  c.out.Put(1);
+}
