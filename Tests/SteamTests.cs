@@ -18,6 +18,8 @@ public class SteamTests
     [ModuleInitializer]
     internal static void OwnSteamWorld()
     {
+        // The runtime's copy of the environment, which started processes get, says 0; the native
+        // one, which the stand-in reads, names the port.
         Environment.SetEnvironmentVariable("STEAMMONO_PORT", "0");
         setenv("STEAMMONO_PORT", WorldPort.ToString(), 1);
     }
