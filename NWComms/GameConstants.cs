@@ -6,7 +6,7 @@ namespace RALRENOR.NavalWar.NWComms.GameConstants
 {
     public enum AreaEffectType { Chaff, RadarJamming, CommunicationsJamming }
 
-    public enum ConnectionStatusEnum { Disconnected, Connected, ClientConnected }
+    public enum ConnectionStatusEnum { Disconnected, Connected }
 
     public enum CriticalDamageType { None, Fire, Sensor, Weapon, Hangar }
 

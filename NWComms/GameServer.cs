@@ -11,8 +11,8 @@ namespace RALRENOR.NavalWar.NWComms
     /// <summary>
     /// Serves game clients over TCP. Init listens before it returns; PollNetwork accepts waiting
     /// clients (ids count up from 1), reads what has arrived without waiting and raises the events
-    /// on the calling thread; Send may come from any thread. The status is ClientConnected while a
-    /// client is connected.
+    /// on the calling thread; Send may come from any thread. The status is Connected while it
+    /// listens.
     /// </summary>
     public class GameServer : IGameServer
     {
@@ -124,7 +124,6 @@ namespace RALRENOR.NavalWar.NWComms
                 _Logger.LogInfo("Client " + connection.ClientId + " connected from " + connection.TcpClient.Client.RemoteEndPoint);
                 if (ClientAdded != null)
                     ClientAdded(connection.ClientId);
-                ConnectionStatus = ConnectionStatusEnum.ClientConnected;
             }
 
             List<Connection> connections;
@@ -174,8 +173,6 @@ namespace RALRENOR.NavalWar.NWComms
             _Logger.LogInfo("Client " + connection.ClientId + " disconnected");
             if (ClientRemoved != null)
                 ClientRemoved(connection.ClientId);
-            if (_Connections.Count == 0 && _Listener != null)
-                ConnectionStatus = ConnectionStatusEnum.Connected;
         }
 
         public void Send(int clientId, IMarshallable message)

@@ -147,7 +147,7 @@ namespace Tests
                 client.Init();
                 Assert.Equal(ConnectionStatusEnum.Connected, client.ConnectionStatus);
                 PollUntil(() => serverEvents.Count > 0, server.PollNetwork);
-                Assert.Equal(ConnectionStatusEnum.ClientConnected, server.ConnectionStatus);
+                Assert.Equal(ConnectionStatusEnum.Connected, server.ConnectionStatus);
 
                 client.Send(GameControlRequest.CreateControlRequestObject(CommsMarshaller.GameControlRequestType.SelectPlayer, "NATO"));
                 PollUntil(() => serverReceived != null, server.PollNetwork);
@@ -175,9 +175,11 @@ namespace Tests
         {
             var server = new GameServer(0);
             server.Init();
+            bool added = false;
+            server.ClientAdded += id => added = true;
             var client = new GameClient("127.0.0.1", server.Port);
             client.Init();
-            PollUntil(() => server.ConnectionStatus == ConnectionStatusEnum.ClientConnected, server.PollNetwork);
+            PollUntil(() => added, server.PollNetwork);
             server.Disconnect();
             PollUntil(() => client.ConnectionStatus == ConnectionStatusEnum.Disconnected, client.PollNetwork);
         }

@@ -103,7 +103,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 
 	void FixedUpdate()
 	{
-		if(_SteamLobby != null && IsLobbyOwner() && _SteamLobby.GetGameServer() == null && NWBackend.ConnectionStatus == ConnectionStatusEnum.ClientConnected)
+		if(_SteamLobby != null && IsLobbyOwner() && _SteamLobby.GetGameServer() == null && NWBackend.ConnectionStatus == ConnectionStatusEnum.Connected)
 		{
 			_SteamLobby.SetGameServer(SteamMono.SteamGameServer().GetSteamID());
 		}
@@ -638,7 +638,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 	{
 		switch(status)
 		{
-		case ConnectionStatusEnum.ClientConnected:
+		case ConnectionStatusEnum.Connected:
 		{
 			//--get scenario id for server
 			if (_SteamLobby != null)
