@@ -34,5 +34,6 @@ public static class SceneRegistry
         iGUIRoot.registerSmartObject("DialogEntryItem", null, DialogEntryItemView.Build);
 
         // Game scene, its windows and prefabs
+        Engine.RegisterScene("Game", GameSceneView.Build);
     }
 }

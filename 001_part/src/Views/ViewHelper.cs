@@ -2,8 +2,12 @@
  * What the views share: adding an element under the variable name its code component reads, at a
  * rect in pixels from the top left of its container; the frame of a menu window (the window element
  * with the two close buttons that MenuWindowBase binds); and the difficulty choice and the headed
- * texts the menu windows repeat.
+ * texts the menu windows repeat; an element under a parent that is no container (a grid, a tab
+ * panel); the values the editor gives a game script's fields.
  */
+using System;
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using iGUI;
 
@@ -72,5 +76,43 @@ public static class ViewHelper
         iGUITextarea text = Add<iGUITextarea>(panel, textName, 5, y + 30, 370, height - 30);
         text.readOnly = true;
         text.labelWidth = 0;
+    }
+    /// <summary>
+    /// Adds an element of type T under a parent that is no container (a grid or a tab panel),
+    /// as the editor sets it there; the parent lays it out when it initializes.
+    /// </summary>
+    public static T AddChild<T>(iGUIElement parent, string variableName, float x, float y, float width, float height, string text) where T : iGUIElement
+    {
+        GameObject elementObject = new GameObject((parent.transform.childCount + 1) + "-" + typeof(T).Name);
+        T element = elementObject.AddComponent<T>();
+        element.positionAndSize = new Rect(x, y, width, height);
+        element.onCreate();
+        element.variableName = variableName;
+        element.label.text = text;
+        elementObject.transform.parent = parent.transform;
+        return element;
+    }
+
+    /// <summary>
+    /// Gives the fields of the game's own script that the editor shows, and that hold nothing,
+    /// what the editor gives them: an empty style, list or object of a serializable class (a
+    /// sound, an icon). Fields of the engine's and iGUI's classes are left as they are.
+    /// </summary>
+    public static void SetEditorDefaults(Component component)
+    {
+        for (Type type = component.GetType(); type != null && type.Assembly == typeof(ViewHelper).Assembly && type.Namespace != "iGUI"; type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                Type fieldType = field.FieldType;
+                bool shown = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+                bool editorMade = fieldType == typeof(GUIStyle) || fieldType == typeof(RectOffset) || (fieldType.IsGenericType && typeof(IList).IsAssignableFrom(fieldType)) ||
+                                  (fieldType.IsClass && fieldType.IsSerializable && fieldType.Assembly == typeof(ViewHelper).Assembly && !typeof(Delegate).IsAssignableFrom(fieldType));
+                if (shown && editorMade && !field.IsNotSerialized && field.GetValue(component) == null)
+                {
+                    field.SetValue(component, Activator.CreateInstance(fieldType));
+                }
+            }
+        }
     }
 }
