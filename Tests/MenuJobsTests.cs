@@ -7,10 +7,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using iGUI;
 using UnityEngine;
 using Xunit;
+using static Tests.PlayHelpers;
 using ServerManager = RALRENOR.NavalWar.NWData.GameManager;
 
 namespace Tests
@@ -29,84 +29,15 @@ namespace Tests
 	{
 		public MenuJobsTests()
 		{
-			// The game runs from the project's root, where its data is.
-			Environment.CurrentDirectory = Root;
-			SceneRegistry.RegisterAll();
-			if (UnitySingleton<GameManager>.Instance == null)
-			{
-				Application.LoadLevel("Start");
-				RunUntil(() => iGUICode_Menu.Instance != null && iGUICode_Menu.Instance.IsInitialized, 20);
-				// Any key closes the splash once the menu is there.
-				Engine.PressKey(KeyCode.Space);
-			}
-			else
-			{
-				GameManager.ExitToMenu();
-				RunUntil(() => iGUICode_Loading.Instance != null, 5);
-			}
-			RunUntil(() => iGUICode_Loading.Instance == null && iGUICode_Menu.Instance != null && iGUICode_Menu.Instance.menuRoot.enabled, 20);
-			Assert.Equal(EClientGameState.Menu, GameManager.Instance.GameState);
+			PlayHelpers.ToMenu();
 		}
 
 		public void Dispose()
 		{
-			// The server stops first; the client takes in what it had sent before leaving.
-			NWBackend.Stop();
-			if (NetworkManager.Instance != null)
-			{
-				Engine.Run(2);
-				NetworkManager.Instance.Disconnect();
-			}
+			PlayHelpers.Leave();
 		}
 
 		#region Helpers
-
-		private static string Root
-		{
-			get
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "Game.sln")))
-				{
-					root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-				}
-				return root;
-			}
-		}
-
-		/// <summary>Runs frames until the condition holds, in real time (the game server runs on its own thread).</summary>
-		private static void RunUntil(Func<bool> condition, float seconds)
-		{
-			Stopwatch clock = Stopwatch.StartNew();
-			while (!condition())
-			{
-				Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
-				Engine.Frame();
-				Thread.Sleep(2);
-			}
-		}
-
-		/// <summary>The last control drawn with the text that takes clicks, or null.</summary>
-		private static DrawnControl Drawn(string text)
-		{
-			return Engine.DrawnControls.LastOrDefault(c => c.text == text && c.enabled);
-		}
-
-		private static void Click(string text)
-		{
-			DrawnControl control = Drawn(text);
-			Assert.True(control != null, "not drawn: " + text);
-			ClickAt(control.rect);
-		}
-
-		private static void ClickAt(Rect rect)
-		{
-			Engine.MoveMouse(rect.center.x, rect.center.y);
-			Engine.PressMouse(0);
-			Engine.ReleaseMouse(0);
-			// A drop-down list opened by a click stays open for a moment.
-			Engine.Run(0.4f);
-		}
 
 		private static T Window<T>() where T : Component
 		{

@@ -59,7 +59,7 @@ public class GameWorldPosition : MonoBehaviour {
 			// The bundle is unloaded, together with its loaded objects, only when the download had
 			// finished; an unfinished loader is just dropped.
 			if ( LoaderObject != null ) {
-				if ( LoaderObject.isDone ) {
+				if ( LoaderObject.isDone && LoaderObject.assetBundle != null ) {
 					LoaderObject.assetBundle.Unload( true );
 				}
 				

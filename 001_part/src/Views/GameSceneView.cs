@@ -41,8 +41,14 @@ public static class GameSceneView
         map.layer = LayerMask.NameToLayer("SatelliteMap");
         map.transform.position = new Vector3(0f, MapHeight, 0f);
         map.AddComponent<BoxCollider>().size = new Vector3(360f * SatelliteMapManager.UnitsPerDegree, 0f, 180f * SatelliteMapManager.UnitsPerDegree);
-        new GameObject("SatMapUnits");
-        new GameObject("SatMapDetections");
+        // The parents of the unit and detection icons, unless the unit manager made them already.
+        foreach (string parent in new string[] { "SatMapUnits", "SatMapDetections" })
+        {
+            if (GameObject.Find(parent) == null)
+            {
+                new GameObject(parent).layer = LayerMask.NameToLayer("SatelliteUnits");
+            }
+        }
 
         Camera satelliteCamera = AddCamera("SatelliteCamera", new Rect(0f, 0f, 1f, 1f), 0);
         satelliteCamera.orthographic = true;
@@ -52,7 +58,7 @@ public static class GameSceneView
         satelliteCamera.cullingMask = (1 << LayerMask.NameToLayer("SatelliteMap")) | (1 << LayerMask.NameToLayer("SatelliteUnits"));
         satelliteCamera.transform.position = new Vector3(0f, MapHeight + 1000f, 0f);
         satelliteCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
-        satelliteCamera.gameObject.AddComponent<SateliteController>();
+        SateliteController sateliteController = satelliteCamera.gameObject.AddComponent<SateliteController>();
 
         GameObject minimapCamera = new GameObject("MinimapCamera");
         minimapCamera.AddComponent<Camera>().enabled = false;
@@ -90,6 +96,7 @@ public static class GameSceneView
         cameraManager.EffectsCamera = effectsCamera;
         cameraManager.FormationCamera = formationCamera;
         cameraManager.TerrainAndUnitCamera = terrainAndUnitCamera;
+        cameraManager.SateliteController = sateliteController;
 
         InputManager inputManager = AddManager<InputManager>();
         inputManager.Map = map;

@@ -1,0 +1,142 @@
+// The mission as a player plays it: from the main menu a single mission ("First contact") is
+// started and loads behind the loading screen into the Game scene; clicks and keys go to its HUD
+// and its satellite map. Every test leaves no connection or game server behind; the in-process
+// game server listens on 127.0.0.1:2055, hence the collection shared with the server's tests.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Tests.PlayHelpers;
+using ServerManager = RALRENOR.NavalWar.NWData.GameManager;
+
+namespace Tests
+{
+	[Collection("NWData")]
+	public class GameJobsTests : IDisposable, IClassFixture<MenuJobsEnd>
+	{
+		public GameJobsTests()
+		{
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("First contact");
+			Click("Normal");
+			Click("Start game");
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null, 20);
+		}
+
+		public void Dispose()
+		{
+			Leave();
+		}
+
+		#region Helpers
+
+		private static RALRENOR.NavalWar.NWData.GamePlay.Game ServerGame
+		{
+			get { return ServerManager.Instance.Game; }
+		}
+
+		private static iGUICode_Game Hud
+		{
+			get { return iGUICode_Game.Instance; }
+		}
+
+		/// <summary>Closes the briefing and waits for play to start.</summary>
+		private static void Play()
+		{
+			Click("OK");
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 0, 10);
+			// The HUD fades in.
+			Engine.Run(1.2f);
+		}
+
+		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
+		private static Vector2 OnScreen(Vector3 mapPosition)
+		{
+			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
+			return new Vector2(point.x, Screen.height - point.y);
+		}
+
+		/// <summary>Presses and releases a mouse button where the mouse is, a frame each.</summary>
+		private static void Press(int button)
+		{
+			Engine.PressMouse(button);
+			Engine.Frame();
+			Engine.ReleaseMouse(button);
+			Engine.Run(0.2f);
+		}
+
+		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
+		private static Unit SelectOnMap()
+		{
+			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
+			CameraManager.Instance.SetCameraFocus(position, 0);
+			Vector2 point = OnScreen(position);
+			// The map finds what is under the mouse when the mouse moves; icons come with the units' positions.
+			int step = 0;
+			RunUntil(() =>
+			{
+				Engine.MoveMouse(point.x + step++ % 2, point.y);
+				Engine.Frame();
+				return !InputManager.Instance.MouseOverSatelliteMap;
+			}, 10);
+			Press(0);
+			return UnitManager.Instance.SelectedUnits.OfType<Unit>().FirstOrDefault();
+		}
+
+		#endregion
+
+		// Job 33.
+		[Fact]
+		public void TheBriefingShowsAndClosingItStartsPlay()
+		{
+			Assert.NotNull(Drawn("First contact"));
+			Assert.False(ServerGame.IsGamePlayStarted);
+
+			Play();
+			Assert.True(ServerGame.IsGamePlayStarted);
+			DateTime time = GameManager.Instance.GameCurrentTime;
+			RunUntil(() => GameManager.Instance.GameCurrentTime > time, 10);
+		}
+
+		// Job 34.
+		[Fact]
+		public void TheSpeedButtonsAndKeysSetTheTimeCompression()
+		{
+			Play();
+			Rect speed = Hud.gameSpeed.rect;
+			ClickAt(new Rect(speed.x + speed.width * 2.5f / 5, speed.center.y, 0, 0));
+			RunUntil(() => ServerGame.RealTimeCompressionFactor == 10 && GameManager.Instance.RealTimeCompressionFactor == 10, 10);
+
+			Engine.PressKey(KeyCode.Minus);
+			RunUntil(() => ServerGame.RealTimeCompressionFactor == 5, 10);
+		}
+
+		// Job 40.
+		[Fact]
+		public void AClickOnAUnitsIconSelectsIt()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+
+			Assert.NotNull(unit);
+			Assert.NotNull(Drawn(unit.GetLabel()));
+		}
+
+		// Job 50.
+		[Fact]
+		public void ARightClickOnTheMapMovesTheSelectedUnitThere()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Vector2 from = OnScreen(unit.SatMapPosition);
+			Engine.MoveMouse(from.x + 150, from.y);
+			Engine.Frame();
+			Press(1);
+
+			Hud.gameSpeed.setSelectedTimeCompression(60);
+			RunUntil(() => OnScreen(unit.SatMapPosition).x > from.x + 1, 10);
+		}
+	}
+}

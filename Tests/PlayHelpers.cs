@@ -1,0 +1,97 @@
+// What the tests that play the game share: the game brought to its main menu the way a player
+// gets there (the first start, or "exit to menu"), frames run in real time, clicks on what is drawn,
+// and the game left with no connection or game server behind.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public static class PlayHelpers
+	{
+		/// <summary>Brings the game to its main menu.</summary>
+		public static void ToMenu()
+		{
+			// The game runs from the project's root, where its data is.
+			Environment.CurrentDirectory = Root;
+			SceneRegistry.RegisterAll();
+			if (UnitySingleton<GameManager>.Instance == null)
+			{
+				Application.LoadLevel("Start");
+				RunUntil(() => iGUICode_Menu.Instance != null && iGUICode_Menu.Instance.IsInitialized, 20);
+				// Any key closes the splash once the menu is there.
+				Engine.PressKey(KeyCode.Space);
+			}
+			else
+			{
+				GameManager.ExitToMenu();
+				RunUntil(() => iGUICode_Loading.Instance != null, 5);
+			}
+			RunUntil(() => iGUICode_Loading.Instance == null && iGUICode_Menu.Instance != null && iGUICode_Menu.Instance.menuRoot.enabled, 20);
+			Assert.Equal(EClientGameState.Menu, GameManager.Instance.GameState);
+		}
+
+		/// <summary>Stops the game server and the connection.</summary>
+		public static void Leave()
+		{
+			// The server stops first; the client takes in what it had sent before leaving.
+			NWBackend.Stop();
+			if (NetworkManager.Instance != null)
+			{
+				Engine.Run(2);
+				NetworkManager.Instance.Disconnect();
+			}
+		}
+
+		public static string Root
+		{
+			get
+			{
+				string root = AppContext.BaseDirectory;
+				while (!File.Exists(Path.Combine(root, "Game.sln")))
+				{
+					root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+				}
+				return root;
+			}
+		}
+
+		/// <summary>Runs frames until the condition holds, in real time (the game server runs on its own thread).</summary>
+		public static void RunUntil(Func<bool> condition, float seconds)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!condition())
+			{
+				Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
+				Engine.Frame();
+				Thread.Sleep(2);
+			}
+		}
+
+		/// <summary>The last control drawn with the text that takes clicks, or null.</summary>
+		public static DrawnControl Drawn(string text)
+		{
+			return Engine.DrawnControls.LastOrDefault(c => c.text == text && c.enabled);
+		}
+
+		public static void Click(string text)
+		{
+			DrawnControl control = Drawn(text);
+			Assert.True(control != null, "not drawn: " + text);
+			ClickAt(control.rect);
+		}
+
+		public static void ClickAt(Rect rect)
+		{
+			Engine.MoveMouse(rect.center.x, rect.center.y);
+			Engine.PressMouse(0);
+			Engine.ReleaseMouse(0);
+			// A drop-down list opened by a click stays open for a moment.
+			Engine.Run(0.4f);
+		}
+	}
+}
