@@ -138,5 +138,55 @@ namespace Tests
 			Hud.gameSpeed.setSelectedTimeCompression(60);
 			RunUntil(() => OnScreen(unit.SatMapPosition).x > from.x + 1, 10);
 		}
+	
+		// Job 49.
+		[Fact]
+		public void TheOrderKeysOpenTheirPanelsAndEscapeClosesThem()
+		{
+			Play();
+			SelectOnMap();
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(0.2f);
+			Assert.Equal(OrderManager.OrderType.Move, OrderManager.Instance.CurrentOrder);
+			Assert.True(Hud.movementPanel.enabled);
+
+			Engine.PressKey(KeyCode.B);
+			Engine.Run(0.2f);
+			Assert.True(Hud.battlePanel.enabled);
+			Assert.False(Hud.movementPanel.enabled);
+
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Run(0.2f);
+			Assert.Equal(OrderManager.OrderType.None, OrderManager.Instance.CurrentOrder);
+			Assert.False(Hud.actionBarPanel.enabled);
+		}
+
+		// Job 38.
+		[Fact]
+		public void ChatTypedAfterTComesIntoTheChatList()
+		{
+			Play();
+			Engine.PressKey(KeyCode.T);
+			Engine.Run(0.2f);
+			ClickAt(Hud.chatTextField.rect);
+			Engine.TypeText("contact north");
+			Engine.PressKey(KeyCode.Return);
+			// The line comes into the chat list (the list itself is hidden, as its Init leaves it).
+			RunUntil(() => Hud.chatListBox.items.Any(i => i.label.text.Contains("contact north")), 5);
+			Assert.False(Hud.chatTextField.enabled);
+		}
+
+		// Job 39.
+		[Fact]
+		public void ASettingGoesToTheServerAndIsRemembered()
+		{
+			Play();
+			Click("Settings");
+			bool evading = Hud.settingsAutomaticEvasionTglBtn.value;
+			ClickAt(Hud.settingsAutomaticEvasionTglBtn.rect);
+
+			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).IsAutomaticallyEvadingAttacks == !evading, 5);
+			Assert.Equal(!evading, PreviewLabs.PlayerPrefs.GetBool("Mission/AutomaticEvasion"));
+		}
 	}
 }
