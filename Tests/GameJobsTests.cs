@@ -188,5 +188,36 @@ namespace Tests
 			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).IsAutomaticallyEvadingAttacks == !evading, 5);
 			Assert.Equal(!evading, PreviewLabs.PlayerPrefs.GetBool("Mission/AutomaticEvasion"));
 		}
+	
+		// Jobs 43 and 46.
+		[Fact]
+		public void TheForceListSelectsAUnitAndTheObjectivesShow()
+		{
+			Play();
+			Assert.NotNull(Drawn("Sink the Russian frigate"));
+			Click("Units");
+			Click("Frigate Bravo");
+
+			Assert.Equal("Frigate Bravo", UnitManager.Instance.SelectedUnits.Single().Name);
+		}
+
+		// Job 47.
+		[Fact]
+		public void AClickOnTheMinimapMovesTheMapThere()
+		{
+			Play();
+			Rect minimap = Hud.miniMap1.rect;
+			// The minimap shows the whole map, 180 degrees high.
+			float unitsPerPixel = 180f * SatelliteMapManager.UnitsPerDegree / minimap.height;
+			// The minimap takes the press once it has seen the mouse over it.
+			Engine.MoveMouse(minimap.center.x + 20, minimap.center.y - 10);
+			Engine.Frame();
+			Press(0);
+			Engine.Run(0.5f);
+
+			Vector3 camera = CameraManager.Instance.SateliteCamera.transform.position;
+			Assert.Equal(20 * unitsPerPixel, camera.x, 1f);
+			Assert.Equal(10 * unitsPerPixel, camera.z, 1f);
+		}
 	}
 }

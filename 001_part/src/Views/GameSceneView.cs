@@ -60,9 +60,17 @@ public static class GameSceneView
         satelliteCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
         SateliteController sateliteController = satelliteCamera.gameObject.AddComponent<SateliteController>();
 
-        GameObject minimapCamera = new GameObject("MinimapCamera");
-        minimapCamera.AddComponent<Camera>().enabled = false;
-        minimapCamera.AddComponent<MinimapCameraRectOverlay>();
+        // The minimap's camera sees the whole map from above; the minimap renders it into its texture.
+        Camera minimapCamera = new GameObject("MinimapCamera").AddComponent<Camera>();
+        minimapCamera.orthographic = true;
+        minimapCamera.orthographicSize = 90f * SatelliteMapManager.UnitsPerDegree;
+        minimapCamera.nearClipPlane = 10f;
+        minimapCamera.farClipPlane = 1000f;
+        minimapCamera.cullingMask = (1 << LayerMask.NameToLayer("SatelliteMap")) | (1 << LayerMask.NameToLayer("MiniMap"));
+        minimapCamera.transform.position = new Vector3(0f, MapHeight + 200f, 0f);
+        minimapCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+        minimapCamera.enabled = false;
+        minimapCamera.gameObject.AddComponent<MinimapCameraRectOverlay>();
 
         // 3D view
         Camera coolCamera = AddCamera("CoolViewCamera", SmallViewRect, 1);
