@@ -219,5 +219,22 @@ namespace Tests
 			Assert.Equal(20 * unitsPerPixel, camera.x, 1f);
 			Assert.Equal(10 * unitsPerPixel, camera.z, 1f);
 		}
+	
+		// Job 54.
+		[Fact]
+		public void ASpeedChosenInTheMovePlannerGoesToTheUnit()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(0.2f);
+			// A ship's speeds: stopped, slow, loiter, cruise, above cruise, military.
+			iGUI.iGUIElement cruise = Hud.moveSpeedPanel.items[3];
+			Engine.MoveMouse(cruise.rect.center.x, cruise.rect.center.y);
+			Engine.Frame();
+			Press(0);
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
+		}
 	}
 }
