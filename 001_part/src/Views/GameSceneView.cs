@@ -22,7 +22,7 @@ public static class GameSceneView
     /// Where the small view sits on the screen (viewport shares, from the bottom left): over the
     /// bottom right panel, where GameHudView puts smallGameViewMouseHandler.
     /// </summary>
-    private static readonly Rect SmallViewRect = new Rect(1000f / 1280f, 10f / 800f, 270f / 1280f, 150f / 800f);
+    private static readonly Rect SmallViewRect = new Rect(1000f / 1280f, 40f / 800f, 270f / 1280f, 150f / 800f);
 
     /// <summary>
     /// The effects the code asks the object pool for by name.

@@ -77,6 +77,7 @@ public static class ViewHelper
         text.readOnly = true;
         text.labelWidth = 0;
     }
+
     /// <summary>
     /// Adds an element of type T under a parent that is no container (a grid or a tab panel),
     /// as the editor sets it there; the parent lays it out when it initializes.
