@@ -67,13 +67,10 @@ namespace Tests
 			Engine.Run(0.2f);
 		}
 
-		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
-		private static Unit SelectOnMap()
+		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
+		private static void HoverOn(Vector3 mapPosition)
 		{
-			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
-			CameraManager.Instance.SetCameraFocus(position, 0);
-			Vector2 point = OnScreen(position);
-			// The map finds what is under the mouse when the mouse moves; icons come with the units' positions.
+			Vector2 point = OnScreen(mapPosition);
 			int step = 0;
 			RunUntil(() =>
 			{
@@ -81,6 +78,14 @@ namespace Tests
 				Engine.Frame();
 				return !InputManager.Instance.MouseOverSatelliteMap;
 			}, 10);
+		}
+
+		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
+		private static Unit SelectOnMap()
+		{
+			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
+			CameraManager.Instance.SetCameraFocus(position, 0);
+			HoverOn(position);
 			Press(0);
 			return UnitManager.Instance.SelectedUnits.OfType<Unit>().FirstOrDefault();
 		}
@@ -235,6 +240,24 @@ namespace Tests
 			Press(0);
 
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
+		}
+	
+		// Job 57.
+		[Fact]
+		public void ARightClickOnADetectionAttacksIt()
+		{
+			Play();
+			// The enemy frigate comes within radar range of the task group.
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
+				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(67.3, 4.0));
+			Hud.gameSpeed.setSelectedTimeCompression(10);
+			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
+			Unit unit = SelectOnMap();
+			HoverOn(UnitManager.Instance.DetectedUnits.First().SatMapPosition);
+			Press(1);
+
+			Assert.Contains(Language.Get("UNIT_ORDER_ATTACK"), Hud.unitMessagesLstBx.items.Select(i => i.label.text));
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).Orders.ToArray().OfType<RALRENOR.NavalWar.NWData.OrderSystem.EngagementOrder>().Any(), 5);
 		}
 	}
 }
