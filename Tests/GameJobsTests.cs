@@ -259,5 +259,22 @@ namespace Tests
 			Assert.Contains(Language.Get("UNIT_ORDER_ATTACK"), Hud.unitMessagesLstBx.items.Select(i => i.label.text));
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).Orders.ToArray().OfType<RALRENOR.NavalWar.NWData.OrderSystem.EngagementOrder>().Any(), 5);
 		}
+	
+		// Job 60.
+		[Fact]
+		public void HoldFireInTheBattlePlannerGoesToTheUnit()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.B);
+			Engine.Run(0.2f);
+			// Fire at will, self defence, hold fire.
+			iGUI.iGUIElement holdFire = Hud.btlPnlWeaponOrdersContainer.items[2];
+			Engine.MoveMouse(holdFire.rect.center.x, holdFire.rect.center.y);
+			Engine.Frame();
+			Press(0);
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);
+		}
 	}
 }
