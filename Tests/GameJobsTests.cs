@@ -276,5 +276,24 @@ namespace Tests
 
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);
 		}
+	
+		// Job 61.
+		[Fact]
+		public void TheSensorsPanelSwitchesASensor()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.S);
+			Engine.Run(0.2f);
+			iGUI.iGUIElement sensor = Hud.sensorsPanelSensorsGridContainer.items[0];
+			Engine.MoveMouse(sensor.rect.center.x, sensor.rect.center.y);
+			Engine.Frame();
+			Press(0);
+			Sensor chosen = (Sensor)((iGUIButtonSensor)sensor).sensor;
+			bool active = Hud.sensorsPanelActiveToggleBtn.value;
+			Click("Activate");
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).Sensors.Single(s => s.Id == chosen.Id).IsActive != active, 5);
+		}
 	}
 }
