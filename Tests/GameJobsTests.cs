@@ -1,0 +1,299 @@
+// The mission as a player plays it: from the main menu a single mission ("First contact") is
+// started and loads behind the loading screen into the Game scene; clicks and keys go to its HUD
+// and its satellite map. Every test leaves no connection or game server behind; the in-process
+// game server listens on 127.0.0.1:2055, hence the collection shared with the server's tests.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Tests.PlayHelpers;
+using ServerManager = RALRENOR.NavalWar.NWData.GameManager;
+
+namespace Tests
+{
+	[Collection("NWData")]
+	public class GameJobsTests : IDisposable, IClassFixture<MenuJobsEnd>
+	{
+		public GameJobsTests()
+		{
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("First contact");
+			Click("Normal");
+			Click("Start game");
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null, 20);
+		}
+
+		public void Dispose()
+		{
+			Leave();
+		}
+
+		#region Helpers
+
+		private static RALRENOR.NavalWar.NWData.GamePlay.Game ServerGame
+		{
+			get { return ServerManager.Instance.Game; }
+		}
+
+		private static iGUICode_Game Hud
+		{
+			get { return iGUICode_Game.Instance; }
+		}
+
+		/// <summary>Closes the briefing and waits for play to start.</summary>
+		private static void Play()
+		{
+			Click("OK");
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 0, 10);
+			// The HUD fades in.
+			Engine.Run(1.2f);
+		}
+
+		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
+		private static Vector2 OnScreen(Vector3 mapPosition)
+		{
+			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
+			return new Vector2(point.x, Screen.height - point.y);
+		}
+
+		/// <summary>Presses and releases a mouse button where the mouse is, a frame each.</summary>
+		private static void Press(int button)
+		{
+			Engine.PressMouse(button);
+			Engine.Frame();
+			Engine.ReleaseMouse(button);
+			Engine.Run(0.2f);
+		}
+
+		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
+		private static void HoverOn(Vector3 mapPosition)
+		{
+			Vector2 point = OnScreen(mapPosition);
+			int step = 0;
+			RunUntil(() =>
+			{
+				Engine.MoveMouse(point.x + step++ % 2, point.y);
+				Engine.Frame();
+				return !InputManager.Instance.MouseOverSatelliteMap;
+			}, 10);
+		}
+
+		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
+		private static Unit SelectOnMap()
+		{
+			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
+			CameraManager.Instance.SetCameraFocus(position, 0);
+			HoverOn(position);
+			Press(0);
+			return UnitManager.Instance.SelectedUnits.OfType<Unit>().FirstOrDefault();
+		}
+
+		#endregion
+
+		// Job 33.
+		[Fact]
+		public void TheBriefingShowsAndClosingItStartsPlay()
+		{
+			Assert.NotNull(Drawn("First contact"));
+			Assert.False(ServerGame.IsGamePlayStarted);
+
+			Play();
+			Assert.True(ServerGame.IsGamePlayStarted);
+			DateTime time = GameManager.Instance.GameCurrentTime;
+			RunUntil(() => GameManager.Instance.GameCurrentTime > time, 10);
+		}
+
+		// Job 34.
+		[Fact]
+		public void TheSpeedButtonsAndKeysSetTheTimeCompression()
+		{
+			Play();
+			Rect speed = Hud.gameSpeed.rect;
+			ClickAt(new Rect(speed.x + speed.width * 2.5f / 5, speed.center.y, 0, 0));
+			RunUntil(() => ServerGame.RealTimeCompressionFactor == 10 && GameManager.Instance.RealTimeCompressionFactor == 10, 10);
+
+			Engine.PressKey(KeyCode.Minus);
+			RunUntil(() => ServerGame.RealTimeCompressionFactor == 5, 10);
+		}
+
+		// Job 40.
+		[Fact]
+		public void AClickOnAUnitsIconSelectsIt()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+
+			Assert.NotNull(unit);
+			Assert.NotNull(Drawn(unit.GetLabel()));
+		}
+
+		// Job 50.
+		[Fact]
+		public void ARightClickOnTheMapMovesTheSelectedUnitThere()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Vector2 from = OnScreen(unit.SatMapPosition);
+			Engine.MoveMouse(from.x + 150, from.y);
+			Engine.Frame();
+			Press(1);
+
+			Hud.gameSpeed.setSelectedTimeCompression(60);
+			RunUntil(() => OnScreen(unit.SatMapPosition).x > from.x + 1, 10);
+		}
+	
+		// Job 49.
+		[Fact]
+		public void TheOrderKeysOpenTheirPanelsAndEscapeClosesThem()
+		{
+			Play();
+			SelectOnMap();
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(0.2f);
+			Assert.Equal(OrderManager.OrderType.Move, OrderManager.Instance.CurrentOrder);
+			Assert.True(Hud.movementPanel.enabled);
+
+			Engine.PressKey(KeyCode.B);
+			Engine.Run(0.2f);
+			Assert.True(Hud.battlePanel.enabled);
+			Assert.False(Hud.movementPanel.enabled);
+
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Run(0.2f);
+			Assert.Equal(OrderManager.OrderType.None, OrderManager.Instance.CurrentOrder);
+			Assert.False(Hud.actionBarPanel.enabled);
+		}
+
+		// Job 38.
+		[Fact]
+		public void ChatTypedAfterTComesIntoTheChatList()
+		{
+			Play();
+			Engine.PressKey(KeyCode.T);
+			Engine.Run(0.2f);
+			ClickAt(Hud.chatTextField.rect);
+			Engine.TypeText("contact north");
+			Engine.PressKey(KeyCode.Return);
+			// The line comes into the chat list (the list itself is hidden, as its Init leaves it).
+			RunUntil(() => Hud.chatListBox.items.Any(i => i.label.text.Contains("contact north")), 5);
+			Assert.False(Hud.chatTextField.enabled);
+		}
+
+		// Job 39.
+		[Fact]
+		public void ASettingGoesToTheServerAndIsRemembered()
+		{
+			Play();
+			Click("Settings");
+			bool evading = Hud.settingsAutomaticEvasionTglBtn.value;
+			ClickAt(Hud.settingsAutomaticEvasionTglBtn.rect);
+
+			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).IsAutomaticallyEvadingAttacks == !evading, 5);
+			Assert.Equal(!evading, PreviewLabs.PlayerPrefs.GetBool("Mission/AutomaticEvasion"));
+		}
+	
+		// Jobs 43 and 46.
+		[Fact]
+		public void TheForceListSelectsAUnitAndTheObjectivesShow()
+		{
+			Play();
+			Assert.NotNull(Drawn("Sink the Russian frigate"));
+			Click("Units");
+			Click("Frigate Bravo");
+
+			Assert.Equal("Frigate Bravo", UnitManager.Instance.SelectedUnits.Single().Name);
+		}
+
+		// Job 47.
+		[Fact]
+		public void AClickOnTheMinimapMovesTheMapThere()
+		{
+			Play();
+			Rect minimap = Hud.miniMap1.rect;
+			// The minimap shows the whole map, 180 degrees high.
+			float unitsPerPixel = 180f * SatelliteMapManager.UnitsPerDegree / minimap.height;
+			// The minimap takes the press once it has seen the mouse over it.
+			Engine.MoveMouse(minimap.center.x + 20, minimap.center.y - 10);
+			Engine.Frame();
+			Press(0);
+			Engine.Run(0.5f);
+
+			Vector3 camera = CameraManager.Instance.SateliteCamera.transform.position;
+			Assert.Equal(20 * unitsPerPixel, camera.x, 1f);
+			Assert.Equal(10 * unitsPerPixel, camera.z, 1f);
+		}
+	
+		// Job 54.
+		[Fact]
+		public void ASpeedChosenInTheMovePlannerGoesToTheUnit()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(0.2f);
+			// A ship's speeds: stopped, slow, loiter, cruise, above cruise, military.
+			iGUI.iGUIElement cruise = Hud.moveSpeedPanel.items[3];
+			Engine.MoveMouse(cruise.rect.center.x, cruise.rect.center.y);
+			Engine.Frame();
+			Press(0);
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
+		}
+	
+		// Job 57.
+		[Fact]
+		public void ARightClickOnADetectionAttacksIt()
+		{
+			Play();
+			// The enemy frigate comes within radar range of the task group.
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
+				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(67.3, 4.0));
+			Hud.gameSpeed.setSelectedTimeCompression(10);
+			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
+			Unit unit = SelectOnMap();
+			HoverOn(UnitManager.Instance.DetectedUnits.First().SatMapPosition);
+			Press(1);
+
+			Assert.Contains(Language.Get("UNIT_ORDER_ATTACK"), Hud.unitMessagesLstBx.items.Select(i => i.label.text));
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).Orders.ToArray().OfType<RALRENOR.NavalWar.NWData.OrderSystem.EngagementOrder>().Any(), 5);
+		}
+	
+		// Job 60.
+		[Fact]
+		public void HoldFireInTheBattlePlannerGoesToTheUnit()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.B);
+			Engine.Run(0.2f);
+			// Fire at will, self defence, hold fire.
+			iGUI.iGUIElement holdFire = Hud.btlPnlWeaponOrdersContainer.items[2];
+			Engine.MoveMouse(holdFire.rect.center.x, holdFire.rect.center.y);
+			Engine.Frame();
+			Press(0);
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);
+		}
+	
+		// Job 61.
+		[Fact]
+		public void TheSensorsPanelSwitchesASensor()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.PressKey(KeyCode.S);
+			Engine.Run(0.2f);
+			iGUI.iGUIElement sensor = Hud.sensorsPanelSensorsGridContainer.items[0];
+			Engine.MoveMouse(sensor.rect.center.x, sensor.rect.center.y);
+			Engine.Frame();
+			Press(0);
+			Sensor chosen = (Sensor)((iGUIButtonSensor)sensor).sensor;
+			bool active = Hud.sensorsPanelActiveToggleBtn.value;
+			Click("Activate");
+
+			RunUntil(() => ServerGame.GetUnitById(unit.Id).Sensors.Single(s => s.Id == chosen.Id).IsActive != active, 5);
+		}
+	}
+}
