@@ -8,6 +8,17 @@ using iGUI;
 
 public static class SceneRegistry
 {
+    /// <summary>
+    /// The model file names of the data's unit classes (BattleSets/NWAC/UnitClasses.xml) and those
+    /// DetectedUnit gives a detection not yet classified.
+    /// </summary>
+    private static readonly string[] UnitModels =
+    {
+        "airbase", "asm", "astute", "carrier", "fighter", "frigate", "helicopter", "mine", "sam_missile", "sonobuoy", "torpedo",
+        "unknown", "unknownSurfaceSmall", "unknownSurfaceMedium", "unknownSurfaceLarge", "unknownFixedWing", "unknownFixedWingLarge",
+        "unknownHeli", "unknownMissile", "unknownSubmarine", "unknownSunobuoy", "unknownLandInstallation"
+    };
+
     public static void RegisterAll()
     {
         Engine.RegisterScene("Start", StartSceneView.Build);
@@ -34,5 +45,23 @@ public static class SceneRegistry
         iGUIRoot.registerSmartObject("DialogEntryItem", null, DialogEntryItemView.Build);
 
         // Game scene, its windows and prefabs
+
+        iGUIRoot.registerSmartObject("QuickMenu", typeof(iGUISmartPrefab_QuickMenu), QuickMenuView.Build);
+        iGUIRoot.registerSmartObject("WinLoseScreen", typeof(iGUISmartPrefab_WinLoseScreen), WinLoseScreenView.Build);
+        iGUIRoot.registerSmartObject("InfoUnitsGroupPanel", typeof(iGUISmartPrefab_InfoUnitsGroupPanel), InfoUnitsGroupPanelView.Build);
+        Engine.RegisterAsset("SmartObjects/BattleReportItemPrefab", BattleReportItemView.Build);
+        Engine.RegisterAsset("Prefabs/Satelite/unit_selected", UnitSelectedView.Build);
+        Engine.RegisterAsset("Prefabs/Satelite/MapExplosion", MapExplosionView.Build);
+        foreach (string model in UnitModels)
+        {
+            string name = model;
+            Engine.RegisterAsset("Prefabs/Satelite/" + name, () => SatMapIconView.Build(name));
+            Engine.RegisterAsset("Prefabs/UnitsCoolView/" + name, () => CoolViewUnitView.Build(name));
+        }
+        foreach (string marker in new string[] { "waypoint", "map_marker" })
+        {
+            string name = marker;
+            Engine.RegisterAsset("Prefabs/Satelite/" + name, () => SatMapIconView.Build(name));
+        }
     }
 }
