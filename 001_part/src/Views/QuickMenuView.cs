@@ -1,7 +1,9 @@
 /*
  * Builds the "QuickMenu" smart object (iGUISmartPrefab_QuickMenu): the pause menu the Game scene
- * opens on Esc, a modal dialog in the middle of the screen holding its buttons one under another
- * (resume, save, load, encyclopedia, options, exit to menu, exit to desktop). It starts hidden.
+ * opens on Esc, a modal dialog over the whole screen holding its buttons one under another
+ * (resume, save, load, encyclopedia, options, exit to menu, exit to desktop) where the main menu
+ * has its buttons, so the options window it opens shows right of them as in the main menu. It
+ * starts hidden.
  */
 using UnityEngine;
 using iGUI;
@@ -10,8 +12,8 @@ public static class QuickMenuView
 {
     public static void Build(iGUIContainer parent)
     {
-        iGUIModalDialog dialog = ViewHelper.Add<iGUIModalDialog>(parent, "rootDialog", 490, 200, 300, 400);
-        iGUIStyleContainer buttons = ViewHelper.Add<iGUIStyleContainer>(dialog, "buttonsContainer", 20, 20, 260, 360);
+        iGUIModalDialog dialog = ViewHelper.Add<iGUIModalDialog>(parent, "rootDialog", 0, 0, 1280, 800);
+        iGUIStyleContainer buttons = ViewHelper.Add<iGUIStyleContainer>(dialog, "buttonsContainer", 280, 200, 260, 360);
         buttons.layout = iGUILayout.VerticalDense;
         buttons.itemsMargin = new RectOffset(0, 0, 0, 10);
         string[] names = { "resumeBtn", "saveBtn", "loadBtn", "encyclopediaBtn", "optionsBtn", "exitToMenuBtn", "exitToWindowsBtn" };
