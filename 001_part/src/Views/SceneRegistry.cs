@@ -45,6 +45,7 @@ public static class SceneRegistry
         iGUIRoot.registerSmartObject("DialogEntryItem", null, DialogEntryItemView.Build);
 
         // Game scene, its windows and prefabs
+        Engine.RegisterScene("Game", GameSceneView.Build);
 
         iGUIRoot.registerSmartObject("QuickMenu", typeof(iGUISmartPrefab_QuickMenu), QuickMenuView.Build);
         iGUIRoot.registerSmartObject("WinLoseScreen", typeof(iGUISmartPrefab_WinLoseScreen), WinLoseScreenView.Build);
