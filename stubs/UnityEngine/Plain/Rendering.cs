@@ -33,6 +33,15 @@ namespace UnityEngine
 		{
 		}
 
+		/// <summary>A copy of the material, with its own properties.</summary>
+		public Material(Material source) : this(source.shader)
+		{
+			name = source.name;
+			color = source.color;
+			mainTexture = source.mainTexture;
+			m_Properties = new Dictionary<string, Vector4>(source.m_Properties);
+		}
+
 		public bool HasProperty(string propertyName)
 		{
 			return propertyName == "_Color" || propertyName == "_MainTex" || m_Properties.ContainsKey(propertyName);
@@ -75,6 +84,10 @@ namespace UnityEngine
 	{
 		private bool m_Enabled = true;
 		private Material m_Material;
+		// Whether m_Material is this renderer's own: as in the engine, material gives the renderer
+		// its own copy of a material it shares (one set, or one a copied renderer came with).
+		[System.NonSerialized]
+		private bool m_MaterialOwned;
 		internal Bounds m_LocalBounds;
 
 		public bool enabled
@@ -91,15 +104,24 @@ namespace UnityEngine
 				{
 					m_Material = new Material(Shader.Find("Diffuse"));
 				}
+				else if (!m_MaterialOwned)
+				{
+					m_Material = new Material(m_Material);
+				}
+				m_MaterialOwned = true;
 				return m_Material;
 			}
-			set { m_Material = value; }
+			set
+			{
+				m_Material = value;
+				m_MaterialOwned = false;
+			}
 		}
 
 		public Material[] materials
 		{
 			get { return new Material[] { material }; }
-			set { m_Material = value.Length > 0 ? value[0] : null; }
+			set { material = value.Length > 0 ? value[0] : null; }
 		}
 
 		public Bounds bounds

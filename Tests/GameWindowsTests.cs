@@ -1,0 +1,139 @@
+// The Game scene's windows and prefabs as a player meets them in the single mission "First
+// contact" (two own frigates, an enemy frigate far off): the quick menu, the result screen, the
+// game log's battle reports and the units' map objects. Every test leaves no connection or game
+// server behind; the in-process game server listens on 127.0.0.1:2055, hence the collection.
+using System;
+using System.Linq;
+using RALRENOR.NavalWar.NWComms.Entities;
+using UnityEngine;
+using Xunit;
+using static Tests.PlayHelpers;
+using ServerManager = RALRENOR.NavalWar.NWData.GameManager;
+
+namespace Tests
+{
+	[Collection("NWData")]
+	public class GameWindowsTests : IDisposable, IClassFixture<MenuJobsEnd>
+	{
+		public GameWindowsTests()
+		{
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("First contact");
+			Click("Normal");
+			Click("Start game");
+			Play();
+		}
+
+		public void Dispose()
+		{
+			Leave();
+		}
+
+		/// <summary>Closes the mission's briefing and waits for play to start.</summary>
+		private static void Play()
+		{
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null, 20);
+			Click("OK");
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 1, 10);
+		}
+
+		/// <summary>A report of the enemy frigate's gun hitting an own frigate, as the server sends it.</summary>
+		private static BattleDamageReport HitOn(Unit target, bool destroyed)
+		{
+			BattleDamageReport report = new BattleDamageReport();
+			report.PlayerInflictingDamageId = ServerManager.Instance.Game.Players.Single(p => p.IsComputerPlayer).Id;
+			report.PlatformInflictingDamageClassId = "frigate";
+			report.WeaponClassId = "gun";
+			report.PlayerSustainingDamageId = GameManager.Instance.PlayerInfo.Id;
+			report.TargetPlatformId = target.Id;
+			report.TargetPlatformClassId = "frigate";
+			report.IsTargetHit = true;
+			report.IsTargetPlatformDestroyed = destroyed;
+			report.DamagePercent = destroyed ? 100 : 3;
+			return report;
+		}
+
+		// Job 74.
+		[Fact]
+		public void AUnitsInfoMakesItsMapObjectWithItsPrefabs()
+		{
+			Unit frigate = UnitManager.Instance.PlayerUnits.First(u => u.ModelFileName == "frigate");
+			BaseUnitSatMapIcon icon = frigate.Graphics.SatMapIcon;
+			Assert.Equal("frigate(Clone)", icon.name);
+			Assert.Same(frigate.Graphics.transform, icon.transform.parent);
+			Assert.NotNull(icon.Texture);
+			Assert.NotNull(icon.collider);
+			// Its position is the unit's, on the units' layer of the map.
+			Assert.Equal(frigate.SatMapPosition.x, icon.transform.position.x, 2);
+			Assert.Equal(SatelliteMapManager.GetUnitLayer(frigate.UnitType), icon.transform.position.y);
+			Assert.Equal("frigate(Clone)", frigate.CoolViewGraphics.transform.GetChild(0).name);
+		}
+
+		// Job 35.
+		[Fact]
+		public void EscPausesInTheQuickMenuWhichResumesOrExitsToTheMenu()
+		{
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Run(0.2f);
+			Assert.True(GameManager.Instance.IsPaused);
+			Assert.Null(Drawn("Save"));
+			Click("Resume");
+			Assert.False(GameManager.Instance.IsPaused);
+			Assert.Null(Drawn("Exit to menu"));
+
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Run(0.2f);
+			Click("Exit to menu");
+			RunUntil(() => iGUICode_Menu.Instance != null && GameManager.Instance.GameState == EClientGameState.Menu, 20);
+		}
+
+		// Job 36.
+		[Fact]
+		public void WinningShowsTheVictoryScreenWhoseRetryPlaysTheMissionAgain()
+		{
+			// The server finds the player's objectives met.
+			foreach (PlayerObjective objective in ServerManager.Instance.Game.Players.Single(p => !p.IsComputerPlayer).Objectives)
+			{
+				objective.HasBeenTriggered = true;
+			}
+			RunUntil(() => Drawn("Mission accomplished") != null, 10);
+			Assert.Equal(EClientGameState.GameWon, GameManager.Instance.GameState);
+			Assert.True(GameManager.Instance.IsPaused);
+			Assert.NotNull(Drawn("First contact"));
+			// A single mission has no next one.
+			Assert.Null(Drawn("Next"));
+
+			Click("Retry");
+			Play();
+			Assert.False(GameManager.Instance.HasPlayerWonGame);
+		}
+
+		// Job 45.
+		[Fact]
+		public void ABattleReportIsAddedToTheGameLog()
+		{
+			Unit frigate = UnitManager.Instance.PlayerUnits.First();
+			GameManager.Instance.HandleBattleDamageReport(HitOn(frigate, false));
+			Engine.Run(0.2f);
+			iGUISmartPrefab_BattleReportItem item = iGUICode_Game.Instance.infoBattleReportsScrollView.allItems
+				.Select(i => i.GetComponent<iGUISmartPrefab_BattleReportItem>()).Single(r => r != null);
+			Assert.Equal("3%", item.eventLbl.label.text);
+			Assert.Equal(frigate.Name, item.defenderImg.label.tooltip);
+			Assert.True(item.destroyedIconContainer == null && item.damagedComponentsContainer.enabled);
+		}
+
+		// Job 76.
+		[Fact]
+		public void ADestroyingBattleReportRemovesTheTargetsObjectAndCountsTheLoss()
+		{
+			Unit frigate = UnitManager.Instance.PlayerUnits.First();
+			GameManager.Instance.HandleBattleDamageReport(HitOn(frigate, true));
+			Engine.Run(0.2f);
+			Assert.True(frigate == null);
+			Assert.DoesNotContain(frigate, UnitManager.Instance.PlayerUnits);
+			Assert.Equal(1, GameManager.Instance.GameStats.NumberOfSurfaceShipsLost);
+		}
+	}
+}
