@@ -63,7 +63,8 @@ namespace Tests
 			BaseUnitSatMapIcon icon = frigate.Graphics.SatMapIcon;
 			Assert.Equal("frigate(Clone)", icon.name);
 			Assert.Same(frigate.Graphics.transform, icon.transform.parent);
-			Assert.NotNull(icon.Texture);
+			// Each icon has its own texture: the group's icon of the same model keeps its own.
+			Assert.Equal(icon.Texture, icon.renderer.material.mainTexture);
 			Assert.NotNull(icon.collider);
 			// Its position is the unit's, on the units' layer of the map.
 			Assert.Equal(frigate.SatMapPosition.x, icon.transform.position.x, 2);
@@ -75,12 +76,12 @@ namespace Tests
 		[Fact]
 		public void EscPausesInTheQuickMenuWhichResumesOrExitsToTheMenu()
 		{
+			// The server confirms the pause and its end.
 			Engine.PressKey(KeyCode.Escape);
-			Engine.Run(0.2f);
-			Assert.True(GameManager.Instance.IsPaused);
+			RunUntil(() => GameManager.Instance.IsPaused, 5);
 			Assert.Null(Drawn("Save"));
 			Click("Resume");
-			Assert.False(GameManager.Instance.IsPaused);
+			RunUntil(() => !GameManager.Instance.IsPaused, 5);
 			Assert.Null(Drawn("Exit to menu"));
 
 			Engine.PressKey(KeyCode.Escape);
@@ -93,14 +94,15 @@ namespace Tests
 		[Fact]
 		public void WinningShowsTheVictoryScreenWhoseRetryPlaysTheMissionAgain()
 		{
-			// The server finds the player's objectives met.
+			// The player's objectives are met; the server checks them at the next trigger signal.
 			foreach (PlayerObjective objective in ServerManager.Instance.Game.Players.Single(p => !p.IsComputerPlayer).Objectives)
 			{
 				objective.HasBeenTriggered = true;
 			}
+			OrderManager.Instance.SendEventTriggerSignal("check");
 			RunUntil(() => Drawn("Mission accomplished") != null, 10);
 			Assert.Equal(EClientGameState.GameWon, GameManager.Instance.GameState);
-			Assert.True(GameManager.Instance.IsPaused);
+			RunUntil(() => GameManager.Instance.IsPaused, 5);
 			Assert.NotNull(Drawn("First contact"));
 			// A single mission has no next one.
 			Assert.Null(Drawn("Next"));
