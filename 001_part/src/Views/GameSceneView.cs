@@ -22,7 +22,7 @@ public static class GameSceneView
     /// Where the small view sits on the screen (viewport shares, from the bottom left): over the
     /// bottom right panel, where GameHudView puts smallGameViewMouseHandler.
     /// </summary>
-    private static readonly Rect SmallViewRect = new Rect(1000f / 1280f, 10f / 800f, 270f / 1280f, 150f / 800f);
+    private static readonly Rect SmallViewRect = new Rect(1000f / 1280f, 40f / 800f, 270f / 1280f, 150f / 800f);
 
     /// <summary>
     /// The effects the code asks the object pool for by name.
@@ -60,9 +60,17 @@ public static class GameSceneView
         satelliteCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
         SateliteController sateliteController = satelliteCamera.gameObject.AddComponent<SateliteController>();
 
-        GameObject minimapCamera = new GameObject("MinimapCamera");
-        minimapCamera.AddComponent<Camera>().enabled = false;
-        minimapCamera.AddComponent<MinimapCameraRectOverlay>();
+        // The minimap's camera sees the whole map from above; the minimap renders it into its texture.
+        Camera minimapCamera = new GameObject("MinimapCamera").AddComponent<Camera>();
+        minimapCamera.orthographic = true;
+        minimapCamera.orthographicSize = 90f * SatelliteMapManager.UnitsPerDegree;
+        minimapCamera.nearClipPlane = 10f;
+        minimapCamera.farClipPlane = 1000f;
+        minimapCamera.cullingMask = (1 << LayerMask.NameToLayer("SatelliteMap")) | (1 << LayerMask.NameToLayer("MiniMap"));
+        minimapCamera.transform.position = new Vector3(0f, MapHeight + 200f, 0f);
+        minimapCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+        minimapCamera.enabled = false;
+        minimapCamera.gameObject.AddComponent<MinimapCameraRectOverlay>();
 
         // 3D view
         Camera coolCamera = AddCamera("CoolViewCamera", SmallViewRect, 1);
