@@ -76,7 +76,9 @@ namespace Tests
 		[Fact]
 		public void EscPausesInTheQuickMenuWhichResumesOrExitsToTheMenu()
 		{
-			// The server confirms the pause and its end.
+			// Esc first leaves an order mode (one may be left from earlier play); the server confirms
+			// the pause and its end.
+			OrderManager.Instance.CurrentOrder = OrderManager.OrderType.None;
 			Engine.PressKey(KeyCode.Escape);
 			RunUntil(() => GameManager.Instance.IsPaused, 5);
 			Assert.Null(Drawn("Save"));
