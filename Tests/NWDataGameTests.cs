@@ -202,6 +202,20 @@ namespace Tests
         }
 
         [Fact]
+        public void SideChosenBeforeTheHostsScenarioIsTakenAndNoGameInfoComesWithoutScenario()
+        {
+            using (var match = new Match())
+            {
+                match.Request(CommsMarshaller.GameControlRequestType.SetPlayerName, "Bob");
+                match.Request(CommsMarshaller.GameControlRequestType.SelectPlayer, "RUSSIA");
+                match.Send(OrderFactory.CreatePlayerSelectScenarioOrder("betapvp3", -1));
+
+                match.WaitFor<PlayerInfo>(p => p.ScenarioPlayerId == "RUSSIA");
+                Assert.Equal("betapvp3", match.Received.OfType<GameInfo>().First().ScenarioId);
+            }
+        }
+
+        [Fact]
         public void TerminateEndsTheGameLoop()
         {
             using (var match = new Match())

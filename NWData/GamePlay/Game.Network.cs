@@ -149,11 +149,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             {
                 ClientAdded(clientId);
             }
-            // A game info without a scenario would take away the one the new client is selecting.
-            if (CurrentScenario != null)
-            {
-                SendGameInfo();
-            }
+            SendGameInfo();
             SendPlayerInfo(player);
         }
 
@@ -248,8 +244,16 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             };
         }
 
+        /// <summary>
+        /// Sends the game info to every client once a scenario is loaded: one without a scenario
+        /// would take away the one a client is selecting or loading.
+        /// </summary>
         void SendGameInfo()
         {
+            if (CurrentScenario == null)
+            {
+                return;
+            }
             _LastGameInfoMs = GameEngineTimeMs;
             GameInfo gameInfo = GetGameInfo();
             foreach (Player player in HumanPlayers)

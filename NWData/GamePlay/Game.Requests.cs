@@ -125,7 +125,8 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         /// <summary>
         /// Sets the game up for the scenario (before play starts); the clients' sides are given
-        /// up, and skill -1 keeps the skill level.
+        /// up, those chosen before any scenario was loaded are taken, and skill -1 keeps the skill
+        /// level.
         /// </summary>
         void SelectScenario(Player player, string scenarioId, int skillLevel)
         {
@@ -140,6 +141,12 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 ReleaseSide(side);
             }
             LoadScenario(scenario, skillLevel > 0 ? skillLevel : Math.Max(1, SkillLevel));
+            foreach (Player waiting in _LobbyPlayers.Where(p => p.ScenarioPlayerId != null).ToList())
+            {
+                string scenarioPlayerId = waiting.ScenarioPlayerId;
+                waiting.ScenarioPlayerId = null;
+                SelectScenarioPlayer(waiting, scenarioPlayerId);
+            }
             SendGameInfo();
             foreach (Player client in HumanPlayers)
             {
@@ -150,6 +157,12 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         /// <summary>The client plays the scenario player (a side a person may play that no other client plays).</summary>
         void SelectScenarioPlayer(Player player, string scenarioPlayerId)
         {
+            if (CurrentScenario == null && _LobbyPlayers.Contains(player))
+            {
+                // A joining client may choose before the host's scenario is loaded: it takes the side then.
+                player.ScenarioPlayerId = scenarioPlayerId;
+                return;
+            }
             bool isPlayable = CurrentScenario != null &&
                               CurrentScenario.GetPlayablePlayers().Any(p => string.Equals(p.Id, scenarioPlayerId, StringComparison.OrdinalIgnoreCase));
             Player side = Players.FirstOrDefault(p => p.TcpPlayerIndex == 0 &&
