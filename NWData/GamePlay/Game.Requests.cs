@@ -195,12 +195,24 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         }
 
         /// <summary>
-        /// The client has loaded the game view: it gets the whole state of its player, and the
-        /// tutorial's unit selection triggers. In a game of several persons, play starts once
+        /// The client has loaded the game view: a client on no side (a joining player left on
+        /// random in the lobby) takes a free side, and it gets the whole state of its player, and
+        /// the tutorial's unit selection triggers. In a game of several persons, play starts once
         /// enough of them are ready.
         /// </summary>
         void StartClient(Player player)
         {
+            if (_LobbyPlayers.Contains(player) && CurrentScenario != null)
+            {
+                List<GameScenarioPlayer> freeSides = CurrentScenario.GetPlayablePlayers()
+                    .Where(s => Players.Any(p => p.TcpPlayerIndex == 0 && p.ScenarioPlayerId == s.Id)).ToList();
+                if (freeSides.Count > 0)
+                {
+                    int clientId = player.TcpPlayerIndex;
+                    SelectScenarioPlayer(player, freeSides[GameManager.Instance.GetRandomNumber(freeSides.Count)].Id);
+                    player = GetPlayerByClientId(clientId);
+                }
+            }
             player.IsClientReady = true;
             foreach (BaseUnit unit in player.Units)
             {
