@@ -41,8 +41,14 @@ public static class GameSceneView
         map.layer = LayerMask.NameToLayer("SatelliteMap");
         map.transform.position = new Vector3(0f, MapHeight, 0f);
         map.AddComponent<BoxCollider>().size = new Vector3(360f * SatelliteMapManager.UnitsPerDegree, 0f, 180f * SatelliteMapManager.UnitsPerDegree);
-        new GameObject("SatMapUnits");
-        new GameObject("SatMapDetections");
+        // The parents of the unit and detection icons, unless the unit manager made them already.
+        foreach (string parent in new string[] { "SatMapUnits", "SatMapDetections" })
+        {
+            if (GameObject.Find(parent) == null)
+            {
+                new GameObject(parent).layer = LayerMask.NameToLayer("SatelliteUnits");
+            }
+        }
 
         Camera satelliteCamera = AddCamera("SatelliteCamera", new Rect(0f, 0f, 1f, 1f), 0);
         satelliteCamera.orthographic = true;
@@ -52,11 +58,19 @@ public static class GameSceneView
         satelliteCamera.cullingMask = (1 << LayerMask.NameToLayer("SatelliteMap")) | (1 << LayerMask.NameToLayer("SatelliteUnits"));
         satelliteCamera.transform.position = new Vector3(0f, MapHeight + 1000f, 0f);
         satelliteCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
-        satelliteCamera.gameObject.AddComponent<SateliteController>();
+        SateliteController sateliteController = satelliteCamera.gameObject.AddComponent<SateliteController>();
 
-        GameObject minimapCamera = new GameObject("MinimapCamera");
-        minimapCamera.AddComponent<Camera>().enabled = false;
-        minimapCamera.AddComponent<MinimapCameraRectOverlay>();
+        // The minimap's camera sees the whole map from above; the minimap renders it into its texture.
+        Camera minimapCamera = new GameObject("MinimapCamera").AddComponent<Camera>();
+        minimapCamera.orthographic = true;
+        minimapCamera.orthographicSize = 90f * SatelliteMapManager.UnitsPerDegree;
+        minimapCamera.nearClipPlane = 10f;
+        minimapCamera.farClipPlane = 1000f;
+        minimapCamera.cullingMask = (1 << LayerMask.NameToLayer("SatelliteMap")) | (1 << LayerMask.NameToLayer("MiniMap"));
+        minimapCamera.transform.position = new Vector3(0f, MapHeight + 200f, 0f);
+        minimapCamera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+        minimapCamera.enabled = false;
+        minimapCamera.gameObject.AddComponent<MinimapCameraRectOverlay>();
 
         // 3D view
         Camera coolCamera = AddCamera("CoolViewCamera", SmallViewRect, 1);
@@ -90,6 +104,7 @@ public static class GameSceneView
         cameraManager.EffectsCamera = effectsCamera;
         cameraManager.FormationCamera = formationCamera;
         cameraManager.TerrainAndUnitCamera = terrainAndUnitCamera;
+        cameraManager.SateliteController = sateliteController;
 
         InputManager inputManager = AddManager<InputManager>();
         inputManager.Map = map;
