@@ -136,13 +136,17 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         #region Clients
 
+        /// <summary>
+        /// A client joins, not on a side. The host's client is the administrator: the Steam server
+        /// gives it 1, and the TCP server numbers its clients from 1, the host's connecting first.
+        /// </summary>
         void OnClientAdded(int clientId)
         {
             var player = new Player
             {
                 Name = "Player " + clientId,
                 TcpPlayerIndex = clientId,
-                IsAdministrator = !HumanPlayers.Any()
+                IsAdministrator = clientId == 1
             };
             _LobbyPlayers.Add(player);
             if (ClientAdded != null)

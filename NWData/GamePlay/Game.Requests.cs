@@ -124,12 +124,17 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         }
 
         /// <summary>
-        /// Sets the game up for the scenario (before play starts); the clients' sides are given
-        /// up, those chosen before any scenario was loaded are taken, and skill -1 keeps the skill
-        /// level.
+        /// Sets the game up for the scenario the administrator (the host's client) asks for, before
+        /// play starts; the clients' sides are given up, those chosen before any scenario was
+        /// loaded are taken, and skill -1 keeps the skill level.
         /// </summary>
         void SelectScenario(Player player, string scenarioId, int skillLevel)
         {
+            if (!player.IsAdministrator)
+            {
+                // A joining client that does not know yet that it is not the host asks for the scenario too.
+                return;
+            }
             GameScenario scenario = GameManager.Instance.GameData.GetGameScenarioById(scenarioId);
             if (scenario == null || IsGamePlayStarted)
             {
