@@ -136,24 +136,24 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         #region Clients
 
+        /// <summary>
+        /// A client joins, not on a side. The host's client is the administrator: the Steam server
+        /// gives it 1, and the TCP server numbers its clients from 1, the host's connecting first.
+        /// </summary>
         void OnClientAdded(int clientId)
         {
             var player = new Player
             {
                 Name = "Player " + clientId,
                 TcpPlayerIndex = clientId,
-                IsAdministrator = !HumanPlayers.Any()
+                IsAdministrator = clientId == 1
             };
             _LobbyPlayers.Add(player);
             if (ClientAdded != null)
             {
                 ClientAdded(clientId);
             }
-            // A game info without a scenario would take away the one the new client is selecting.
-            if (CurrentScenario != null)
-            {
-                SendGameInfo();
-            }
+            SendGameInfo();
             SendPlayerInfo(player);
         }
 
@@ -248,8 +248,16 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             };
         }
 
+        /// <summary>
+        /// Sends the game info to every client once a scenario is loaded: one without a scenario
+        /// would take away the one a client is selecting or loading.
+        /// </summary>
         void SendGameInfo()
         {
+            if (CurrentScenario == null)
+            {
+                return;
+            }
             _LastGameInfoMs = GameEngineTimeMs;
             GameInfo gameInfo = GetGameInfo();
             foreach (Player player in HumanPlayers)

@@ -124,11 +124,17 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         }
 
         /// <summary>
-        /// Sets the game up for the scenario (before play starts); the clients' sides are given
-        /// up, and skill -1 keeps the skill level.
+        /// Sets the game up for the scenario the administrator (the host's client) asks for, before
+        /// play starts; the clients' sides are given up, those chosen before any scenario was
+        /// loaded are taken, and skill -1 keeps the skill level.
         /// </summary>
         void SelectScenario(Player player, string scenarioId, int skillLevel)
         {
+            if (!player.IsAdministrator)
+            {
+                // A joining client that does not know yet that it is not the host asks for the scenario too.
+                return;
+            }
             GameScenario scenario = GameManager.Instance.GameData.GetGameScenarioById(scenarioId);
             if (scenario == null || IsGamePlayStarted)
             {
@@ -140,6 +146,12 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 ReleaseSide(side);
             }
             LoadScenario(scenario, skillLevel > 0 ? skillLevel : Math.Max(1, SkillLevel));
+            foreach (Player waiting in _LobbyPlayers.Where(p => p.ScenarioPlayerId != null).ToList())
+            {
+                string scenarioPlayerId = waiting.ScenarioPlayerId;
+                waiting.ScenarioPlayerId = null;
+                SelectScenarioPlayer(waiting, scenarioPlayerId);
+            }
             SendGameInfo();
             foreach (Player client in HumanPlayers)
             {
@@ -150,6 +162,12 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         /// <summary>The client plays the scenario player (a side a person may play that no other client plays).</summary>
         void SelectScenarioPlayer(Player player, string scenarioPlayerId)
         {
+            if (CurrentScenario == null && _LobbyPlayers.Contains(player))
+            {
+                // A joining client may choose before the host's scenario is loaded: it takes the side then.
+                player.ScenarioPlayerId = scenarioPlayerId;
+                return;
+            }
             bool isPlayable = CurrentScenario != null &&
                               CurrentScenario.GetPlayablePlayers().Any(p => string.Equals(p.Id, scenarioPlayerId, StringComparison.OrdinalIgnoreCase));
             Player side = Players.FirstOrDefault(p => p.TcpPlayerIndex == 0 &&
@@ -182,12 +200,24 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
         }
 
         /// <summary>
-        /// The client has loaded the game view: it gets the whole state of its player, and the
-        /// tutorial's unit selection triggers. In a game of several persons, play starts once
+        /// The client has loaded the game view: a client on no side (a joining player left on
+        /// random in the lobby) takes a free side, and it gets the whole state of its player, and
+        /// the tutorial's unit selection triggers. In a game of several persons, play starts once
         /// enough of them are ready.
         /// </summary>
         void StartClient(Player player)
         {
+            if (_LobbyPlayers.Contains(player) && CurrentScenario != null)
+            {
+                List<GameScenarioPlayer> freeSides = CurrentScenario.GetPlayablePlayers()
+                    .Where(s => Players.Any(p => p.TcpPlayerIndex == 0 && p.ScenarioPlayerId == s.Id)).ToList();
+                if (freeSides.Count > 0)
+                {
+                    int clientId = player.TcpPlayerIndex;
+                    SelectScenarioPlayer(player, freeSides[GameManager.Instance.GetRandomNumber(freeSides.Count)].Id);
+                    player = GetPlayerByClientId(clientId);
+                }
+            }
             player.IsClientReady = true;
             foreach (BaseUnit unit in player.Units)
             {
