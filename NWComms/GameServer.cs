@@ -81,7 +81,6 @@ namespace RALRENOR.NavalWar.NWComms
         public void Init()
         {
             _Listener = new TcpListener(IPAddress.Any, Port);
-            _Listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             _Listener.Start();
             Port = ((IPEndPoint)_Listener.LocalEndpoint).Port;
             _Logger.LogInfo("Listening on port " + Port);
