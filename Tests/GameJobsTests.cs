@@ -176,8 +176,8 @@ namespace Tests
 			ClickAt(Hud.chatTextField.rect);
 			Engine.TypeText("contact north");
 			Engine.PressKey(KeyCode.Return);
-			// The line comes into the chat list (the list itself is hidden, as its Init leaves it).
-			RunUntil(() => Hud.chatListBox.items.Any(i => i.label.text.Contains("contact north")), 5);
+			// The line comes into the chat list, which shows.
+			RunUntil(() => Hud.chatListBox.enabled && Hud.chatListBox.items.Any(i => i.label.text.Contains("contact north")), 5);
 			Assert.False(Hud.chatTextField.enabled);
 		}
 

@@ -1,6 +1,7 @@
 /*
  * The game's chat list: chat lines from players and messages of the game, each added as a label
- * at the bottom with its game time, chat in chatColor and game messages in gameMessageColor.
+ * at the bottom with its game time, chat in chatColor and game messages in gameMessageColor. The
+ * game hides the list while it is empty; a line shows it.
  */
 using UnityEngine;
 using iGUI;
@@ -29,6 +30,7 @@ public class iGUIChatListBox : iGUIListBox
         iGUILabel line = addElement<iGUILabel>(new Rect(0f, 0f, 1f, lineHeight));
         line.label = new GUIContent(string.Format("[{0}] {1}", message.Time.ToString("HH:mm"), message.Header), message.Body);
         line.labelColor = color;
+        enabled = true;
         refreshRect();
         scrollToBottom();
     }
