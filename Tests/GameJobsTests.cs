@@ -22,7 +22,8 @@ namespace Tests
 			Click("First contact");
 			Click("Normal");
 			Click("Start game");
-			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null, 20);
+			// The briefing pauses the game; its OK resumes it only once the server has confirmed the pause.
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null && GameManager.Instance.IsPaused, 20);
 		}
 
 		public void Dispose()

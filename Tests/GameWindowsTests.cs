@@ -34,7 +34,8 @@ namespace Tests
 		/// <summary>Closes the mission's briefing and waits for play to start.</summary>
 		private static void Play()
 		{
-			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null, 20);
+			// The briefing pauses the game; its OK resumes it only once the server has confirmed the pause.
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null && GameManager.Instance.IsPaused, 20);
 			Click("OK");
 			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 1, 10);
 		}
