@@ -16,14 +16,7 @@ namespace Tests
 	{
 		public GameJobsTests()
 		{
-			ToMenu();
-			Click("SINGLE PLAYER");
-			Click("Single mission");
-			Click("First contact");
-			Click("Normal");
-			Click("Start game");
-			// The briefing pauses the game; its OK resumes it only once the server has confirmed the pause.
-			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null && GameManager.Instance.IsPaused, 20);
+			StartFirstContact();
 		}
 
 		public void Dispose()
@@ -41,15 +34,6 @@ namespace Tests
 		private static iGUICode_Game Hud
 		{
 			get { return iGUICode_Game.Instance; }
-		}
-
-		/// <summary>Closes the briefing and waits for play to start.</summary>
-		private static void Play()
-		{
-			Click("OK");
-			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 0, 10);
-			// The HUD fades in.
-			Engine.Run(1.2f);
 		}
 
 		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>

@@ -17,27 +17,13 @@ namespace Tests
 	{
 		public GameWindowsTests()
 		{
-			ToMenu();
-			Click("SINGLE PLAYER");
-			Click("Single mission");
-			Click("First contact");
-			Click("Normal");
-			Click("Start game");
+			StartFirstContact();
 			Play();
 		}
 
 		public void Dispose()
 		{
 			Leave();
-		}
-
-		/// <summary>Closes the mission's briefing and waits for play to start.</summary>
-		private static void Play()
-		{
-			// The briefing pauses the game; its OK resumes it only once the server has confirmed the pause.
-			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null && GameManager.Instance.IsPaused, 20);
-			Click("OK");
-			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 1, 10);
 		}
 
 		/// <summary>A report of the enemy frigate's gun hitting an own frigate, as the server sends it.</summary>

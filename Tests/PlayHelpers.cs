@@ -93,5 +93,34 @@ namespace Tests
 			// A drop-down list opened by a click stays open for a moment.
 			Engine.Run(0.4f);
 		}
+
+		/// <summary>Starts the single mission "First contact" from the menu and waits for its briefing.</summary>
+		public static void StartFirstContact()
+		{
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("First contact");
+			Click("Normal");
+			Click("Start game");
+			WaitForBriefing();
+		}
+
+		/// <summary>Waits for the mission's briefing.</summary>
+		public static void WaitForBriefing()
+		{
+			// The briefing pauses the game; its OK resumes it only once the server has confirmed the pause.
+			RunUntil(() => iGUICode_Game.Instance != null && Drawn("OK") != null && GameManager.Instance.IsPaused, 20);
+		}
+
+		/// <summary>Closes the mission's briefing, once it shows, and waits for play to start with both own frigates.</summary>
+		public static void Play()
+		{
+			WaitForBriefing();
+			Click("OK");
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.GameActive && UnitManager.Instance.PlayerUnits.Count > 1, 10);
+			// The HUD fades in.
+			Engine.Run(1.2f);
+		}
 	}
 }
