@@ -52,6 +52,14 @@ namespace Tests
 			Engine.Run(0.2f);
 		}
 
+		/// <summary>Moves the mouse onto the element, then presses and releases the left button there.</summary>
+		private static void PressOn(iGUI.iGUIElement element)
+		{
+			Engine.MoveMouse(element.rect.center.x, element.rect.center.y);
+			Engine.Frame();
+			Press(0);
+		}
+
 		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
 		private static void HoverOn(Vector3 mapPosition)
 		{
@@ -220,9 +228,7 @@ namespace Tests
 			Engine.Run(0.2f);
 			// A ship's speeds: stopped, slow, loiter, cruise, above cruise, military.
 			iGUI.iGUIElement cruise = Hud.moveSpeedPanel.items[3];
-			Engine.MoveMouse(cruise.rect.center.x, cruise.rect.center.y);
-			Engine.Frame();
-			Press(0);
+			PressOn(cruise);
 
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
 		}
@@ -255,9 +261,7 @@ namespace Tests
 			Engine.Run(0.2f);
 			// Fire at will, self defence, hold fire.
 			iGUI.iGUIElement holdFire = Hud.btlPnlWeaponOrdersContainer.items[2];
-			Engine.MoveMouse(holdFire.rect.center.x, holdFire.rect.center.y);
-			Engine.Frame();
-			Press(0);
+			PressOn(holdFire);
 
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);
 		}
@@ -271,9 +275,7 @@ namespace Tests
 			Engine.PressKey(KeyCode.S);
 			Engine.Run(0.2f);
 			iGUI.iGUIElement sensor = Hud.sensorsPanelSensorsGridContainer.items[0];
-			Engine.MoveMouse(sensor.rect.center.x, sensor.rect.center.y);
-			Engine.Frame();
-			Press(0);
+			PressOn(sensor);
 			Sensor chosen = (Sensor)((iGUIButtonSensor)sensor).sensor;
 			bool active = Hud.sensorsPanelActiveToggleBtn.value;
 			Click("Activate");
