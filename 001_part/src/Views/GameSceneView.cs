@@ -3,10 +3,11 @@
  * copies of the input manager and of the camera manager hand the scene's objects to the kept
  * ones), the satellite map (its camera looking straight down, the "MapCollider" the input manager
  * and the minimap cast rays at, the parents of the unit and detection icons), the 3D view (its
- * cameras, world position, ocean and sun), the HUD's sounds, ConnectLan (the loading screen
- * removes it), and an iGUI root run by iGUICode_Game holding the HUD (GameHudView) and the order
- * panels (GameOrderPanelsView).
+ * cameras, world position, ocean and sun), the 3D view's and the HUD's sounds with their clips,
+ * ConnectLan (the loading screen removes it), and an iGUI root run by iGUICode_Game holding the HUD
+ * (GameHudView) and the order panels (GameOrderPanelsView).
  */
+using System.Reflection;
 using UnityEngine;
 using iGUI;
 
@@ -116,6 +117,7 @@ public static class GameSceneView
         coolViewManager.OrbitCam = orbitCam;
         coolViewManager.Sun = sun;
         coolViewManager.SimpleOcean = simpleOcean;
+        AddClips(coolViewManager, "Sounds/CoolView/");
 
         ObjectPoolManager poolManager = AddManager<ObjectPoolManager>();
         poolManager.Pools = new ObjectPoolManager.ObjectPoolEntry[PooledEffects.Length];
@@ -137,7 +139,9 @@ public static class GameSceneView
             manager.gameObject.SetActive(true);
         }
 
-        ViewHelper.SetEditorDefaults(new GameObject("GameUISoundManager").AddComponent<GameUISoundManager>());
+        GameUISoundManager sounds = new GameObject("GameUISoundManager").AddComponent<GameUISoundManager>();
+        ViewHelper.SetEditorDefaults(sounds);
+        AddClips(sounds, "Sounds/Game/");
 
         new GameObject("ConnectLan").AddComponent<ConnectLan>();
 
@@ -177,6 +181,20 @@ public static class GameSceneView
         MouseCursor cursor = new MouseCursor();
         cursor.image = Resources.Load("Cursors/" + name, typeof(Texture2D)) as Texture2D;
         return cursor;
+    }
+
+    /// <summary>
+    /// Gives each sound of the component its clip, in the folder under the sound's name.
+    /// </summary>
+    private static void AddClips(Component component, string folder)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields())
+        {
+            if (field.FieldType == typeof(Sound))
+            {
+                ((Sound)field.GetValue(component)).AudioClips = new AudioClip[] { Resources.Load(folder + field.Name, typeof(AudioClip)) as AudioClip };
+            }
+        }
     }
 
     /// <summary>

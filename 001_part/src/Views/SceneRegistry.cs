@@ -1,7 +1,8 @@
 /*
  * Registers with the engine what the client's code loads by name: every scene (in build order,
  * "Start" first), every smart object passed to addSmartObject (with the type of its code
- * component) and every asset passed to Resources.Load that a view builds.
+ * component) and every asset passed to Resources.Load that a view builds or that is loaded without
+ * a type (the sounds).
  */
 using UnityEngine;
 using iGUI;
@@ -63,6 +64,13 @@ public static class SceneRegistry
         {
             string name = marker;
             Engine.RegisterAsset("Prefabs/Satelite/" + name, () => SatMapIconView.Build(name));
+        }
+
+        // The sounds the code loads without a type: blank clips.
+        foreach (string sound in new string[] { "Sounds/GUI/MenuHover", "Sounds/GUI/MenuClick", "Sounds/Dialog/bridge" })
+        {
+            string path = sound;
+            Engine.RegisterAsset(path, () => new AudioClip { name = path });
         }
     }
 }

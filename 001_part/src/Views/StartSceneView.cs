@@ -1,9 +1,11 @@
 /*
  * Builds the first scene, "Start": the managers that live from here on (each on its own object,
  * kept over scene loads by UnitySingleton; those of the mission's views, the cameras, object pools,
- * 3D and formation views, come with the Game scene), the splash camera and the splash screen, an
- * iGUI root run by iGUICode_Start whose rootContainer shows the splash image.
+ * 3D and formation views, come with the Game scene) with the music manager's clips, the splash
+ * camera and the splash screen, an iGUI root run by iGUICode_Start whose rootContainer shows the
+ * splash image.
  */
+using System.Reflection;
 using UnityEngine;
 using iGUI;
 
@@ -21,6 +23,11 @@ public static class StartSceneView
         GUIManager gui = (GUIManager)managers[managers.Length - 1];
         gui.MouseCursorNormal = new MouseCursor();
         gui.MouseCursorNormal.image = Resources.Load("Cursors/Normal", typeof(Texture2D)) as Texture2D;
+        // The music manager's clips, in its fields named after them.
+        foreach (string music in new string[] { "Menu", "Normal", "Battle", "NewsAndDialog" })
+        {
+            typeof(MusicManager).GetField(music + "Music", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(managers[5], Resources.Load("Music/" + music, typeof(AudioClip)));
+        }
         foreach (MonoBehaviour manager in managers)
         {
             manager.gameObject.SetActive(true);

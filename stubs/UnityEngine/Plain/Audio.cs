@@ -1,5 +1,7 @@
 // Stand-ins for the engine's audio (UnityEngine): clips, sources and the listener keep their state
-// and play nothing. A clip that is not here lasts no time.
+// and play nothing; a source that starts a clip prints "Audio: <clip name>", so what would be heard
+// can be seen. A clip that is not here lasts no time.
+using System;
 
 namespace UnityEngine
 {
@@ -27,7 +29,12 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			isPlaying = clip != null;
+			// A clip that lasts no time is over at once unless it loops.
+			isPlaying = clip != null && loop;
+			if (clip != null)
+			{
+				Console.WriteLine("Audio: " + clip.name);
+			}
 		}
 
 		public void Stop()
