@@ -1,8 +1,8 @@
-// Stand-ins for the engine's WWW and asset bundles (UnityEngine): WWW reads local files only (a
-// path or a file:// address) and is done at once. Bundles built by the engine cannot be read here:
-// a file that was read gives a bundle holding no asset; a failed read gives none, as in the engine.
+// Stand-ins for the engine's WWW and asset bundles (UnityEngine): WWW takes local addresses only (a
+// path or a file:// address) and is done at once. Bundles built by the engine cannot be read here
+// and the game's own are not shipped: a local address gives a blank bundle, whose asset of a name
+// is a blank placeholder of the asked type named so.
 using System;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -17,6 +17,8 @@ namespace UnityEngine
 		{
 			AssetBundleRequest request = new AssetBundleRequest();
 			request.m_Done = true;
+			request.asset = Engine.NewAsset(type);
+			request.asset.name = name;
 			return request;
 		}
 
@@ -37,10 +39,6 @@ namespace UnityEngine
 			if (path.Contains("://"))
 			{
 				Debug.LogError("WWW: only local files can be read here: " + url);
-			}
-			else if (!File.Exists(path.Replace('\\', '/')))
-			{
-				Debug.LogError("WWW: couldn't open file " + path);
 			}
 			else
 			{
