@@ -208,6 +208,11 @@ public class CoolViewManager : UnitySingleton<CoolViewManager>
         {
             WorldPosition = FindObjectOfType(typeof(GameWorldPosition)) as GameWorldPosition;
         }
+        GraphicsOptions options = OptionsManager.Instance.Graphics;
+        SetTerrainQuality(options.TerrainQuality);
+        SetTerrainCastShadows(options.TerrainCastShadows);
+        SetOceanQuality(options.OceanQuality);
+        SetPostEffectsEnabled(options.PostEffectsEnabled);
     }
 
     /// <summary>
