@@ -81,6 +81,14 @@ namespace Tests
 			Assert.True(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
+		// Jobs 8, 9, 10.
+		[Fact]
+		public void AWindowOpenedForTheFirstTimeKeepsTheDifficultyItsShowSelects()
+		{
+			Open("SINGLE PLAYER", "New campaign");
+			Assert.Equal(1, Window<iGUISmartPrefab_NewCampaignWindow>().skillLevelChkBxGrp.selectedIndex);
+		}
+
 		// Jobs 8, 28, 70-72.
 		[Fact]
 		public void ASingleMissionStartsTheServerWithTheChosenScenarioSideAndSkill()

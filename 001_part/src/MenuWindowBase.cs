@@ -1,8 +1,8 @@
 /*
  * Base of the menu's smart-object windows. iGUI injects rootWindow, closeBtn and closeXBtn by
  * variable name. Show enables the window, runs OnShow and raises OnShowCallback; Hide and Close
- * disable it, raise OnHideCallback and run OnHide. Start localizes the labels once and keeps a
- * window that nobody has shown yet hidden.
+ * disable it, raise OnHideCallback and run OnHide. The first Show localizes the labels before
+ * OnShow runs; Start keeps a window that nobody has shown yet hidden.
  */
 using UnityEngine;
 using iGUI;
@@ -30,9 +30,10 @@ public class MenuWindowBase : MonoBehaviour
 
     public bool IsShowing { get; private set; }
 
+    private bool _localized;
+
     protected virtual void Start()
     {
-        GetLocalizedData();
         if (!IsShowing)
         {
             rootWindow.setEnabled(false);
@@ -49,6 +50,9 @@ public class MenuWindowBase : MonoBehaviour
 
         IsShowing = true;
         rootWindow.setEnabled(true);
+        if (!_localized)
+            GetLocalizedData();
+        _localized = true;
         OnShow();
         if (OnShowCallback != null)
             OnShowCallback(this);
