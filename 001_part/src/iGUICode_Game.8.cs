@@ -526,7 +526,7 @@ public partial class iGUICode_Game : MonoBehaviour
 				sensorsPanelReadyTimeLbl.clearData();
 			
 			if (sensor != null)
-				sensorsPanelMaxRangeBtn.setData("{0}" + Language.Get("UNIT_TYPE_NAUTICAL_MILES_SHORT"), () => Mathf.RoundToInt((float)MapHelper.ToNmilesFromMeters(sensor.MaxRangeM)));
+				sensorsPanelMaxRangeBtn.setData("{0}" + Language.Get("UNIT_TYPE_NAUTICAL_MILES_SHORT"), () => Mathf.RoundToInt((float)sensor.MaxRangeM.ToNmilesFromMeters()));
 			else
 				sensorsPanelMaxRangeBtn.clear();
 			

@@ -44,7 +44,7 @@ namespace RALRENOR.NavalWar.NWData.Util
             return speedKph / 3.6;
         }
 
-        public static double ToNmilesFromMeters(double meters)
+        public static double ToNmilesFromMeters(this double meters)
         {
             return meters / 1852.0;
         }
