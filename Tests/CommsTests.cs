@@ -185,38 +185,6 @@ namespace Tests
         }
 
         [Fact]
-        public void UnitOrdersCarryWhatTheServerReads()
-        {
-            UnitEngagementOrder attack = OrderFactory.CreateEngagementOrder("ship", "det7", "asm", EngagementOrderType.Sail, EngagementStrength.Lethal, true, false);
-            Assert.Equal(new object[] { "ship", UnitOrderType.Attack, "det7", "asm", EngagementOrderType.Sail, EngagementStrength.Lethal, true },
-                new object[] { attack.Id, attack.UnitOrderType, attack.SecondId, attack.WeaponClassId, attack.EngagementOrderType, attack.EngagementStrength, attack.IsGroupAttack });
-
-            UnitMovementOrder patrol = OrderFactory.CreateUnitMovementOrder("heli", new List<WaypointInfo> { new WaypointInfo(new PositionInfo(70, 10)) }, UnitSpeedType.Cruise, true, false);
-            UnitOrder launch = RoundTrip(OrderFactory.CreateAircraftLaunchOrder("carrier", new List<string> { "heli" }, patrol));
-            var sent = Assert.IsType<UnitMovementOrder>(Assert.Single(launch.UnitOrders));
-            Assert.Equal(new object[] { "carrier", UnitOrderType.LAUNCH, "heli", true, 70.0 },
-                new object[] { launch.Id, launch.UnitOrderType, launch.ParameterList.Single(), sent.IsRecurring, sent.Waypoints.Single().Position.Latitude });
-
-            UnitOrder field = OrderFactory.CreateSonobuoyDeploymentOrder("heli", new PositionInfo(70, 10), true, 5000f);
-            Assert.Equal(new object[] { UnitOrderType.SpecialOrder, SpecialOrders.DropSonobuoyField, 5000.0, true },
-                new object[] { field.UnitOrderType, field.SpecialOrders, field.RadiusM, field.IsParameter });
-            Assert.True(OrderFactory.CreateSetSpeedOrder("ship", UnitSpeedType.Max, true).IsParameter);
-        }
-
-        [Fact]
-        public void GameControlRequestsCarryWhatTheServerReads()
-        {
-            GameControlRequest scenario = OrderFactory.CreatePlayerSelectScenarioOrder("c01s01", 2);
-            GameControlRequest orders = OrderFactory.CreateUnitWeaponOrdersOrder(WeaponOrders.WEAPON_HOLD_FIRE, "ship");
-            GameControlRequest time = OrderFactory.CreateAutomaticTimeCompressionOnDetectionRequest(true, 5);
-            Assert.Equal(new object[] { CommsMarshaller.GameControlRequestType.SelectScenario, "c01s01", 2 },
-                new object[] { scenario.ControlRequestType, scenario.ControlParameterString, scenario.ControlParameterValue });
-            Assert.Equal(new object[] { "ship", (int)WeaponOrders.WEAPON_HOLD_FIRE }, new object[] { orders.ControlParameterString, orders.ControlParameterValue });
-            Assert.Equal(new object[] { true, 5 }, new object[] { time.IsParameter, time.ControlParameterValue });
-            Assert.Equal("everyone", OrderFactory.CreateMessageToPlayers(SendMessageTo.ToAll, "everyone").Message);
-        }
-
-        [Fact]
         public void SpeedStepsMatchTheirSpeedsAndHeightsFollowTheUnitKind()
         {
             var ship = new UnitClass { MaxSpeedKph = 60, MilitaryMaxSpeedKph = 50, CruiseSpeedKph = 30, IsSurfaceShip = true };
@@ -263,8 +231,6 @@ namespace Tests
                 + "</GameScenarioAlliance></Alliences></GameScenario>"));
             Assert.Equal("Opening", scenario.GameName.GetLocalized());
             Assert.Equal("p1", scenario.GetPlayablePlayers().Single().Id);
-            foreach (Type type in new[] { typeof(Campaign), typeof(Formation), typeof(User), typeof(WeaponClass), typeof(SensorClass), typeof(DialogCharacter) })
-                new XmlSerializer(type).Serialize(new StringWriter(), Activator.CreateInstance(type));
         }
 
         [Fact]

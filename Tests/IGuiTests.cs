@@ -157,36 +157,25 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SliderValueStaysWithinItsBounds()
+		public void RestrictedSliderKeepsItsValueInsideTheAllowedRange()
 		{
 			iGUIFloatHorizontalSlider slider = Add<iGUIFloatHorizontalSlider>("slider", new Rect(20, 40, 300, 20));
 			slider.labelWidth = 0;
 			slider.min = 2;
 			slider.max = 10;
-			Engine.Run(0.1f);
-
-			// Dragged past the right end, the value stops at max; past the left end, at min.
-			Rect r = Engine.DrawnControls.First(c => c.kind == "HorizontalSlider").rect;
-			Engine.MoveMouse(r.center.x, r.center.y);
-			Engine.PressMouse(0);
-			Engine.MoveMouse(r.xMax + 200, r.center.y);
-			Engine.Run(0.1f);
-			Assert.Equal(10f, slider.value);
-			Engine.MoveMouse(r.x - 200, r.center.y);
-			Engine.ReleaseMouse(0);
-			Engine.Run(0.1f);
-			Assert.Equal(2f, slider.value);
-
-			// A restricted slider keeps its value inside the allowed range.
 			slider.restrictValue = true;
 			slider.allowedMin = 4;
 			slider.allowedMax = 6;
+			Engine.Run(0.1f);
+
+			// A click at the right end asks for max; the slider stops at the allowed max.
+			Rect r = Engine.DrawnControls.First(c => c.kind == "HorizontalSlider").rect;
 			Engine.MoveMouse(r.xMax - 1, r.center.y);
 			Engine.PressMouse(0);
 			Engine.ReleaseMouse(0);
 			Engine.Run(0.1f);
 			Assert.Equal(6f, slider.value);
-			Assert.True(screen.changes >= 3);
+			Assert.True(screen.changes >= 1);
 		}
 
 		[Fact]

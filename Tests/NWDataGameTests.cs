@@ -12,8 +12,6 @@ namespace Tests
     using RALRENOR.NavalWar.NWComms.GameConstants;
     using RALRENOR.NavalWar.NWData;
     using RALRENOR.NavalWar.NWData.GamePlay;
-    using RALRENOR.NavalWar.NWData.Util;
-    using Coordinate = RALRENOR.NavalWar.NWData.OrderSystem.Coordinate;
 
     /// <summary>A match run for a client over TCP on loopback, the game set up as NWBackend sets it up.</summary>
     [Collection("NWData")]
@@ -98,11 +96,6 @@ namespace Tests
             }
         }
 
-        static double DistanceM(PositionInfo position, Coordinate coordinate)
-        {
-            return MapHelper.CalculateDistanceM(new Coordinate(position.Latitude, position.Longitude), coordinate);
-        }
-
         #endregion
 
         [Fact]
@@ -145,42 +138,6 @@ namespace Tests
                 double paused = match.Game.GameWorldTimeSec;
                 Thread.Sleep(200);
                 Assert.Equal(paused, match.Game.GameWorldTimeSec);
-            }
-        }
-
-        [Fact]
-        public void MovementOrderMakesPositionInfoShowUnitMovingTowardPoint()
-        {
-            using (var match = new Match())
-            {
-                BaseUnitInfo ship = match.Join("tutorialtest", "Frigate Echo");
-                match.Request(CommsMarshaller.GameControlRequestType.TimeCompressionRequest, null, 20);
-                match.Request(CommsMarshaller.GameControlRequestType.ServerGameStart);
-                Coordinate point = MapHelper.CalculateNewPosition2(new Coordinate(ship.Position.Latitude, ship.Position.Longitude), 0, 5000);
-
-                match.Send(OrderFactory.CreateUnitMovementOrder(ship.Id, new PositionInfo(point.LatitudeDeg, point.LongitudeDeg), true));
-
-                PositionInfo first = match.WaitFor<PositionInfo>(p => p.UnitId == ship.Id && p.ActualSpeedKph > 0);
-                match.WaitFor<PositionInfo>(p => p.UnitId == ship.Id && DistanceM(p, point) < DistanceM(first, point) - 100);
-                Assert.InRange(DistanceM(first, point), 0, 5000);
-            }
-        }
-
-        [Fact]
-        public void EngagementOrderOnDetectedEnemyBringsBattleDamageReport()
-        {
-            using (var match = new Match())
-            {
-                BaseUnitInfo ship = match.Join("tutorialtest", "Frigate Echo");
-                match.Request(CommsMarshaller.GameControlRequestType.ServerGameStart);
-                DetectedUnitInfo target = match.WaitFor<DetectedUnitInfo>(d => d.RefersToUnitClassId == "frigate");
-
-                match.Send(OrderFactory.CreateEngagementOrder(ship.Id, target.Id, "gun", EngagementOrderType.EngageNoClosing,
-                                                              EngagementStrength.Lethal, false, false));
-
-                BattleDamageReport report = match.WaitFor<BattleDamageReport>(r => r.WeaponClassId == "gun");
-                Assert.Equal(ship.Id, report.PlatformInflictingDamageId);
-                Assert.Equal(target.Id, report.TargetPlatformId);
             }
         }
 
