@@ -239,8 +239,7 @@ namespace Tests
 		{
 			Play();
 			// The enemy frigate comes within radar range of the task group.
-			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
-				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(67.3, 4.0));
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(67.3, 4.0);
 			Hud.gameSpeed.setSelectedTimeCompression(10);
 			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
 			Unit unit = SelectOnMap();

@@ -194,24 +194,17 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             {
                 return;
             }
-            try
+            if (data is GameControlRequest)
             {
-                if (data is GameControlRequest)
-                {
-                    HandleGameControlRequest(player, (GameControlRequest)data);
-                }
-                else if (data is UnitOrder)
-                {
-                    HandleUnitOrder(player, (UnitOrder)data);
-                }
-                else if (data is MessageInfo)
-                {
-                    HandleChatMessage(player, (MessageInfo)data);
-                }
+                HandleGameControlRequest(player, (GameControlRequest)data);
             }
-            catch (Exception ex)
+            else if (data is UnitOrder)
             {
-                GameManager.Instance.Log.LogError(string.Format("Client {0}: {1} failed: {2}", clientId, data.ObjectTypeToken, ex));
+                HandleUnitOrder(player, (UnitOrder)data);
+            }
+            else if (data is MessageInfo)
+            {
+                HandleChatMessage(player, (MessageInfo)data);
             }
         }
 

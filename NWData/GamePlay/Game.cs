@@ -213,14 +213,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 {
                     foreach (BaseUnit unit in player.Units.ToList())
                     {
-                        try
-                        {
-                            unit.UpdateUnit(stepSec);
-                        }
-                        catch (Exception ex)
-                        {
-                            GameManager.Instance.Log.LogError(string.Format("UpdateGameWorld: {0} failed: {1}", unit, ex));
-                        }
+                        unit.UpdateUnit(stepSec);
                     }
                 }
 
