@@ -73,6 +73,13 @@ namespace Tests
 			}, 10);
 		}
 
+		/// <summary>Moves the mouse onto a point of the screen and lets the map see it there.</summary>
+		private static void MoveTo(Vector2 point)
+		{
+			Engine.MoveMouse(point.x, point.y);
+			Engine.Run(0.1f);
+		}
+
 		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
 		private static Unit SelectOnMap()
 		{
@@ -197,6 +204,63 @@ namespace Tests
 			Click("Frigate Bravo");
 
 			Assert.Equal("Frigate Bravo", UnitManager.Instance.SelectedUnits.Single().Name);
+		}
+
+		// Job 40.
+		[Fact]
+		public void AGroupsToggleInTheSelectionBarSelectsTheGroup()
+		{
+			Play();
+			Click("Units");
+			Click("Frigate Bravo");
+			ClickAt(Hud.selectedGroupsContainer.items.OfType<iGUIToggleButton>().Single().rect);
+
+			Assert.True(UnitManager.Instance.PlayerUnits.First().Group.IsSelected);
+			Assert.All(Hud.selectedUnitsContainer.items.OfType<iGUIButtonUnit>(), button => Assert.True(button.highlighted));
+		}
+
+		// Job 40.
+		[Fact]
+		public void ABoxDraggedOnTheMapSelectsTheUnitsInsideIt()
+		{
+			Play();
+			Vector3 alpha = UnitManager.Instance.PlayerUnits.Single(u => u.Name == "Frigate Alpha").SatMapPosition;
+			Vector3 bravo = UnitManager.Instance.PlayerUnits.Single(u => u.Name == "Frigate Bravo").SatMapPosition;
+			CameraManager.Instance.SetCameraFocus((alpha + bravo) / 2, 0);
+			Engine.Run(0.2f);
+			Vector2 a = OnScreen(alpha), b = OnScreen(bravo);
+			Vector2 half = new Vector2(Mathf.Abs(a.x - b.x) / 2 + 40, Mathf.Abs(a.y - b.y) / 2 + 40);
+			MoveTo((a + b) / 2 - half);
+			Engine.PressMouse(0);
+			Engine.Frame();
+			MoveTo((a + b) / 2 + half);
+			Engine.ReleaseMouse(0);
+			Engine.Run(0.2f);
+
+			Assert.Equal(new[] { "Frigate Alpha", "Frigate Bravo" }, UnitManager.Instance.SelectedUnits.Select(u => u.Name).OrderBy(n => n));
+		}
+
+		// Job 42.
+		[Fact]
+		public void ADetectionFromTheDetectionsListShowsAndTakesADesignation()
+		{
+			Play();
+			// The enemy frigate comes within reach of the task group's ESM, too far off to be identified.
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
+				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(68.3, 4.0));
+			Hud.gameSpeed.setSelectedTimeCompression(10);
+			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
+			DetectedUnit detection = UnitManager.Instance.DetectedUnits.First();
+			Click("Detections");
+			Click(detection.Name);
+			Assert.NotNull(Drawn(Language.Get("E_FriendOrFoe_" + detection.FriendOrFoeClassification)));
+
+			ClickAt(Hud.detectedUnitFoFDrpDwnLst.rect);
+			Click(Language.Get("E_FriendOrFoe_Friend"));
+			RunUntil(() => detection.FriendOrFoeClassification == RALRENOR.NavalWar.NWComms.GameConstants.FriendOrFoe.Friend, 5);
+			Assert.Equal(RALRENOR.NavalWar.NWComms.GameConstants.FriendOrFoe.Friend,
+				ServerGame.Players.Single(p => !p.IsComputerPlayer).GetDetectedUnitById(detection.Id).FriendOrFoeClassification);
+			Assert.NotNull(Drawn(Language.Get("E_FriendOrFoe_Friend")));
 		}
 
 		// Job 47.

@@ -6,7 +6,8 @@
  *
  * On the satellite map x is the projected longitude and z the projected latitude, both times
  * SatelliteMapManager.UnitsPerDegree: the North Pole is at the origin, the 0° meridian points
- * down the screen (-z) and 90°E to the right (+x).
+ * down the screen (-z) and 90°E to the right (+x). y is the height InputManager gives the mouse
+ * over the map (MousePositionSatMap), so its selection box holds the units inside it.
  */
 using System;
 using System.Collections;
@@ -26,7 +27,7 @@ public static class ExtensionHelper
     /// </summary>
     public static Vector3 ToSatMapPosition(this Coordinate orthoCoordinate)
     {
-        return new Vector3(orthoCoordinate.Longitude * SatelliteMapManager.UnitsPerDegree, 0f,
+        return new Vector3(orthoCoordinate.Longitude * SatelliteMapManager.UnitsPerDegree, 2099f,
             orthoCoordinate.Latitude * SatelliteMapManager.UnitsPerDegree);
     }
 
@@ -35,7 +36,7 @@ public static class ExtensionHelper
     /// </summary>
     public static Vector3 ToSatMapPosition(this PositionInfo position)
     {
-        return new Vector3((float)position.LongitudeOrthoProjected * SatelliteMapManager.UnitsPerDegree, 0f,
+        return new Vector3((float)position.LongitudeOrthoProjected * SatelliteMapManager.UnitsPerDegree, 2099f,
             (float)position.LatitudeOrthoProjected * SatelliteMapManager.UnitsPerDegree);
     }
 

@@ -99,7 +99,7 @@ public partial class iGUICode_Game : MonoBehaviour
         this.setPlayerUnitInfoSensors(sensors);
 
         // select first of the units
-        iGUIToggleButton firstButton = this.selectedGroupsContainer.items.OfType<iGUIToggleButton>().First(c => c.userData == group.MainUnit);
+        iGUIToggleButton firstButton = this.selectedGroupsContainer.items.OfType<iGUIToggleButton>().First(c => c.userData == group);
         if (firstButton != null)
         {
             firstButton.value = true;

@@ -156,6 +156,11 @@ namespace RALRENOR.NavalWar.NWData.Units
                 info.Position.IsDetection = true;
                 info.Position.ActualSpeedKph = (float)RefersToUnit.ActualSpeedKph;
             }
+            Util.WeatherSystem ws = RefersToUnit.GetWeatherSystem();
+            if (ws != null)
+            {
+                info.WeatherSystemInfo = ws.GetWeatherSystemInfo();
+            }
             if (IsIdentified)
             {
                 info.RefersToUnitName = RefersToUnit.Name;

@@ -14,7 +14,7 @@ public static class GameHudView
 {
     public static void Build(iGUIRoot root)
     {
-        ViewHelper.Add<iGUIContainer>(root, "satelliteMapMouseHandler", 0, 0, 1280, 800);
+        iGUIContainer satelliteMap = ViewHelper.Add<iGUIContainer>(root, "satelliteMapMouseHandler", 0, 0, 1280, 800);
 
         iGUIPanel top = ViewHelper.Add<iGUIPanel>(root, "topPanel", 0, 0, 1280, 36);
         ViewHelper.Add<iGUIGameClock>(top, "gameClock1", 10, 4, 220, 28);
@@ -28,20 +28,24 @@ public static class GameHudView
             iGUIPanel panel = ViewHelper.Add<iGUIPanel>(top, weather[i] + "Panel", 560 + i * 100, 4, 96, 28);
             ViewHelper.Add<iGUILabelData>(panel, weather[i] + "Lbl", 0, 0, 96, 28);
         }
-        iGUIContainer measurer = ViewHelper.Add<iGUIContainer>(top, "measurerContainer", 1070, 4, 200, 28);
-        // The map's scale: the length on the map of the image's width.
+        // The map's scale: the length on the map of the image's width, in km over nm right of it.
+        // It sits in the bottom left corner of the map's view, in shares of it (iGUI places an
+        // element at its share of the room its container leaves), where the code puts it when the
+        // views swap.
+        iGUIContainer measurer = ViewHelper.Add<iGUIContainer>(satelliteMap, "measurerContainer", 0.01f, 0.97f, 0.1f, 0.05f);
         CalculateDistanceFromScreen scale = new GameObject("CalculateDistanceFromScreen").AddComponent<CalculateDistanceFromScreen>();
         scale.Mask = 1 << LayerMask.NameToLayer("SatelliteMap");
-        scale.Image = ViewHelper.Add<iGUIImage>(measurer, "measurerImg", 0, 0, 100, 28);
-        scale.LabelKm = ViewHelper.Add<iGUILabel>(measurer, "measurerKMLbl", 100, 0, 50, 28);
-        scale.LabelNm = ViewHelper.Add<iGUILabel>(measurer, "measurerNmLbl", 150, 0, 50, 28);
+        scale.Image = ViewHelper.Add<iGUIImage>(measurer, "measurerImg", 0, 0, 0.5f, 1);
+        scale.LabelKm = ViewHelper.Add<iGUILabel>(measurer, "measurerKMLbl", 1, 0, 0.5f, 0.5f);
+        scale.LabelNm = ViewHelper.Add<iGUILabel>(measurer, "measurerNmLbl", 1, 1, 0.5f, 0.5f);
 
-        ViewHelper.Add<iGUIObjectivesTicker>(root, "objectivesTicker", 10, 44, 400, 120);
+        // The rows of the tickers and lists lie one under another; hidden ones take no place.
+        ViewHelper.Add<iGUIObjectivesTicker>(root, "objectivesTicker", 10, 44, 400, 120).layout = iGUILayout.VerticalDense;
         ViewHelper.Add<iGUIUnitMessageListBox>(root, "unitMessagesLstBx", 10, 170, 400, 180);
         iGUIContainer chat = ViewHelper.Add<iGUIContainer>(root, "chatContainer", 10, 360, 400, 200);
         ViewHelper.Add<iGUIChatListBox>(chat, "chatListBox", 0, 0, 400, 166);
         ViewHelper.Add<iGUITextfield>(chat, "chatTextField", 0, 170, 400, 30);
-        ViewHelper.Add<iGUIEventTicker>(root, "eventTicker", 870, 44, 400, 200);
+        ViewHelper.Add<iGUIEventTicker>(root, "eventTicker", 870, 44, 400, 200).layout = iGUILayout.Vertical;
 
         BuildBottomPanel(root);
         BuildInfoPanel(root);
@@ -58,7 +62,7 @@ public static class GameHudView
 
         iGUIContainer left = ViewHelper.Add<iGUIContainer>(bottom, "bottomPanelLeftMouseHandler", 0, 0, 280, 200);
         iGUIContainer minimap = ViewHelper.Add<iGUIContainer>(left, "minimapPanel", 10, 10, 260, 180);
-        ViewHelper.Add<iGUIMiniMap>(minimap, "miniMap1", 0, 0, 260, 180);
+        ViewHelper.Add<iGUIMiniMap>(minimap, "miniMap1", 0, 0, 260, 180).EventIcon = Resources.Load("GUI/Icons/MinimapEvent", typeof(Texture2D)) as Texture2D;
 
         iGUIContainer center = ViewHelper.Add<iGUIContainer>(bottom, "bottomPanelCenterMouseHandler", 280, 0, 710, 200);
         iGUIPanel centerPanel = ViewHelper.Add<iGUIPanel>(center, "centerPanel", 0, 0, 710, 200);
@@ -72,7 +76,7 @@ public static class GameHudView
         BuildDetectedUnitInfo(centerPanel);
 
         iGUIContainer group = ViewHelper.Add<iGUIContainer>(centerPanel, "unitGroupContainer", 5, 5, 700, 150);
-        ViewHelper.Add<iGUIScrollView>(group, "unitGroupScrollView", 0, 0, 600, 150);
+        ViewHelper.Add<iGUIScrollView>(group, "unitGroupScrollView", 0, 0, 600, 150).layout = iGUILayout.Vertical;
         ViewHelper.Add<iGUIButton>(group, "groupPanelJoinGroupBtn", 610, 0, 90, 30, "Join");
         ViewHelper.Add<iGUIButton>(group, "groupPanelSplitGroupBtn", 610, 40, 90, 30, "Split");
 
@@ -138,7 +142,12 @@ public static class GameHudView
         }
         ViewHelper.Add<iGUIButtonHighlight>(info, "detectedUnitRadarBtn", 0, 30, 54, 28);
         ViewHelper.Add<iGUIButtonHighlight>(info, "detectedUnitSonarBtn", 56, 30, 54, 28);
-        ViewHelper.Add<iGUIDropDownList>(info, "detectedUnitFoFDrpDwnLst", 222, 30, 220, 28);
+        // The designations in the order of FriendOrFoe, as the list's handler reads them.
+        iGUIDropDownList fof = ViewHelper.Add<iGUIDropDownList>(info, "detectedUnitFoFDrpDwnLst", 222, 30, 220, 28);
+        foreach (string designation in System.Enum.GetNames(typeof(GameConstants.FriendOrFoe)))
+        {
+            fof.addOption(Language.Get("E_FriendOrFoe_" + designation));
+        }
         iGUIScrollView scroll = ViewHelper.Add<iGUIScrollView>(info, "detectedUnitSensorsScrollView", 0, 62, 445, 88);
         ViewHelper.Add<iGUIStyleContainer>(scroll, "detectedUnitSensorsContainer", 0, 0, 425, 88);
     }
@@ -200,27 +209,27 @@ public static class GameHudView
         iGUIContainer reports = ViewHelper.Add<iGUIContainer>(log, "infoBattleReportsContainer", 0, 30, 380, 280);
         AddPriorityFilter(reports, "infoBattleReports");
         ViewHelper.Add<iGUITextfield>(reports, "infoBattleReportsFilterTxtField", 0, 28, 380, 26);
-        ViewHelper.Add<iGUIScrollView>(reports, "infoBattleReportsScrollView", 0, 58, 380, 222);
+        ViewHelper.Add<iGUIScrollView>(reports, "infoBattleReportsScrollView", 0, 58, 380, 222).layout = iGUILayout.VerticalDense;
 
         iGUIContainer messages = ViewHelper.Add<iGUIContainer>(log, "infoMessagesContainer", 0, 30, 380, 280);
         AddPriorityFilter(messages, "infoMessages");
-        ViewHelper.Add<iGUIScrollView>(messages, "infoMessagesScrollView", 0, 28, 380, 150);
+        ViewHelper.Add<iGUIScrollView>(messages, "infoMessagesScrollView", 0, 28, 380, 150).layout = iGUILayout.VerticalDense;
         ViewHelper.Add<iGUIPanel>(messages, "infoMessagesMsgBodyPnl", 0, 182, 380, 98);
 
         iGUIContainer objectives = ViewHelper.Add<iGUIContainer>(log, "infoObjectivesPanel", 0, 30, 380, 280);
         iGUIScrollViewAutoSize objectivesScroll = ViewHelper.Add<iGUIScrollViewAutoSize>(objectives, "infoObjectivesScrollView", 0, 0, 380, 280);
-        ViewHelper.Add<iGUIObjectivesTicker>(objectivesScroll, "infoObjectivesTicker", 0, 0, 360, 280);
+        ViewHelper.Add<iGUIObjectivesTicker>(objectivesScroll, "infoObjectivesTicker", 0, 0, 360, 280).layout = iGUILayout.VerticalDense;
     }
 
     /// <summary>
-    /// The low, normal and critical toggles of a log page, each with its label.
+    /// The low, normal and critical toggles of a log page, each with its label; all shown at first.
     /// </summary>
     private static void AddPriorityFilter(iGUIContainer page, string prefix)
     {
         string[] priorities = { "Low", "Normal", "Critical" };
         for (int i = 0; i < priorities.Length; i++)
         {
-            ViewHelper.Add<iGUIToggleButton>(page, prefix + priorities[i] + "TglBtn", i * 126, 0, 24, 24);
+            ViewHelper.Add<iGUIToggleButton>(page, prefix + priorities[i] + "TglBtn", i * 126, 0, 24, 24).value = true;
             ViewHelper.Add<iGUILabel>(page, prefix + priorities[i] + "Lbl", i * 126 + 28, 0, 96, 24);
         }
     }
