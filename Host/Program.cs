@@ -3,14 +3,22 @@
 // at the engine stand-in's frame rate. Commands come on standard input, one a line; a thread reads
 // them and the frame loop runs them between frames:
 //   look             prints the controls drawn in the last frame (kind, rect, text)
-//   click X Y        presses and releases the left button at X Y (pixels from the top left)
+//   click X Y        moves the mouse to X Y (pixels from the top left), then presses and
+//                    releases the left button there
 //   click TEXT       the same at the centre of the first control showing TEXT
 //   rclick X Y       the same with the right button
+//   drag X Y X2 Y2   presses the left button at X Y, moves to X2 Y2 and releases it there
+//   rdrag X Y X2 Y2  the same with the right button
+//   wheel X Y N      turns the mouse wheel at X Y by N notches (positive away from the user)
 //   key NAME         presses a key (a KeyCode name)
+//   hold NAME        presses a key and keeps it down (e.g. LeftShift, LeftControl)
+//   release NAME     lets go of a held key
 //   type TEXT        types TEXT into the focused field
 //   wait SECONDS     lets the game run that long before the next command
 //   quit             ends the game, as does the end of the input or Application.Quit
-// A command after click, rclick, key or type waits for the frames that take that input.
+// The mouse rests at each point it moves to for SeeFrames frames before a button or the wheel
+// acts there, as a player's hand does, so the game has seen where it is. A command after a mouse,
+// key or type command waits for the frames that take that input.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -20,6 +28,10 @@ using UnityEngine;
 
 public static class Program
 {
+	// The frames the mouse rests at a point before acting there: the map sees it hovered two
+	// frames after it moved.
+	private const int SeeFrames = 3;
+
 	public static int Main(string[] args)
 	{
 		SceneRegistry.RegisterAll(); // registers the client's scenes and prefabs
@@ -77,7 +89,8 @@ public static class Program
 	{
 		string[] words = command.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 		string rest = words.Length > 1 ? words[1].Trim() : "";
-		float x, y, seconds;
+		float x, y, x2, y2, seconds;
+		KeyCode key;
 		switch (words.Length > 0 ? words[0] : "")
 		{
 			case "":
@@ -97,20 +110,54 @@ public static class Program
 					Console.WriteLine("no point or control: " + rest);
 					return false;
 				}
-				int button = words[0] == "click" ? 0 : 1;
+				Press(words[0] == "click" ? 0 : 1, x, y, x, y);
+				takingInput = true;
+				return false;
+			case "drag":
+			case "rdrag":
+				string[] points = rest.Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+				if (points.Length < 3 || !ParsePoint(points[0] + " " + points[1], out x, out y) || !ParsePoint(points[2], out x2, out y2))
+				{
+					Console.WriteLine("no points: " + rest);
+					return false;
+				}
+				Press(words[0] == "drag" ? 0 : 1, x, y, x2, y2);
+				takingInput = true;
+				return false;
+			case "wheel":
+				int space = rest.LastIndexOf(' ');
+				int notches;
+				if (space < 0 || !ParsePoint(rest.Substring(0, space), out x, out y) || !int.TryParse(rest.Substring(space + 1), out notches))
+				{
+					Console.WriteLine("no point and notches: " + rest);
+					return false;
+				}
 				Engine.MoveMouse(x, y);
-				Engine.PressMouse(button);
-				Engine.ReleaseMouse(button);
+				Engine.Idle(SeeFrames);
+				// A notch a frame, a tenth each, as the engine's wheel axis gives them.
+				for (int i = 0; i < Math.Abs(notches); i++)
+				{
+					Engine.ScrollMouse(Math.Sign(notches) * 0.1f);
+					Engine.Idle(1);
+				}
 				takingInput = true;
 				return false;
 			case "key":
-				KeyCode key;
+			case "hold":
+			case "release":
 				if (!Enum.TryParse(rest, true, out key))
 				{
 					Console.WriteLine("no key: " + rest);
 					return false;
 				}
-				Engine.PressKey(key);
+				if (words[0] != "release")
+				{
+					Engine.HoldKey(key);
+				}
+				if (words[0] != "hold")
+				{
+					Engine.ReleaseKey(key);
+				}
 				takingInput = true;
 				return false;
 			case "type":
@@ -129,6 +176,21 @@ public static class Program
 				Console.WriteLine("unknown command: " + command);
 				return false;
 		}
+	}
+
+	// Moves the mouse to the first point and lets the game see it there, presses the button, moves
+	// to the second point, lets the game see it there too and releases the button.
+	private static void Press(int button, float x, float y, float x2, float y2)
+	{
+		Engine.MoveMouse(x, y);
+		Engine.Idle(SeeFrames);
+		Engine.PressMouse(button);
+		if (x2 != x || y2 != y)
+		{
+			Engine.MoveMouse(x2, y2);
+			Engine.Idle(SeeFrames);
+		}
+		Engine.ReleaseMouse(button);
 	}
 
 	private static bool ParsePoint(string text, out float x, out float y)

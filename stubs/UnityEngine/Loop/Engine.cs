@@ -1,6 +1,7 @@
 // Stand-in for the engine's player loop (UnityEngine). The host drives it through this small API:
 // Frame / Run advance the game, MoveMouse / PressMouse / ReleaseMouse / ScrollMouse / PressKey /
-// TypeText feed input (screen coordinates from the top left, as GUI rects), DrawnControls lists
+// HoldKey / ReleaseKey / TypeText feed input (screen coordinates from the top left, as GUI rects)
+// and Idle lets frames pass between the input fed before and after it, DrawnControls lists
 // every GUI control drawn in the last frame, QuitRequested and Shutdown end the game; scenes and
 // assets are registered as Engine.Scenes says.
 using System;
@@ -14,7 +15,7 @@ namespace UnityEngine
 	{
 		private enum InputKind
 		{
-			Move, Press, Release, Scroll, KeyDown, KeyUp, Text
+			Move, Press, Release, Scroll, KeyDown, KeyUp, Text, Idle
 		}
 
 		private sealed class InputItem
@@ -154,11 +155,35 @@ namespace UnityEngine
 		/// <summary>Presses a key in one frame and releases it in the next.</summary>
 		public static void PressKey(KeyCode key)
 		{
-			foreach (InputKind kind in new InputKind[] { InputKind.KeyDown, InputKind.KeyUp })
+			HoldKey(key);
+			ReleaseKey(key);
+		}
+
+		/// <summary>Presses a key and keeps it down until ReleaseKey.</summary>
+		public static void HoldKey(KeyCode key)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.KeyDown;
+			item.key = key;
+			inputQueue.Add(item);
+		}
+
+		public static void ReleaseKey(KeyCode key)
+		{
+			InputItem item = new InputItem();
+			item.kind = InputKind.KeyUp;
+			item.key = key;
+			inputQueue.Add(item);
+		}
+
+		/// <summary>Ends the input of a frame: the input fed after it comes frames later, one
+		/// frame for each.</summary>
+		public static void Idle(int frames)
+		{
+			for (int i = 0; i < frames; i++)
 			{
 				InputItem item = new InputItem();
-				item.kind = kind;
-				item.key = key;
+				item.kind = InputKind.Idle;
 				inputQueue.Add(item);
 			}
 		}
@@ -180,8 +205,8 @@ namespace UnityEngine
 			return e;
 		}
 
-		// Applies queued input up to and including one press, release or key event, so each of
-		// these lands in a frame of its own.
+		// Applies queued input up to and including one press, release, key event or idle, so each
+		// of these lands in a frame of its own.
 		private static void TakeInput()
 		{
 			while (inputQueue.Count > 0)
@@ -201,6 +226,8 @@ namespace UnityEngine
 					case InputKind.Scroll:
 						Input.s_Scroll += item.position.y;
 						continue;
+					case InputKind.Idle:
+						return;
 					case InputKind.Press:
 					case InputKind.Release:
 						bool press = item.kind == InputKind.Press;
