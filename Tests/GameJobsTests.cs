@@ -246,8 +246,7 @@ namespace Tests
 		{
 			Play();
 			// The enemy frigate comes within reach of the task group's ESM, too far off to be identified.
-			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
-				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(68.3, 4.0));
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(68.3, 4.0);
 			Hud.gameSpeed.setSelectedTimeCompression(10);
 			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
 			DetectedUnit detection = UnitManager.Instance.DetectedUnits.First();

@@ -167,8 +167,8 @@ namespace Tests
                 match.Request(CommsMarshaller.GameControlRequestType.SelectPlayer, "RUSSIA");
                 match.Send(OrderFactory.CreatePlayerSelectScenarioOrder("betapvp3", -1));
 
+                Assert.Equal("betapvp3", match.WaitFor<GameInfo>(g => true).ScenarioId);
                 match.WaitFor<PlayerInfo>(p => p.ScenarioPlayerId == "RUSSIA");
-                Assert.Equal("betapvp3", match.Received.OfType<GameInfo>().First().ScenarioId);
             }
         }
 
