@@ -105,10 +105,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>Ends the game as the player does on quitting: OnApplicationQuit to every running
-		/// script, then every object is destroyed.</summary>
+		/// script, the last made first (it may still need those made before it), then every object is
+		/// destroyed.</summary>
 		public static void Shutdown()
 		{
-			SendToAll("OnApplicationQuit");
+			SendToAll("OnApplicationQuit", true);
 			foreach (GameObject go in gameObjects.ToArray())
 			{
 				if (go.transform.parent == null)
@@ -269,9 +270,9 @@ namespace UnityEngine
 			}
 		}
 
-		private static void SendToAll(string message)
+		private static void SendToAll(string message, bool lastFirst = false)
 		{
-			foreach (MonoBehaviour mb in behaviours.ToArray())
+			foreach (MonoBehaviour mb in lastFirst ? Enumerable.Reverse(behaviours).ToArray() : behaviours.ToArray())
 			{
 				if (IsRunning(mb))
 				{
