@@ -434,7 +434,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 				}
 				else if(lm != null)
 				{
-					_SteamLobby.SendChatMsg("ALSET_" + lm.SteamID.ToString() + "_" + alId + "_");
+					_SteamLobby.SendChatMsg("ALSET_" + lm.SteamID.ToString() + "_" + lm.SelectedPlayerId + "_");
 				}
 			}
 		}
