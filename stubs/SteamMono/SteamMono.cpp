@@ -7,7 +7,9 @@
  *    game runs as the demo; the game language is "english".
  *  - Lobbies (create, join, leave, list, data, members, owner, limit, type, chat, game server),
  *    rich presence, auth tickets, a game server with an anonymous logon, and P2P packets between
- *    users and game servers.
+ *    users and game servers; a side that goes (shuts down, logs off, leaves) fails the sessions
+ *    its peers have with it.
+ *  - The overlay shows nothing; its lobby invite is accepted at once by the world's other users.
  *  - Stats and achievements, kept in a file under the user's data folder
  *    ($XDG_DATA_HOME, else $HOME/.local/share, then SteamMono/).
  * The Steam world (users, lobbies, auth tickets, P2P routing and the callbacks these post) is
@@ -128,6 +130,7 @@ struct UserStatsStored_t { u64 m_nGameID; int m_eResult; };
 struct UserAchievementStored_t { u64 m_nGameID; bool m_bGroupAchievement; char m_rgchAchievementName[128]; u32 m_nCurProgress; u32 m_nMaxProgress; };
 struct P2PSessionRequest_t { CSteamID m_steamIDRemote; };
 struct P2PSessionConnectFail_t { CSteamID m_steamIDRemote; uint8_t m_eP2PSessionError; };
+struct GameLobbyJoinRequested_t { CSteamID m_steamIDLobby; CSteamID m_steamIDFriend; };
 
 #define FIELD(T, type, f) API(type, T##_##f##_get)(T *p) { return p->f; }
 #define FIELD_ID(T, f) API(CSteamID *, T##_##f##_get)(T *p) { return &p->f; }
@@ -146,6 +149,8 @@ FIELD_ID(ValidateAuthTicketResponse_t, m_SteamID)
 FIELD(ValidateAuthTicketResponse_t, int, m_eAuthSessionResponse)
 FIELD_ID(P2PSessionRequest_t, m_steamIDRemote)
 FIELD_ID(P2PSessionConnectFail_t, m_steamIDRemote)
+FIELD_ID(GameLobbyJoinRequested_t, m_steamIDLobby)
+FIELD_ID(GameLobbyJoinRequested_t, m_steamIDFriend)
 FIELD(UserStatsReceived_t, u64, m_nGameID)
 FIELD(UserStatsReceived_t, int, m_eResult)
 FIELD(UserStatsStored_t, u64, m_nGameID)
@@ -204,6 +209,18 @@ static Proc *Reach(u64 id, int *side) {
       if (it.second.up[*side] && (*side ? ServerId(it.second.account) : UserId(it.second.account)) == id) return &it.second;
   return 0;
 }
+// A side of a process goes down (the user shuts down or leaves, the game server logs off): the
+// sides that have a session with it are told that it failed.
+static void Ended(Proc &gone, int side) {
+  u64 id = side ? ServerId(gone.account) : UserId(gone.account);
+  for (auto &it : g_procs)
+    for (int s = 0; s < 2; s++)
+      for (u64 peer : it.second.peer[s].sessions)
+        if (peer == id) {
+          Post(it.second, s, P2PSessionConnectFail_t_id, P2PSessionConnectFail_t{{id}, 3});  // not logged on
+          break;
+        }
+}
 
 struct Lobby {
   u64 owner;
@@ -256,7 +273,7 @@ struct Ctx { Proc &me; Buf in, out; };
   X(GetLobbyByIndex) X(RequestLobbyData) X(GetLobbyData) X(SetLobbyData) X(GetNumLobbyMembers) \
   X(GetLobbyMemberByIndex) X(GetLobbyMemberLimit) X(GetLobbyOwner) X(SetLobbyType) X(SetLobbyGameServer) \
   X(GetLobbyGameServer) X(SendLobbyChatMsg) X(GetLobbyChatEntry) X(Ticket) X(CancelTicket) X(BeginAuth) \
-  X(SendP2P) X(P2PAvailable) X(ReadP2P) X(AcceptP2P) X(CloseP2P)
+  X(SendP2P) X(P2PAvailable) X(ReadP2P) X(AcceptP2P) X(CloseP2P) X(Invite)
 #define OP_ENUM(n) Op##n,
 #define OP_DECLARE(n) static void Do##n(Ctx &c);
 #define OP_FUNCTION(n) Do##n,
@@ -355,6 +372,8 @@ static void Serve(int fd, int key) {
   for (auto &it : g_lobbies)
     if (IsMember(&it.second, UserId(g_procs[key].account))) lobbies.push_back(it.first);
   for (u64 lobby : lobbies) LeaveLobby(g_procs[key], lobby);
+  for (int side = 0; side < 2; side++)
+    if (g_procs[key].up[side]) Ended(g_procs[key], side);
   g_procs.erase(key);
 }
 
@@ -381,8 +400,11 @@ static Buf StateArgs(int reset) {
   return in;
 }
 static void DoState(Ctx &c) {
-  c.me.up[0] = c.in.Get<u8>();
-  c.me.up[1] = c.in.Get<u8>();
+  for (int side = 0; side < 2; side++) {
+    bool up = c.in.Get<u8>();
+    if (c.me.up[side] && !up) Ended(c.me, side);
+    c.me.up[side] = up;
+  }
   int reset = c.in.Get<int>();
   if (reset == 0 || reset == 1) c.me.queue[reset].clear();
   if (reset == 1) c.me.peer[1] = Peer();
@@ -671,7 +693,11 @@ API(int, ISteamFriends_SetRichPresence)(Iface *, const char *key, const char *va
   if (value && *value) g_richPresence[key] = value; else g_richPresence.erase(key);
   return 1;
 }
-API(void, ISteamFriends_ActivateGameOverlay)(Iface *, const char *) {}
+// The overlay, Steam's own UI, shows nothing here; its lobby invite goes to the other users of the
+// world, who accept it: each gets GameLobbyJoinRequested_t with the caller's lobby and the caller.
+API(void, ISteamFriends_ActivateGameOverlay)(Iface *, const char *dialog) {
+  if (dialog && !strcmp(dialog, "LobbyInvite")) Ask(OpInvite);
+}
 
 // ---- lobbies ----
 // Each call is carried out in the world (Do<name>) for the calling process's user; the lobby's
@@ -732,6 +758,16 @@ static void LeaveLobby(Proc &me, u64 id) {
   PostMembers(*l, LobbyChatUpdate_t_id, LobbyChatUpdate_t{id, user, user, MemberLeft});
 }
 static void DoLeaveLobby(Ctx &c) { LeaveLobby(c.me, c.in.Get<u64>()); }
+// The overlay's invite to the caller's lobby, to each user up in the world and not in it yet.
+static void DoInvite(Ctx &c) {
+  for (auto &it : g_lobbies)
+    if (IsMember(&it.second, Me(c))) {
+      for (auto &p : g_procs)
+        if (p.second.up[0] && !IsMember(&it.second, UserId(p.second.account)))
+          Post(p.second, 0, GameLobbyJoinRequested_t_id, GameLobbyJoinRequested_t{{it.first}, {Me(c)}});
+      return;
+    }
+}
 API(u64, ISteamMatchmaking_RequestLobbyList)(Iface *) { return Ask(OpRequestLobbyList).Get<u64>(); }
 static void DoRequestLobbyList(Ctx &c) {
   c.me.lobbyList.clear();
