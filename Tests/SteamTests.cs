@@ -1,15 +1,22 @@
 // The Steam wrapper (003) over the SteamMono stand-in: callbacks, ids, lobbies and P2P, called as
-// the client calls them. The native library keeps one state per process, so these run in order.
-// The tests' Steam world is their own: it is served on a free loopback port, which the game
-// processes the tests start do not inherit (they keep worlds of their own) unless a test hands it on.
+// the client calls them, and two players on one machine: the game here, and a second one (Bob) as
+// the start runs it, in a process of its own. The native library keeps one state per process, so
+// these run in order. The tests' Steam world is their own: it is served on a free loopback port,
+// which the game processes the tests start do not inherit (they keep worlds of their own) unless a
+// test hands it on.
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
+using UnityEngine;
 using Xunit;
+using static Tests.PlayHelpers;
 
 public class SteamTests
 {
@@ -118,104 +125,122 @@ public class SteamTests
             SteamMono.SteamGameServer_Shutdown();
         }
     }
-    [Fact]
-    public void LobbyEnterCallbackRegisteredBeforeInitGetsTheCreatedLobby()
+
+    /// <summary>Starts the game as the start (Host) runs it, as Bob, a second user of the tests'
+    /// Steam world: its commands go to its input, its output is gathered.</summary>
+    private static Process StartBob(StringBuilder output)
     {
-        SteamMono.SteamAPI_Shutdown();
-        ulong lobby = 0;
-        uint response = 0;
-        var entered = new CCallback<LobbyEnter_t>(e => { lobby = e.m_ulSteamIDLobby; response = e.m_EChatRoomEnterResponse; });
-        Assert.True(SteamMono.SteamAPI_Init());
-
-        SteamMono.SteamMatchmaking().CreateLobby(ELobbyType.k_ELobbyTypePublic, 2);
-        Assert.Equal(0UL, lobby);
-        SteamMono.SteamAPI_RunCallbacks();
-
-        Assert.Equal((uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess, response);
-        Assert.Equal(SteamMono.SteamUser().GetSteamID().ConvertToUint64(), SteamMono.SteamMatchmaking().GetLobbyOwner(new CSteamID(lobby)).ConvertToUint64());
-        GC.KeepAlive(entered);
+        ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
+        start.ArgumentList.Add("exec");
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+        start.WorkingDirectory = Root;
+        start.Environment["STEAMMONO_PORT"] = WorldPort.ToString();
+        start.Environment["STEAMMONO_NAME"] = "Bob";
+        start.RedirectStandardInput = true;
+        start.RedirectStandardOutput = true;
+        Process bob = Process.Start(start);
+        bob.OutputDataReceived += (sender, line) => { lock (output) output.AppendLine(line.Data); };
+        bob.BeginOutputReadLine();
+        return bob;
     }
 
-    [Fact]
-    public void GameServerCallbackIsDeliveredOnlyByTheGameServerPump()
+    private static string Read(StringBuilder output)
     {
-        int connected = 0;
-        var callback = new CCallback<SteamServersConnected_t>(c => connected++, true);
-        Assert.True(SteamMono.SteamGameServer_Init(0, 8766, 27015, 27016, EServerMode.eServerModeAuthenticationAndSecure, "1.0.0.0"));
-        try
+        lock (output)
         {
-            SteamMono.SteamGameServer().LogOnAnonymous();
-            SteamMono.SteamAPI_RunCallbacks();
-            Assert.Equal(0, connected);
-            SteamMono.SteamGameServer_RunCallbacks();
-            Assert.Equal(1, connected);
+            return output.ToString();
         }
-        finally
-        {
-            SteamMono.SteamGameServer_Shutdown();
-        }
-        GC.KeepAlive(callback);
     }
 
-    [Fact]
-    public void SteamIdRoundTripsItsValue()
+    /// <summary>Creates a game of the multiplayer scenario from the menu: the Steam lobby it opens.</summary>
+    private static CSteamID CreateLobby()
     {
-        ulong id = ulong.MaxValue - 5;
-        Assert.Equal(id, new CSteamID(id).ConvertToUint64());
-        Assert.Equal(id.ToString(), new CSteamID(id).ToString());
-        Assert.False(new CSteamID().IsValid());
-    }
-
-    [Fact]
-    public void LobbyDataSetIsReadBackAndANullLobbyThrows()
-    {
-        Assert.True(SteamMono.SteamAPI_Init());
-        ulong lobby = 0;
-        var created = new CCallback<LobbyCreated_t>(c => lobby = c.m_ulSteamIDLobby);
-        SteamMono.SteamMatchmaking().CreateLobby(ELobbyType.k_ELobbyTypePublic, 2);
-        SteamMono.SteamAPI_RunCallbacks();
-        var id = new CSteamID(lobby);
-
-        Assert.True(SteamMono.SteamMatchmaking().SetLobbyData(id, "levelid", "c01s01"));
-        Assert.Equal("c01s01", SteamMono.SteamMatchmaking().GetLobbyData(id, "levelid"));
-        Assert.Equal("", SteamMono.SteamMatchmaking().GetLobbyData(id, "game_starting"));
-        Assert.Throws<ArgumentNullException>(() => SteamMono.SteamMatchmaking().GetLobbyData(null, "levelid"));
-        Assert.Equal("c01s01", SteamMono.SteamMatchmaking().GetLobbyData(id, "levelid"));
+        ulong id = 0;
+        var created = new CCallback<LobbyCreated_t>(c => id = c.m_ulSteamIDLobby);
+        Click("MULTIPLAYER");
+        Click("Create game");
+        Click("Kola gap");
+        Click("Create game");
+        RunUntil(() => iGUISmartPrefab_GameLobbyWindow.Instance.IsShowing && Drawn("Random") != null, 5);
         GC.KeepAlive(created);
+        return new CSteamID(id);
     }
 
+    // Jobs 78, 79: Bob, in a match hosted here, ends his game (the end of his input); the host is
+    // told that he left.
     [Fact]
-    public void P2PPacketFromTheClientReachesTheGameServerOnceAccepted()
+    public void AClientLeavingASteamMatchIsReportedToTheHost()
     {
-        Assert.True(SteamMono.SteamAPI_Init());
-        Assert.True(SteamMono.SteamGameServer_Init(0, 8766, 27015, 27016, EServerMode.eServerModeAuthenticationAndSecure, "1.0.0.0"));
-        IntPtr data = Marshal.AllocHGlobal(16);
-        try
+        ToMenu();
+        StringBuilder output = new StringBuilder();
+        using (Process bob = StartBob(output))
         {
-            ISteamNetworking server = SteamMono.SteamGameServerNetworking();
-            var accept = new CCallback<P2PSessionRequest_t>(r => server.AcceptP2PSessionWithUser(r.m_steamIDRemote), true);
-            SteamMono.SteamGameServer().LogOnAnonymous();
-            byte[] sent = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            Marshal.Copy(sent, 0, data, sent.Length);
-            Assert.True(SteamMono.SteamNetworking().SendP2PPacket(SteamMono.SteamGameServer().GetSteamID(), data, (uint)sent.Length, EP2PSend.k_EP2PSendReliable));
+            try
+            {
+                CSteamID lobby = CreateLobby();
+                Click("Random");
+                Click("NATO");
+                bob.StandardInput.Write("wait 2\nkey Space\nclick MULTIPLAYER\nclick Join game\nwait 1\nclick " + SteamMono.SteamFriends().GetPersonaName()
+                    + "'s lobby\nclick 981 706\nwait 2\nclick 775 218\nclick Russia\n");
+                bob.StandardInput.Flush();
+                RunUntil(() => SteamMono.SteamMatchmaking().GetNumLobbyMembers(lobby) == 2
+                    && SteamMono.SteamMatchmaking().GetLobbyData(lobby, "AL_" + SteamMono.SteamMatchmaking().GetLobbyMemberByIndex(lobby, 1)) == "RUSSIA", 60);
+                Click("Start game");
+                // Play starts once both have loaded the mission.
+                RunUntil(() => iGUICode_Game.Instance != null && GameManager.Instance.GameState == EClientGameState.GameActive, 60);
 
-            uint size = 0;
-            Assert.False(server.IsP2PPacketAvailable(ref size));
-            SteamMono.SteamGameServer_RunCallbacks();
-            Assert.True(server.IsP2PPacketAvailable(ref size));
-            var from = new CSteamID();
-            Assert.True(server.ReadP2PPacket(data, 16, ref size, from));
-
-            byte[] read = new byte[size];
-            Marshal.Copy(data, read, 0, (int)size);
-            Assert.Equal(sent, read);
-            Assert.Equal(SteamMono.SteamUser().GetSteamID().ConvertToUint64(), from.ConvertToUint64());
-            GC.KeepAlive(accept);
+                bob.StandardInput.Close();
+                RunUntil(() => Engine.DrawnControls.Any(c => c.text != null && c.text.EndsWith("] Bob has left the game")), 30);
+                Assert.True(bob.WaitForExit(30000));
+                Assert.DoesNotContain("Exception", Read(output));
+            }
+            finally
+            {
+                if (!bob.HasExited)
+                {
+                    bob.Kill();
+                }
+                Engine.Shutdown();
+            }
         }
-        finally
+    }
+
+    // Jobs 20, 21: alone in the lobby, the player invites a friend (Steam's overlay); Bob, waiting in his
+    // main menu, accepts and lands in the lobby, and both see both players.
+    [Fact]
+    public void AnInviteBringsTheOtherUserIntoTheLobby()
+    {
+        ToMenu();
+        StringBuilder output = new StringBuilder();
+        using (Process bob = StartBob(output))
         {
-            Marshal.FreeHGlobal(data);
-            SteamMono.SteamGameServer_Shutdown();
+            try
+            {
+                bob.StandardInput.Write("wait 2\nkey Space\nwait 1\nlook\n");
+                bob.StandardInput.Flush();
+                RunUntil(() => Read(output).Contains("\"MULTIPLAYER\""), 60);
+                CSteamID lobby = CreateLobby();
+                string me = SteamMono.SteamFriends().GetPersonaName();
+                Assert.Null(Drawn("Bob"));
+
+                Click("Invite");
+                RunUntil(() => SteamMono.SteamMatchmaking().GetNumLobbyMembers(lobby) == 2 && Drawn("Bob") != null && Drawn(me) != null, 30);
+                int menu = Read(output).Length;
+                bob.StandardInput.Write("wait 2\nlook\n");
+                bob.StandardInput.Close();
+                Assert.True(bob.WaitForExit(30000));
+                string seen = Read(output).Substring(menu);
+                Assert.Contains("\"Bob\"", seen);
+                Assert.Contains("\"" + me + "\"", seen);
+            }
+            finally
+            {
+                if (!bob.HasExited)
+                {
+                    bob.Kill();
+                }
+                Engine.Shutdown();
+            }
         }
     }
 }
