@@ -18,9 +18,9 @@
  * calls. STEAMMONO_PORT=0 keeps a process's world its own, as does a port where no world answers.
  * Each process is a user of its own: account 1, 2, ... in the order they join, with the persona
  * name $STEAMMONO_NAME, else $USER (or "Player") followed by the account's number after the first.
- * A process that goes leaves its lobbies; when the serving process goes, the others' next call
- * finds or serves a new world, keeping their accounts. Rich presence, stats and achievements stay
- * with the process.
+ * A user that shuts down, or whose process goes, leaves its lobbies; when the serving process goes,
+ * the others' next call finds or serves a new world, keeping their accounts. Rich presence, stats
+ * and achievements stay with the process.
  * Callbacks are queued per process and delivered by SteamAPI_RunCallbacks (client) and
  * SteamGameServer_RunCallbacks (game server) through the one dispatcher the wrapper connects, with
  * no lock held, so a handler may call back in. Safe to call from several threads.
@@ -341,6 +341,13 @@ static Proc &Register(int key, u32 wanted, const std::string &name, const std::s
 }
 
 static void LeaveLobby(Proc &me, u64 lobby);
+// A user that goes (shuts down or leaves the world) leaves its lobbies.
+static void LeaveLobbies(Proc &me) {
+  std::vector<u64> lobbies;
+  for (auto &it : g_lobbies)
+    if (IsMember(&it.second, UserId(me.account))) lobbies.push_back(it.first);
+  for (u64 lobby : lobbies) LeaveLobby(me, lobby);
+}
 
 // Carries out the calls of one connected process; when it goes, it leaves the world.
 static void Serve(int fd, int key) {
@@ -368,10 +375,7 @@ static void Serve(int fd, int key) {
   }
   close(fd);
   LOCK;
-  std::vector<u64> lobbies;
-  for (auto &it : g_lobbies)
-    if (IsMember(&it.second, UserId(g_procs[key].account))) lobbies.push_back(it.first);
-  for (u64 lobby : lobbies) LeaveLobby(g_procs[key], lobby);
+  LeaveLobbies(g_procs[key]);
   for (int side = 0; side < 2; side++)
     if (g_procs[key].up[side]) Ended(g_procs[key], side);
   g_procs.erase(key);
@@ -405,6 +409,7 @@ static void DoState(Ctx &c) {
     if (c.me.up[side] && !up) Ended(c.me, side);
     c.me.up[side] = up;
   }
+  if (!c.me.up[0]) LeaveLobbies(c.me);
   int reset = c.in.Get<int>();
   if (reset == 0 || reset == 1) c.me.queue[reset].clear();
   if (reset == 1) c.me.peer[1] = Peer();
