@@ -155,6 +155,10 @@ public class SteamTests
     /// <summary>Creates a game of the multiplayer scenario from the menu: the Steam lobby it opens.</summary>
     private static CSteamID CreateLobby()
     {
+        // The windows of the menus the tests left before are gone, but their Steam callbacks still
+        // answer until they are collected.
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
         ulong id = 0;
         var created = new CCallback<LobbyCreated_t>(c => id = c.m_ulSteamIDLobby);
         Click("MULTIPLAYER");
