@@ -172,32 +172,16 @@ namespace Tests
             using (var match = new Match())
             {
                 BaseUnitInfo ship = match.Join("tutorialtest", "Frigate Echo");
+                match.Request(CommsMarshaller.GameControlRequestType.TimeCompressionRequest, null, 60);
                 match.Request(CommsMarshaller.GameControlRequestType.ServerGameStart);
                 DetectedUnitInfo target = match.WaitFor<DetectedUnitInfo>(d => d.RefersToUnitClassId == "frigate");
 
-                match.Send(OrderFactory.CreateEngagementOrder(ship.Id, target.Id, "gun", EngagementOrderType.EngageNoClosing,
+                match.Send(OrderFactory.CreateEngagementOrder(ship.Id, target.Id, "ssm", EngagementOrderType.EngageNoClosing,
                                                               EngagementStrength.Lethal, false, false));
 
-                BattleDamageReport report = match.WaitFor<BattleDamageReport>(r => r.WeaponClassId == "gun");
+                BattleDamageReport report = match.WaitFor<BattleDamageReport>(r => r.WeaponClassId == "ssm");
                 Assert.Equal(ship.Id, report.PlatformInflictingDamageId);
                 Assert.Equal(target.Id, report.TargetPlatformId);
-            }
-        }
-
-        [Fact]
-        public void MeetingTheObjectivesWinsTheGame()
-        {
-            using (var match = new Match())
-            {
-                match.Join("tutorialtest", "Frigate Echo");
-                GameUiControl trigger = match.WaitFor<GameUiControl>(c => c.GameUiControlType == GameUiControlType.ClassSelectedEventTrigger);
-                Assert.Equal("frigate", trigger.Id);
-
-                match.Send(OrderFactory.CreateTriggerSignal(trigger.Tag));
-
-                PlayerInfo won = match.WaitFor<PlayerInfo>(p => p.HasPlayerWonGame);
-                Assert.True(won.PlayerObjectives[0].HasBeenTriggered);
-                Assert.False(won.HasPlayerLostGame);
             }
         }
 

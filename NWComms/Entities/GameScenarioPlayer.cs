@@ -17,5 +17,11 @@ namespace RALRENOR.NavalWar.NWComms.Entities
         public bool IsCompetitivePlayer { get; set; }
         public List<GameScenarioGroup> Groups { get; set; } = new List<GameScenarioGroup>();
         public List<PlayerObjective> Objectives { get; set; } = new List<PlayerObjective>();
+        /// <summary>
+        /// A tutorial's steps, sent to the player's client one after another: each ends when the
+        /// player's action raises the trigger signal in its Tag (none: the next follows at once).
+        /// A unit is named by its UnitName.
+        /// </summary>
+        public List<GameUiControl> TutorialSteps { get; set; } = new List<GameUiControl>();
     }
 }

@@ -201,9 +201,8 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         /// <summary>
         /// The client has loaded the game view: a client on no side (a joining player left on
-        /// random in the lobby) takes a free side, and it gets the whole state of its player, and
-        /// the tutorial's unit selection triggers. In a game of several persons, play starts once
-        /// enough of them are ready.
+        /// random in the lobby) takes a free side, and it gets the whole state of its player. In a
+        /// game of several persons, play starts once enough of them are ready.
         /// </summary>
         void StartClient(Player player)
         {
@@ -237,22 +236,16 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
             }
             SendToClient(player, GetGameInfo());
             SendPlayerInfo(player);
-            foreach (PlayerObjective objective in player.Objectives.Where(o => !o.HasBeenTriggered && !string.IsNullOrEmpty(o.TriggerSignal)))
-            {
-                SendToClient(player, new GameUiControl
-                {
-                    GameUiControlType = GameUiControlType.ClassSelectedEventTrigger,
-                    Id = objective.TriggerUnitClassId,
-                    Tag = objective.TriggerSignal
-                });
-            }
             if (IsMultiplayer && Players.Count(p => p.TcpPlayerIndex > 0 && p.IsClientReady) >= MinNonComputerPlayersToStartGame)
             {
                 StartPlay();
             }
         }
 
-        /// <summary>Starts play, and records the scenario as played by the clients' users.</summary>
+        /// <summary>
+        /// Starts play, records the scenario as played by the clients' users, and sends each
+        /// client its tutorial's first steps.
+        /// </summary>
         void StartPlay()
         {
             if (!IsGamePlayStarted && CurrentScenario != null)
@@ -264,6 +257,11 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                     {
                         GameManager.Instance.GameData.AddUserPlayedScenario(player.UserId, CampaignId, CurrentScenario.Id);
                     }
+                }
+                foreach (Player player in Players.Where(p => p.TcpPlayerIndex > 0))
+                {
+                    player.TutorialSteps = CurrentScenario.GetPlayablePlayers().First(s => s.Id == player.ScenarioPlayerId).TutorialSteps.ToList();
+                    player.SendTutorialSteps();
                 }
             }
             SendGameInfo();
@@ -303,6 +301,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 GameManager.Instance.Log.LogWarning(string.Format("Unit order {0} for unknown unit {1} of {2}.", unitOrder.UnitOrderType, unitOrder.Id, player.Name));
                 return;
             }
+            player.ReceiveTriggerSignal(unitOrder.UnitOrderType.ToString());
             if (unitOrder.UnitOrderType == UnitOrderType.LAUNCH)
             {
                 unit.Orders.Enqueue(CreateLaunchOrder(player, unit, unitOrder));

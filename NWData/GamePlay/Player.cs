@@ -76,6 +76,9 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
 
         public List<PlayerObjective> Objectives { get; } = new List<PlayerObjective>();
 
+        /// <summary>The tutorial's steps still to do, the first the one the client was sent last.</summary>
+        public List<GameUiControl> TutorialSteps { get; set; } = new List<GameUiControl>();
+
         /// <summary>Messages for the player's client, in the order they were sent.</summary>
         public List<IMarshallable> MessagesToSend { get; } = new List<IMarshallable>();
 
@@ -367,14 +370,39 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 objective.CountCurrent = objective.CountDesired;
                 objective.HasBeenTriggered = true;
             }
+            if (TutorialSteps.Count > 0 && TutorialSteps[0].Tag == signal)
+            {
+                TutorialSteps.RemoveAt(0);
+                SendTutorialSteps();
+            }
             ExecuteEventTriggers();
+        }
+
+        /// <summary>
+        /// Sends the tutorial's steps up to the first that waits for a trigger signal; the unit a
+        /// step follows or selects goes by its id.
+        /// </summary>
+        public void SendTutorialSteps()
+        {
+            while (TutorialSteps.Count > 0)
+            {
+                GameUiControl step = TutorialSteps[0];
+                BaseUnit unit = step.GameUiControlType == GameUiControlType.FollowPlayerUnit || step.GameUiControlType == GameUiControlType.SelectPlayerUnit
+                    ? Units.FirstOrDefault(u => u.Name == step.Id) : null;
+                Send(new GameUiControl { GameUiControlType = step.GameUiControlType, Id = unit != null ? unit.Id : step.Id, Tag = step.Tag, Position = step.Position });
+                if (!string.IsNullOrEmpty(step.Tag))
+                {
+                    return;
+                }
+                TutorialSteps.RemoveAt(0);
+            }
         }
 
         /// <summary>
         /// Brings the objectives up to date: each (but those met by a trigger signal) counts the
         /// enemy units (not weapons) the player has destroyed, and is met at its desired count.
-        /// Meeting every primary (not passive) objective wins the game, and losing every unit
-        /// loses it; the competitive enemies then lose or win.
+        /// Meeting every primary (not passive) objective, the tutorial's steps done, wins the game,
+        /// and losing every unit loses it; the competitive enemies then lose or win.
         /// </summary>
         public void ExecuteEventTriggers()
         {
@@ -402,7 +430,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 return;
             }
             List<PlayerObjective> primary = Objectives.Where(o => !o.IsPassiveObjective).ToList();
-            if (primary.Count > 0 && primary.All(o => o.HasBeenTriggered))
+            if (primary.Count > 0 && primary.All(o => o.HasBeenTriggered) && TutorialSteps.Count == 0)
             {
                 EndGame(true);
             }

@@ -85,7 +85,10 @@ namespace UnityEngine
 					}
 				}
 			}
-			return result.ToArray();
+			// As in the engine, an array of the type asked for, so that "as T[]" takes it.
+			Object[] found = (Object[])Array.CreateInstance(type, result.Count);
+			result.CopyTo(found);
+			return found;
 		}
 
 		public static Object Instantiate(Object original)

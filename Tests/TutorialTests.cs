@@ -1,0 +1,110 @@
+// The tutorial as a new player plays it from the menu: the server sends its steps one after another
+// as the player does what each asks, and sinking the target ship ends it in the victory screen.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Tests.PlayHelpers;
+
+namespace Tests
+{
+	[Collection("NWData")]
+	public class TutorialTests : IDisposable, IClassFixture<MenuJobsEnd>
+	{
+		public void Dispose()
+		{
+			Leave();
+		}
+
+		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
+		private static Vector2 OnScreen(Vector3 mapPosition)
+		{
+			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
+			return new Vector2(point.x, Screen.height - point.y);
+		}
+
+		/// <summary>Moves the mouse onto a screen point, once the map finds an icon there or not, and right clicks.</summary>
+		private static void RightClickOnMap(Vector2 point, bool onIcon)
+		{
+			int step = 0;
+			// The map looks for an icon under the mouse when the mouse moves.
+			RunUntil(() =>
+			{
+				Engine.MoveMouse(point.x + step++ % 2, point.y);
+				Engine.Frame();
+				return step > 1 && InputManager.Instance.MouseOverSatelliteMap != onIcon;
+			}, 10);
+			Engine.PressMouse(1);
+			Engine.Frame();
+			Engine.ReleaseMouse(1);
+			Engine.Run(0.2f);
+		}
+
+		private static bool Highlighted(string variableName)
+		{
+			return UnityEngine.Object.FindObjectsOfType(typeof(iGUIHighlightElement)).Cast<iGUIHighlightElement>()
+				.Any(h => h.highlightElement != null && h.highlightElement.variableName == variableName);
+		}
+
+		// Jobs 11, 77.
+		[Fact]
+		public void TheTutorialsStepsFollowThePlayersActionsToVictory()
+		{
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Tutorial");
+			Click("Tutorial: first shots");
+			Click("Start game");
+			WaitForBriefing();
+			Click("OK");
+
+			// Select the frigate from the highlighted Units list.
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_SELECT")) != null, 10);
+			Assert.True(Highlighted("infoBtnUnits"));
+			Click("OK");
+			Click("Units");
+			Click("Frigate Echo");
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_MOVE")) != null, 10);
+			Assert.False(Highlighted("infoBtnUnits"));
+			// The map centres on the frigate.
+			Unit frigate = UnitManager.Instance.PlayerUnits.Single();
+			Engine.Run(1.2f);
+			Vector3 camera = CameraManager.Instance.SateliteCamera.transform.position;
+			Assert.InRange(Vector2.Distance(new Vector2(camera.x, camera.z), new Vector2(frigate.SatMapPosition.x, frigate.SatMapPosition.z)), 0, 0.01f);
+			Click("OK");
+
+			// A speed for the frigate is not the move to the marker the step asks for.
+			SatMapMarker marker = (SatMapMarker)UnityEngine.Object.FindObjectOfType(typeof(SatMapMarker));
+			Assert.NotNull(marker);
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(0.2f);
+			ClickAt(iGUICode_Game.Instance.moveSpeedPanel.items[3].rect);
+			RunUntil(() => frigate.Info.UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
+			Engine.PressKey(KeyCode.Escape);
+			Engine.Run(2);
+			Assert.Null(Drawn(Language.Get("TUTORIAL_STEP_ATTACK")));
+			Assert.NotNull(marker);
+
+			RightClickOnMap(OnScreen(marker.transform.position), false);
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_ATTACK")) != null, 10);
+			Assert.True(marker == null);
+			Assert.Contains(frigate, UnitManager.Instance.SelectedUnits);
+			Click("OK");
+
+			// Attack the target ship until it sinks.
+			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
+			iGUICode_Game.Instance.gameSpeed.setSelectedTimeCompression(60);
+			RunUntil(() =>
+			{
+				if (UnitManager.Instance.DetectedUnits.Count > 0)
+				{
+					// The target's icon overlaps the frigate's: the click goes to its far side.
+					Vector2 target = OnScreen(UnitManager.Instance.DetectedUnits.First().SatMapPosition);
+					RightClickOnMap(target + (target - OnScreen(frigate.SatMapPosition)).normalized * 12, true);
+					Engine.Run(5);
+				}
+				return Drawn(Language.Get("GAME_MISSION_WON")) != null;
+			}, 90);
+		}
+	}
+}
