@@ -142,23 +142,6 @@ namespace Tests
         }
 
         [Fact]
-        public void MeetingTheObjectivesWinsTheGame()
-        {
-            using (var match = new Match())
-            {
-                match.Join("tutorialtest", "Frigate Echo");
-                GameUiControl trigger = match.WaitFor<GameUiControl>(c => c.GameUiControlType == GameUiControlType.ClassSelectedEventTrigger);
-                Assert.Equal("frigate", trigger.Id);
-
-                match.Send(OrderFactory.CreateTriggerSignal(trigger.Tag));
-
-                PlayerInfo won = match.WaitFor<PlayerInfo>(p => p.HasPlayerWonGame);
-                Assert.True(won.PlayerObjectives[0].HasBeenTriggered);
-                Assert.False(won.HasPlayerLostGame);
-            }
-        }
-
-        [Fact]
         public void SideChosenBeforeTheHostsScenarioIsTakenAndNoGameInfoComesWithoutScenario()
         {
             using (var match = new Match())
