@@ -124,7 +124,7 @@ namespace RALRENOR.NavalWar.NWComms.GameConstants
 
     public enum SpecialOrders
     {
-        None, DropMine, DropSonobuoy, DropSonobuoyField, JamRadar, JamCommunications, DistortRadar, DatalinkJamming,
+        None, DropMine, DropSonobuoy, JamRadar, JamCommunications, DistortRadar, DatalinkJamming,
         ElectronicWarfare, DepthCharge, ReconResources, ReconUnit, ReconMissiles, ReconBases
     }
 

@@ -325,7 +325,7 @@ namespace RALRENOR.NavalWar.NWComms
         /// <summary>Drops a field of sonobuoys in a ring of the radius around the position.</summary>
         public static UnitOrder CreateSonobuoyDeploymentOrder(string unitId, PositionInfo position, bool isActive, float radiusM)
         {
-            UnitOrder order = CreateSpecialOrder(unitId, SpecialOrders.DropSonobuoyField, position);
+            UnitOrder order = CreateSpecialOrder(unitId, SpecialOrders.DropSonobuoy, position);
             order.IsParameter = isActive;
             order.RadiusM = radiusM;
             return order;

@@ -198,7 +198,7 @@ namespace Tests
                 new object[] { launch.Id, launch.UnitOrderType, launch.ParameterList.Single(), sent.IsRecurring, sent.Waypoints.Single().Position.Latitude });
 
             UnitOrder field = OrderFactory.CreateSonobuoyDeploymentOrder("heli", new PositionInfo(70, 10), true, 5000f);
-            Assert.Equal(new object[] { UnitOrderType.SpecialOrder, SpecialOrders.DropSonobuoyField, 5000.0, true },
+            Assert.Equal(new object[] { UnitOrderType.SpecialOrder, SpecialOrders.DropSonobuoy, 5000.0, true },
                 new object[] { field.UnitOrderType, field.SpecialOrders, field.RadiusM, field.IsParameter });
             Assert.True(OrderFactory.CreateSetSpeedOrder("ship", UnitSpeedType.Max, true).IsParameter);
         }

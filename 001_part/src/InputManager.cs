@@ -434,7 +434,7 @@ public class InputManager : UnitySingleton<InputManager>
 
                 case OrderManager.OrderType.SpecialOrders:
                     // drop sonobuoy fields
-                    if (OrderManager.Instance.CurrentSpecialOrder == GameConstants.SpecialOrders.DropSonobuoyField)
+                    if (OrderManager.Instance.CurrentSpecialOrder == GameConstants.SpecialOrders.DropSonobuoy)
                     {
 
                         // get the number of meters that was dragged
@@ -692,7 +692,7 @@ public class InputManager : UnitySingleton<InputManager>
             if (OrderManager.Instance.CurrentOrder == OrderManager.OrderType.Move ||
                 (OrderManager.Instance.CurrentOrder == OrderManager.OrderType.None && UnitManager.Instance.SelectedUnits.OfType<Unit>().Count() > 0) ||
                  OrderManager.Instance.CurrentOrder == OrderManager.OrderType.Launch ||
-                (OrderManager.Instance.CurrentSpecialOrder == GameConstants.SpecialOrders.DropSonobuoyField))
+                (OrderManager.Instance.CurrentSpecialOrder == GameConstants.SpecialOrders.DropSonobuoy))
             {
                 // moving and attacking units- show a line from the start pos
                 _SelectionLineMaterial.color = ActionLineColor;
@@ -753,7 +753,7 @@ public class InputManager : UnitySingleton<InputManager>
                 OrderManager.Instance.DropMine(unit, worldPosition, all);
                 break;
 
-            case GameConstants.SpecialOrders.DropSonobuoyField:
+            case GameConstants.SpecialOrders.DropSonobuoy:
                 bool activateOnDeploy = iGUICode_Game.Instance.specialOrdersActivateOnDeployCheckboxGrp.values.FindIndex(delegate(bool v) { return v; }) == 0;
 
                 bool shallow = !(iGUICode_Game.Instance.specialOrdersDeployDepthCheckboxGrp.values.FindIndex(delegate(bool v) { return v; }) == 0);

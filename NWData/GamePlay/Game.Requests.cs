@@ -421,10 +421,6 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 case UnitOrderType.SpecialOrder:
                     order.OrderType = OrderType.SpecialWeapons;
                     order.ValueParameter = unitOrder.IsDeep ? 0 : 1;
-                    if (order.SpecialOrders == SpecialOrders.DropSonobuoyField)
-                    {
-                        order.SpecialOrders = SpecialOrders.DropSonobuoy;
-                    }
                     break;
                 default:
                     return null;
