@@ -263,6 +263,8 @@ namespace RALRENOR.NavalWar.NWData.Units
                         wpt.Orders = orders;
                         wpt.IsNotRecurring = true;
                         MovementOrder.AddWaypointToTop(wpt);
+                        if (ActualSpeedKph < 1.0)
+                            ActualSpeedKph = UnitClass.CruiseSpeedKph;
 
                         TargetDetectedUnit = order.TargetDetectedUnit;
 
