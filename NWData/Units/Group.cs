@@ -142,7 +142,10 @@ namespace RALRENOR.NavalWar.NWData.Units
             }
         }
 
-        /// <summary>Moves the units with the ids into a new group of their own.</summary>
+        /// <summary>
+        /// Moves the units with the ids into a new group of their own. A group left with one unit
+        /// is dissolved, and its owner hears of it (no units) after its units' infos.
+        /// </summary>
         public Group SplitGroup(List<string> unitIds)
         {
             List<BaseUnit> leaving = Units.Where(u => unitIds != null && unitIds.Contains(u.Id)).ToList();
@@ -159,6 +162,10 @@ namespace RALRENOR.NavalWar.NWData.Units
             group.RemoveIfSingleUnit();
             AutoAssignUnitsToFormation();
             RemoveIfSingleUnit();
+            if (IsMarkedForDeletion && OwnerPlayer != null)
+            {
+                OwnerPlayer.Send(GetGroupInfo());
+            }
             return group;
         }
 
