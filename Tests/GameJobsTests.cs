@@ -36,53 +36,6 @@ namespace Tests
 			get { return iGUICode_Game.Instance; }
 		}
 
-		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
-		private static Vector2 OnScreen(Vector3 mapPosition)
-		{
-			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
-			return new Vector2(point.x, Screen.height - point.y);
-		}
-
-		/// <summary>Presses and releases a mouse button where the mouse is, a frame each.</summary>
-		private static void Press(int button)
-		{
-			Engine.PressMouse(button);
-			Engine.Frame();
-			Engine.ReleaseMouse(button);
-			Engine.Run(0.2f);
-		}
-
-		/// <summary>Moves the mouse onto the element, then presses and releases the left button there.</summary>
-		private static void PressOn(iGUI.iGUIElement element)
-		{
-			Engine.MoveMouse(element.rect.center.x, element.rect.center.y);
-			Engine.Frame();
-			Press(0);
-		}
-
-		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
-		private static void HoverOn(Vector3 mapPosition)
-		{
-			Vector2 point = OnScreen(mapPosition);
-			int step = 0;
-			RunUntil(() =>
-			{
-				Engine.MoveMouse(point.x + step++ % 2, point.y);
-				Engine.Frame();
-				return !InputManager.Instance.MouseOverSatelliteMap;
-			}, 10);
-		}
-
-		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
-		private static Unit SelectOnMap()
-		{
-			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
-			CameraManager.Instance.SetCameraFocus(position, 0);
-			HoverOn(position);
-			Press(0);
-			return UnitManager.Instance.SelectedUnits.OfType<Unit>().FirstOrDefault();
-		}
-
 		#endregion
 
 		// Job 33.

@@ -1,6 +1,6 @@
 // What the tests that play the game share: the game brought to its main menu the way a player
-// gets there (the first start, or "exit to menu"), frames run in real time, clicks on what is drawn,
-// and the game left with no connection or game server behind.
+// gets there (the first start, or "exit to menu"), frames run in real time, clicks on what is drawn
+// and on the satellite map, and the game left with no connection or game server behind.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -92,6 +92,53 @@ namespace Tests
 			Engine.ReleaseMouse(0);
 			// A drop-down list opened by a click stays open for a moment.
 			Engine.Run(0.4f);
+		}
+
+		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
+		public static Vector2 OnScreen(Vector3 mapPosition)
+		{
+			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
+			return new Vector2(point.x, Screen.height - point.y);
+		}
+
+		/// <summary>Presses and releases a mouse button where the mouse is, a frame each.</summary>
+		public static void Press(int button)
+		{
+			Engine.PressMouse(button);
+			Engine.Frame();
+			Engine.ReleaseMouse(button);
+			Engine.Run(0.2f);
+		}
+
+		/// <summary>Moves the mouse onto the element, then presses and releases the left button there.</summary>
+		public static void PressOn(iGUI.iGUIElement element)
+		{
+			Engine.MoveMouse(element.rect.center.x, element.rect.center.y);
+			Engine.Frame();
+			Press(0);
+		}
+
+		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
+		public static void HoverOn(Vector3 mapPosition)
+		{
+			Vector2 point = OnScreen(mapPosition);
+			int step = 0;
+			RunUntil(() =>
+			{
+				Engine.MoveMouse(point.x + step++ % 2, point.y);
+				Engine.Frame();
+				return !InputManager.Instance.MouseOverSatelliteMap;
+			}, 10);
+		}
+
+		/// <summary>Centres the map on an own unit, as a double click on its button does, and clicks its icon.</summary>
+		public static Unit SelectOnMap()
+		{
+			Vector3 position = UnitManager.Instance.PlayerUnits.First().SatMapPosition;
+			CameraManager.Instance.SetCameraFocus(position, 0);
+			HoverOn(position);
+			Press(0);
+			return UnitManager.Instance.SelectedUnits.OfType<Unit>().FirstOrDefault();
 		}
 
 		/// <summary>Starts the single mission "First contact" from the menu and waits for its briefing.</summary>
