@@ -16,13 +16,6 @@ namespace Tests
 			Leave();
 		}
 
-		/// <summary>The screen point (from the top left) of a point of the satellite map.</summary>
-		private static Vector2 OnScreen(Vector3 mapPosition)
-		{
-			Vector3 point = CameraManager.Instance.SateliteCamera.WorldToScreenPoint(mapPosition);
-			return new Vector2(point.x, Screen.height - point.y);
-		}
-
 		/// <summary>Moves the mouse onto a screen point, once the map finds an icon there or not, and right clicks.</summary>
 		private static void RightClickOnMap(Vector2 point, bool onIcon)
 		{
