@@ -35,8 +35,7 @@ namespace Tests
 		{
 			Play();
 			// The enemy frigate shows beyond the task group's missile range.
-			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position =
-				new RALRENOR.NavalWar.NWData.OrderSystem.Position(new RALRENOR.NavalWar.NWData.OrderSystem.Coordinate(68.3, 4.0));
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(68.3, 4.0);
 			Unit unit = SelectOnMap();
 			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(unit.Id);
 			Engine.PressKey(KeyCode.M);

@@ -52,8 +52,7 @@ namespace Tests
 			Click("OK");
 
 			// Select the frigate from the highlighted Units list.
-			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_SELECT")) != null, 10);
-			Assert.True(Highlighted("infoBtnUnits"));
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_SELECT")) != null && Highlighted("infoBtnUnits"), 10);
 			Click("OK");
 			Click("Units");
 			Click("Frigate Echo");
