@@ -1,5 +1,5 @@
 // The game's rules as a player meets them in the mission "First contact": closing in on a target out
-// of range. Every test leaves no connection or game server behind; the in-process game server
+// of range, dropping a sonobuoy, laying mines and jamming. Every test leaves no connection or game server behind; the in-process game server
 // listens on 127.0.0.1:2055.
 using System;
 using System.Linq;
@@ -49,6 +49,66 @@ namespace Tests
 			OrderManager.Instance.Attack(unit, (DetectedUnit)UnitManager.Instance.DetectedUnits.First(), EngagementOrderType.Sail, EngagementStrength.Lethal, false, false, false);
 
 			RunUntil(() => frigate.ActualSpeedKph >= frigate.UnitClass.CruiseSpeedKph, 10);
+		}
+
+		/// <summary>Selects the unit from the Units list, zooms the map in with the wheel, shows the unit above the order panels and opens its special orders.</summary>
+		private static Unit ZoomOn(string unitName)
+		{
+			Click("Units");
+			Click(unitName);
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			for (int i = 0; i < 15; i++)
+			{
+				Engine.ScrollMouse(0.1f);
+				Engine.Idle(1);
+			}
+			Unit unit = UnitManager.Instance.SelectedUnits.OfType<Unit>().Single();
+			CameraManager.Instance.SetCameraFocus(unit.SatMapPosition + new Vector3(0, 0, -8), 0);
+			Engine.PressKey(KeyCode.P);
+			Engine.Run(1f);
+			return unit;
+		}
+
+		/// <summary>Right clicks on the unit's place on the map.</summary>
+		private static void RightClickOn(Unit unit)
+		{
+			HoverOn(unit.SatMapPosition);
+			Press(1);
+		}
+
+		private static int Ammunition(RALRENOR.NavalWar.NWData.Units.BaseUnit unit, string weaponClassId)
+		{
+			return unit.Weapons.Single(w => w.WeaponClass.Id == weaponClassId).AmmunitionRemaining;
+		}
+
+		// Issue 12, item 2.
+		[Fact]
+		public void ARightClickWithTheSonobuoyTabOpenDropsABuoy()
+		{
+			Play();
+			Unit bravo = ZoomOn("Frigate Bravo");
+			Assert.Equal(SpecialOrders.DropSonobuoy, OrderManager.Instance.CurrentSpecialOrder);
+			RightClickOn(bravo);
+
+			RunUntil(() => Ammunition(ServerGame.GetUnitById(bravo.Id), "sonobuoys") == 15, 5);
+		}
+
+		// Issue 12, item 3.
+		[Fact]
+		public void TheMinesAndJammingTabsLayMinesAndJamTheEnemysRadar()
+		{
+			Play();
+			Unit alpha = ZoomOn("Frigate Alpha");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
+			RightClickOn(alpha);
+			RunUntil(() => Ammunition(frigate, "mines") < 8, 5);
+
+			Click("Jamming");
+			Click("Radar degradation");
+			RightClickOn(alpha);
+			RunUntil(() => Ammunition(frigate, "radar_jammer") < 4, 5);
+			Assert.True(ServerGame.GetJammingDegradationPercent(frigate.Position.Coordinate, ServerGame.Players.Single(p => p.IsComputerPlayer)) > 0);
 		}
 	}
 }

@@ -87,7 +87,9 @@ namespace Tests
 
 		public static void ClickAt(Rect rect)
 		{
+			// The mouse rests on the control before it presses, as a player's hand does, so the game sees it there.
 			Engine.MoveMouse(rect.center.x, rect.center.y);
+			Engine.Idle(3);
 			Engine.PressMouse(0);
 			Engine.ReleaseMouse(0);
 			// A drop-down list opened by a click stays open for a moment.
