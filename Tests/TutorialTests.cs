@@ -69,7 +69,8 @@ namespace Tests
 			SatMapMarker marker = (SatMapMarker)UnityEngine.Object.FindObjectOfType(typeof(SatMapMarker));
 			Assert.NotNull(marker);
 			Engine.PressKey(KeyCode.M);
-			Engine.Run(0.2f);
+			// The move panel slides in.
+			Engine.Run(1f);
 			ClickAt(iGUICode_Game.Instance.moveSpeedPanel.items[3].rect);
 			RunUntil(() => frigate.Info.UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
 			Engine.PressKey(KeyCode.Escape);
