@@ -134,12 +134,7 @@ public static class Program
 				}
 				Engine.MoveMouse(x, y);
 				Engine.Idle(SeeFrames);
-				// A notch a frame, a tenth each, as the engine's wheel axis gives them.
-				for (int i = 0; i < Math.Abs(notches); i++)
-				{
-					Engine.ScrollMouse(Math.Sign(notches) * 0.1f);
-					Engine.Idle(1);
-				}
+				Engine.ScrollMouse(notches);
 				takingInput = true;
 				return false;
 			case "key":

@@ -58,11 +58,7 @@ namespace Tests
 			Click(unitName);
 			Engine.MoveMouse(640, 200);
 			Engine.Idle(3);
-			for (int i = 0; i < 15; i++)
-			{
-				Engine.ScrollMouse(0.1f);
-				Engine.Idle(1);
-			}
+			Engine.ScrollMouse(15);
 			Unit unit = UnitManager.Instance.SelectedUnits.OfType<Unit>().Single();
 			CameraManager.Instance.SetCameraFocus(unit.SatMapPosition + new Vector3(0, 0, -8), 0);
 			Engine.PressKey(KeyCode.P);

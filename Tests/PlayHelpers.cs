@@ -123,13 +123,18 @@ namespace Tests
 		/// <summary>Moves the mouse onto a point of the map until the map finds an icon there (it looks when the mouse moves).</summary>
 		public static void HoverOn(Vector3 mapPosition)
 		{
-			Vector2 point = OnScreen(mapPosition);
+			HoverOn(OnScreen(mapPosition), true);
+		}
+
+		/// <summary>Moves the mouse onto a screen point until the map has looked there and finds an icon there or not.</summary>
+		public static void HoverOn(Vector2 point, bool onIcon)
+		{
 			int step = 0;
 			RunUntil(() =>
 			{
 				Engine.MoveMouse(point.x + step++ % 2, point.y);
 				Engine.Frame();
-				return !InputManager.Instance.MouseOverSatelliteMap;
+				return step > 1 && InputManager.Instance.MouseOverSatelliteMap != onIcon;
 			}, 10);
 		}
 

@@ -16,23 +16,6 @@ namespace Tests
 			Leave();
 		}
 
-		/// <summary>Moves the mouse onto a screen point, once the map finds an icon there or not, and right clicks.</summary>
-		private static void RightClickOnMap(Vector2 point, bool onIcon)
-		{
-			int step = 0;
-			// The map looks for an icon under the mouse when the mouse moves.
-			RunUntil(() =>
-			{
-				Engine.MoveMouse(point.x + step++ % 2, point.y);
-				Engine.Frame();
-				return step > 1 && InputManager.Instance.MouseOverSatelliteMap != onIcon;
-			}, 10);
-			Engine.PressMouse(1);
-			Engine.Frame();
-			Engine.ReleaseMouse(1);
-			Engine.Run(0.2f);
-		}
-
 		private static bool Highlighted(string variableName)
 		{
 			return UnityEngine.Object.FindObjectsOfType(typeof(iGUIHighlightElement)).Cast<iGUIHighlightElement>()
@@ -78,7 +61,8 @@ namespace Tests
 			Assert.Null(Drawn(Language.Get("TUTORIAL_STEP_ATTACK")));
 			Assert.NotNull(marker);
 
-			RightClickOnMap(OnScreen(marker.transform.position), false);
+			HoverOn(OnScreen(marker.transform.position), false);
+			Press(1);
 			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_ATTACK")) != null, 10);
 			Assert.True(marker == null);
 			Assert.Contains(frigate, UnitManager.Instance.SelectedUnits);
@@ -93,7 +77,8 @@ namespace Tests
 				{
 					// The target's icon overlaps the frigate's: the click goes to its far side.
 					Vector2 target = OnScreen(UnitManager.Instance.DetectedUnits.First().SatMapPosition);
-					RightClickOnMap(target + (target - OnScreen(frigate.SatMapPosition)).normalized * 12, true);
+					HoverOn(target + (target - OnScreen(frigate.SatMapPosition)).normalized * 12, true);
+					Press(1);
 					Engine.Run(5);
 				}
 				return Drawn(Language.Get("GAME_MISSION_WON")) != null;

@@ -128,13 +128,18 @@ namespace UnityEngine
 			inputQueue.Add(item);
 		}
 
-		/// <summary>Turns the mouse wheel (positive away from the user) in the next frame.</summary>
-		public static void ScrollMouse(float delta)
+		/// <summary>Turns the mouse wheel by the notches (positive away from the user): a notch a
+		/// frame, a tenth each, as the engine's wheel axis gives them.</summary>
+		public static void ScrollMouse(int notches)
 		{
-			InputItem item = new InputItem();
-			item.kind = InputKind.Scroll;
-			item.position = new Vector2(0f, delta);
-			inputQueue.Add(item);
+			for (int i = 0; i < Math.Abs(notches); i++)
+			{
+				InputItem item = new InputItem();
+				item.kind = InputKind.Scroll;
+				item.position = new Vector2(0f, Math.Sign(notches) * 0.1f);
+				inputQueue.Add(item);
+				Idle(1);
+			}
 		}
 
 		public static void PressMouse(int button)
