@@ -1,5 +1,5 @@
 // The game's rules as a player meets them in the mission "First contact": closing in on a target out
-// of range, dropping a sonobuoy, laying mines and jamming. Every test leaves no connection or game server behind; the in-process game server
+// of range, dropping a sonobuoy, laying mines and jamming, splitting the task group. Every test leaves no connection or game server behind; the in-process game server
 // listens on 127.0.0.1:2055.
 using System;
 using System.Linq;
@@ -49,6 +49,23 @@ namespace Tests
 			OrderManager.Instance.Attack(unit, (DetectedUnit)UnitManager.Instance.DetectedUnits.First(), EngagementOrderType.Sail, EngagementStrength.Lethal, false, false, false);
 
 			RunUntil(() => frigate.ActualSpeedKph >= frigate.UnitClass.CruiseSpeedKph, 10);
+		}
+
+		// Issue 12, item 5.
+		[Fact]
+		public void SplittingTheTaskGroupListsBothFrigatesOnTheirOwn()
+		{
+			Play();
+			Click("Units");
+			Click("Frigate Bravo");
+			Engine.PressKey(KeyCode.G);
+			Engine.Run(1f);
+			iGUICode_Game hud = iGUICode_Game.Instance;
+			ClickAt(Engine.DrawnControls.Last(c => c.text == "Frigate Bravo" && hud.unitGroupScrollView.rect.Contains(c.rect.center)).rect);
+			Click("Split");
+
+			RunUntil(() => hud.infoUnitsSingleUnitsContainer.items.OfType<iGUIButtonUnit>().Count() == 2, 5);
+			Assert.DoesNotContain(hud.selectedGroupsContainer.items, e => e.userData is Group);
 		}
 
 		/// <summary>Selects the unit from the Units list, zooms the map in with the wheel, shows the unit above the order panels and opens its special orders.</summary>

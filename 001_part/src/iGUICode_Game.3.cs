@@ -84,6 +84,7 @@ public partial class iGUICode_Game : MonoBehaviour
     private void OnGroupRemoved(BaseGroup group)
     {
         removeInfoPanelGroup(group);
+        removeFromSelectedUnitsContainer(group);
     }
 
     private void OnGameMessageReceived(Message message)
@@ -119,6 +120,15 @@ public partial class iGUICode_Game : MonoBehaviour
             else if (playerUnit.IsSelected)
             {
                 playerUnit.ShowSatMapMissionGraphics();
+            }
+            // A unit that has left its group (a split) is listed on its own again, one that has joined a group is not
+            if (playerUnit.IsInGroup)
+            {
+                removeInfoPanelUnit(playerUnit);
+            }
+            else if (!playerUnit.IsLandInstallation && !infoUnitsSingleUnitsContainer.items.OfType<iGUIButtonUnit>().Any(b => b.unit == playerUnit))
+            {
+                addInfoPanelUnit(playerUnit);
             }
         }
 
