@@ -2,7 +2,8 @@
 // client's scenes and prefabs, loads the first scene, "Start", and runs the frame loop in real time
 // at the engine stand-in's frame rate. Commands come on standard input, one a line; a thread reads
 // them and the frame loop runs them between frames:
-//   look             prints the controls drawn in the last frame (kind, rect, text)
+//   look             prints the controls drawn in the last frame (kind, rect, text), then the
+//                    satellite map's icons that show (kind, screen point, unit or group name)
 //   click X Y        moves the mouse to X Y (pixels from the top left), then presses and
 //                    releases the left button there
 //   click TEXT       the same at the centre of the first control showing TEXT
@@ -84,6 +85,28 @@ public static class Program
 		return 0;
 	}
 
+	// Prints where the satellite map's icons (units, groups, detections, markers, waypoints) show on
+	// the screen, since the renderer stand-in draws none.
+	private static void LookAtMap()
+	{
+		CameraManager cameras = UnitySingleton<CameraManager>.Instance;
+		if (cameras == null || cameras.SateliteCamera == null || !cameras.SateliteCamera.enabled)
+		{
+			return;
+		}
+		foreach (BaseSatMapIcon icon in UnityEngine.Object.FindObjectsOfType(typeof(BaseSatMapIcon)))
+		{
+			Vector3 point = cameras.SateliteCamera.WorldToScreenPoint(icon.transform.position);
+			if (icon.renderer != null && icon.renderer.enabled && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height)
+			{
+				BaseUnitSatMapIcon unitIcon = icon as BaseUnitSatMapIcon;
+				BaseGroupSatMapIcon groupIcon = icon as BaseGroupSatMapIcon;
+				string name = unitIcon != null && unitIcon.Unit != null ? unitIcon.Unit.Name : groupIcon != null && groupIcon.Group != null ? groupIcon.Group.Name : "";
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} [{1:0},{2:0}] \"{3}\"", icon.GetType().Name, point.x, Screen.height - point.y, name));
+			}
+		}
+	}
+
 	// Runs one command; true when it ends the game.
 	private static bool Run(string command, ref int waitFrames, ref bool takingInput)
 	{
@@ -102,6 +125,7 @@ public static class Program
 				{
 					Console.WriteLine(control);
 				}
+				LookAtMap();
 				return false;
 			case "click":
 			case "rclick":

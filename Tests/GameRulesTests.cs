@@ -1,5 +1,5 @@
 // The game's rules as a player meets them in the mission "First contact": closing in on a target out
-// of range, dropping a sonobuoy, laying mines and jamming, splitting the task group. Every test leaves no connection or game server behind; the in-process game server
+// of range, dropping a sonobuoy or a field of them, laying mines and jamming, splitting the task group. Every test leaves no connection or game server behind; the in-process game server
 // listens on 127.0.0.1:2055.
 using System;
 using System.Linq;
@@ -107,6 +107,31 @@ namespace Tests
 			RunUntil(() => Ammunition(ServerGame.GetUnitById(bravo.Id), "sonobuoys") == 15, 5);
 		}
 
+		// Issue 12, item 2.
+		[Fact]
+		public void ARightDragWithTheSonobuoyTabOpenOrdersAFieldOfAtLeastFiveKilometres()
+		{
+			Play();
+			Unit bravo = ZoomOn("Frigate Bravo");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(bravo.Id);
+			RightDrag(new Vector2(600, 300), new Vector2(610, 310));
+			Assert.NotNull(Drawn(string.Format(Language.Get("UNIT_ORDER_DROP_SONOBUOY_AREA_FAIL"), 5 + Language.Get("UNIT_TYPE_KM2_SHORT").ToLower())));
+
+			RightDrag(new Vector2(500, 150), new Vector2(700, 350));
+			RunUntil(() => frigate.MovementOrder.GetWaypoints().Any(wp => wp.Orders.Any(o => o.SpecialOrders == SpecialOrders.DropSonobuoy && o.RadiusM >= 5000)), 5);
+		}
+
+		private static void RightDrag(Vector2 from, Vector2 to)
+		{
+			Engine.MoveMouse(from.x, from.y);
+			Engine.Idle(3);
+			Engine.PressMouse(1);
+			Engine.MoveMouse(to.x, to.y);
+			Engine.Idle(3);
+			Engine.ReleaseMouse(1);
+			Engine.Run(0.5f);
+		}
+
 		// Issue 12, item 3.
 		[Fact]
 		public void TheMinesAndJammingTabsLayMinesAndJamTheEnemysRadar()
@@ -121,6 +146,8 @@ namespace Tests
 			Click("Radar degradation");
 			RightClickOn(alpha);
 			RunUntil(() => Ammunition(frigate, "radar_jammer") < 4, 5);
+			// The jamming area shows on the map for its time.
+			RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(JammingAreaGfx)).Cast<JammingAreaGfx>().Any(area => area.TimeToLive > 0), 5);
 			Assert.True(ServerGame.GetJammingDegradationPercent(frigate.Position.Coordinate, ServerGame.Players.Single(p => p.IsComputerPlayer)) > 0);
 		}
 	}
