@@ -45,6 +45,21 @@ namespace Tests
 
 		#endregion
 
+		// Job 48.
+		[Fact]
+		public void TheThreeDViewOfASecondMissionFollowsTheSelectedUnit()
+		{
+			// The 3D view's manager is kept from the mission before.
+			Play();
+			Leave();
+			StartFirstContact();
+			Play();
+			Unit unit = SelectOnMap();
+			Engine.Frame();
+
+			Assert.True(CoolViewManager.Instance.WorldPosition.Coordinate.IsInDistanceOf(new Coordinate(unit.Position), 0.01f));
+		}
+
 		// Job 33.
 		[Fact]
 		public void TheBriefingShowsAndClosingItStartsPlay()

@@ -216,6 +216,20 @@ public class CoolViewManager : UnitySingleton<CoolViewManager>
     }
 
     /// <summary>
+    /// The kept manager takes a new game scene's objects and applies the options to them.
+    /// </summary>
+    protected override void CopyFieldsToInstance()
+    {
+        Instance.CoolViewUnitParent = CoolViewUnitParent;
+        Instance.CoolViewDetectedUnitParent = CoolViewDetectedUnitParent;
+        Instance.WorldPosition = WorldPosition;
+        Instance.OrbitCam = OrbitCam;
+        Instance.Sun = Sun;
+        Instance.SimpleOcean = SimpleOcean;
+        Instance.Start();
+    }
+
+    /// <summary>
     /// Keeps the terrain around the watched unit as it moves.
     /// </summary>
     void Update()
