@@ -1,5 +1,5 @@
 // The game's rules as a player meets them in the mission "First contact": closing in on a target out
-// of range, dropping a sonobuoy or a field of them, laying mines and jamming, splitting the task group. Every test leaves no connection or game server behind; the in-process game server
+// of range, dropping a sonobuoy or a field of them, laying mines and jamming, splitting the task group and joining its ships again. Every test leaves no connection or game server behind; the in-process game server
 // listens on 127.0.0.1:2055.
 using System;
 using System.Linq;
@@ -53,7 +53,7 @@ namespace Tests
 
 		// Issue 12, item 5.
 		[Fact]
-		public void SplittingTheTaskGroupListsBothFrigatesOnTheirOwn()
+		public void SplittingTheTaskGroupListsBothFrigatesOnTheirOwnAndJoiningThemMakesAGroupAgain()
 		{
 			Play();
 			Click("Units");
@@ -61,11 +61,22 @@ namespace Tests
 			Engine.PressKey(KeyCode.G);
 			Engine.Run(1f);
 			iGUICode_Game hud = iGUICode_Game.Instance;
-			ClickAt(Engine.DrawnControls.Last(c => c.text == "Frigate Bravo" && hud.unitGroupScrollView.rect.Contains(c.rect.center)).rect);
+			ClickOnGroupPanel(hud, "Frigate Bravo");
 			Click("Split");
 
 			RunUntil(() => hud.infoUnitsSingleUnitsContainer.items.OfType<iGUIButtonUnit>().Count() == 2, 5);
 			Assert.DoesNotContain(hud.selectedGroupsContainer.items, e => e.userData is Group);
+
+			// The panel lists them ungrouped now: joined, they make a group again.
+			ClickOnGroupPanel(hud, "Frigate Alpha");
+			ClickOnGroupPanel(hud, "Frigate Bravo");
+			Click("Join");
+			RunUntil(() => UnitManager.Instance.PlayerUnits.All(u => u.Group != null && u.Group == UnitManager.Instance.PlayerUnits.First().Group), 5);
+		}
+
+		private static void ClickOnGroupPanel(iGUICode_Game hud, string unitName)
+		{
+			ClickAt(Engine.DrawnControls.Last(c => c.text == unitName && hud.unitGroupScrollView.rect.Contains(c.rect.center)).rect);
 		}
 
 		/// <summary>Selects the unit from the Units list, zooms the map in with the wheel, shows the unit above the order panels and opens its special orders.</summary>

@@ -76,6 +76,7 @@ namespace RALRENOR.NavalWar.NWData.Units
         }
 
         info.SupportsOrderType.Add(OrderType.MoveToSelf);
+        info.SupportsOrderType.Add(OrderType.FormationOrder);
 
         if (string.IsNullOrEmpty(GroupId) == false)
         {
