@@ -264,6 +264,33 @@ namespace Tests
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
 		}
 	
+		// Job 69.
+		[Fact]
+		public void AFormationPlacesNewOffsetGoesToItsShip()
+		{
+			Play();
+			Click("Units");
+			Click("Frigate Bravo");
+			Engine.PressKey(KeyCode.G);
+			Engine.Run(1f);
+			ClickAt(Hud.formationPanelPositionDrpDwnLst.rect);
+			Click("port");
+			// The place shows the ship that holds it, the only one besides the group's leader.
+			Assert.Equal(0, Hud.formationPanelUnitDrpDwnLst.selectedIndex);
+			ClickAt(Hud.formationPanelOffsetRightTxtField.rect);
+			for (int i = 0; i < 8; i++)
+			{
+				Engine.PressKey(KeyCode.Backspace);
+			}
+			Engine.TypeText("500");
+			Engine.PressKey(KeyCode.Return);
+			RunUntil(() => Drawn("Apply") != null, 5);
+			Click("Apply");
+
+			RALRENOR.NavalWar.NWData.Units.BaseUnit bravo = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Frigate Bravo");
+			RunUntil(() => ((RALRENOR.NavalWar.NWData.OrderSystem.MovementFormationOrder)bravo.MovementOrder).PositionOffset.RightM == 500, 5);
+		}
+
 		// Job 57.
 		[Fact]
 		public void ARightClickOnADetectionAttacksIt()

@@ -79,7 +79,10 @@ public class Group : BaseGroup
                     {
                         FormationPosition position = Formation.GetFormationPositionById(u.Info.FormationPositionId);
                         if (position != null)
+                        {
                             position.AssignedUnitId = u.Id;
+                            position.IsAssigned = true;
+                        }
                     }
                     
                     if (u.IsGroupMainUnit)
