@@ -68,7 +68,7 @@ public static class GameHudView
         iGUIPanel centerPanel = ViewHelper.Add<iGUIPanel>(center, "centerPanel", 0, 0, 710, 200);
 
         iGUIContainer selection = ViewHelper.Add<iGUIContainer>(centerPanel, "selectedUnitsPanel", 5, 5, 250, 150);
-        ViewHelper.Add<iGUIContainer>(selection, "selectedGroupsContainer", 0, 0, 250, 30);
+        ViewHelper.Add<iGUIContainer>(selection, "selectedGroupsContainer", 0, 0, 250, 30).layout = iGUILayout.Vertical;
         iGUIScrollView selectionScroll = ViewHelper.Add<iGUIScrollView>(selection, "selectedUnitsScrollView", 0, 32, 250, 118);
         ViewHelper.Add<iGUISelectedUnitsContainer>(selectionScroll, "selectedUnitsContainer", 0, 0, 230, 118);
 

@@ -119,7 +119,7 @@ public static class GameOrderPanelsView
         iGUIScrollView loads = ViewHelper.Add<iGUIScrollView>(panel, "flightDeckWeaponLoadsScrollView", 224, 118, 200, 70);
         ViewHelper.Add<iGUICheckboxGroup>(loads, "flightDeckWeaponLoadsCheckboxGrp", 0, 0, 30, 70).isSingleSelect = true;
         ViewHelper.Add<iGUICheckboxGroup>(loads, "flightDeckWeaponLoadsChkGrp", 30, 0, 150, 70).isSingleSelect = true;
-        ViewHelper.Add<iGUIScrollView>(panel, "flightDeckWeaponLoadWeapons", 224, 190, 200, 30);
+        ViewHelper.Add<iGUIScrollView>(panel, "flightDeckWeaponLoadWeapons", 224, 190, 200, 30).layout = iGUILayout.Vertical;
         ViewHelper.Add<iGUIButton>(panel, "flightDeckWeaponLoadRange", 428, 118, 60, 26);
         ViewHelper.Add<iGUIButton>(panel, "flightDeckWeaponLoadStealth", 428, 148, 60, 26);
         ViewHelper.Add<iGUIButton>(panel, "flightDeckWeaponLoadTime", 428, 178, 60, 26);
