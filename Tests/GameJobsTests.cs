@@ -60,6 +60,54 @@ namespace Tests
 			Assert.True(CoolViewManager.Instance.WorldPosition.Coordinate.IsInDistanceOf(new Coordinate(unit.Position), 0.01f));
 		}
 
+		// Jobs 62, 64.
+		[Fact]
+		public void AHelicopterQueuedOnTheFlightDeckTakesOffForARightClickedPoint()
+		{
+			Leave();
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("Carrier hunt");
+			Click("Start game");
+			Play();
+			Click("Units");
+			Click("Frigate Charlie");
+			Click("Flight deck");
+			Engine.Run(1f);
+			// The deck's first aircraft, the Lynx, is chosen when it opens.
+			Click("Queue");
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Press(1);
+
+			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == "Lynx 1"), 10);
+		}
+
+		// Job 63.
+		[Fact]
+		public void ALoadCheckedOnTheFlightDeckRearmsTheFighter()
+		{
+			Leave();
+			ToMenu();
+			Click("SINGLE PLAYER");
+			Click("Single mission");
+			Click("Kola gap");
+			Click("NATO");
+			Click("Start game");
+			Play();
+			Click("Units");
+			Click("Liberty");
+			Click("Flight deck");
+			Engine.Run(1f);
+			// The deck's first fighter, Hornet 1, is chosen; the second of its loads is the air superiority one.
+			Rect loads = Hud.flightDeckWeaponLoadsCheckboxGrp.getAbsoluteRect();
+			ClickAt(new Rect(loads.x, loads.y + loads.height / 2, loads.width, loads.height / 2));
+
+			RALRENOR.NavalWar.NWData.Units.BaseUnit hornet = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Hornet 1");
+			RunUntil(() => hornet.CurrentWeaponLoadName == "Air superiority", 5);
+		}
+
 		// Job 33.
 		[Fact]
 		public void TheBriefingShowsAndClosingItStartsPlay()
