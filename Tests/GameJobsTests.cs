@@ -60,9 +60,9 @@ namespace Tests
 			Assert.True(CoolViewManager.Instance.WorldPosition.Coordinate.IsInDistanceOf(new Coordinate(unit.Position), 0.01f));
 		}
 
-		// Jobs 62, 64.
+		// Jobs 62, 64, 53.
 		[Fact]
-		public void AHelicopterQueuedOnTheFlightDeckTakesOffForARightClickedPoint()
+		public void AHelicopterQueuedOnTheFlightDeckTakesOffForARightClickedPointAndReturnsToBase()
 		{
 			Leave();
 			ToMenu();
@@ -82,6 +82,14 @@ namespace Tests
 			Press(1);
 
 			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == "Lynx 1"), 10);
+
+			// Job 53: sent back to its base, it lands on the frigate.
+			Click("Lynx 1");
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(1f);
+			Click("Return to base");
+			iGUICode_Game.Instance.gameSpeed.setSelectedTimeCompression(60);
+			RunUntil(() => UnitManager.Instance.PlayerUnits.All(u => u.Name != "Lynx 1"), 20);
 		}
 
 		// Job 63.
