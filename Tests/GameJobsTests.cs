@@ -65,11 +65,7 @@ namespace Tests
 		public void AHelicopterQueuedOnTheFlightDeckTakesOffForARightClickedPointAndReturnsToBase()
 		{
 			Leave();
-			ToMenu();
-			Click("SINGLE PLAYER");
-			Click("Single mission");
-			Click("Carrier hunt");
-			Click("Start game");
+			StartSingleMission("Carrier hunt", "Normal");
 			Play();
 			Click("Units");
 			Click("Frigate Charlie");
@@ -92,17 +88,29 @@ namespace Tests
 			RunUntil(() => UnitManager.Instance.PlayerUnits.All(u => u.Name != "Lynx 1"), 20);
 		}
 
+		// Job 55.
+		[Fact]
+		public void ADepthChosenInTheMovePlannerGoesToTheSubmarine()
+		{
+			Leave();
+			StartSingleMission("Carrier hunt", "Normal");
+			Play();
+			Click("Units");
+			Click("Astute");
+			Engine.PressKey(KeyCode.M);
+			Engine.Run(1f);
+			// The depths from the surface down; the submarine runs deeper.
+			ClickAt(Hud.moveDepthContainer.items[0].rect);
+
+			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Astute").UserDefinedElevation == RALRENOR.NavalWar.NWComms.GameConstants.HeightDepthPoints.Surface, 5);
+		}
+
 		// Job 63.
 		[Fact]
 		public void ALoadCheckedOnTheFlightDeckRearmsTheFighter()
 		{
 			Leave();
-			ToMenu();
-			Click("SINGLE PLAYER");
-			Click("Single mission");
-			Click("Kola gap");
-			Click("NATO");
-			Click("Start game");
+			StartSingleMission("Kola gap", "NATO");
 			Play();
 			Click("Units");
 			Click("Liberty");

@@ -151,11 +151,17 @@ namespace Tests
 		/// <summary>Starts the single mission "First contact" from the menu and waits for its briefing.</summary>
 		public static void StartFirstContact()
 		{
+			StartSingleMission("First contact", "Normal");
+		}
+
+		/// <summary>Starts a single mission from the menu with a choice made in its window (a side, a skill) and waits for its briefing.</summary>
+		public static void StartSingleMission(string mission, string choice)
+		{
 			ToMenu();
 			Click("SINGLE PLAYER");
 			Click("Single mission");
-			Click("First contact");
-			Click("Normal");
+			Click(mission);
+			Click(choice);
 			Click("Start game");
 			WaitForBriefing();
 		}

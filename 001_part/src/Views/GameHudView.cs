@@ -42,9 +42,10 @@ public static class GameHudView
         // The rows of the tickers and lists lie one under another; hidden ones take no place.
         ViewHelper.Add<iGUIObjectivesTicker>(root, "objectivesTicker", 10, 44, 400, 120).layout = iGUILayout.VerticalDense;
         ViewHelper.Add<iGUIUnitMessageListBox>(root, "unitMessagesLstBx", 10, 170, 400, 180);
-        iGUIContainer chat = ViewHelper.Add<iGUIContainer>(root, "chatContainer", 10, 360, 400, 200);
-        ViewHelper.Add<iGUIChatListBox>(chat, "chatListBox", 0, 0, 400, 166);
-        ViewHelper.Add<iGUITextfield>(chat, "chatTextField", 0, 170, 400, 30);
+        // The chat, taken as part of the map, stays left of the order panels.
+        iGUIContainer chat = ViewHelper.Add<iGUIContainer>(root, "chatContainer", 10, 360, 260, 200);
+        ViewHelper.Add<iGUIChatListBox>(chat, "chatListBox", 0, 0, 260, 166);
+        ViewHelper.Add<iGUITextfield>(chat, "chatTextField", 0, 170, 260, 30);
         ViewHelper.Add<iGUIEventTicker>(root, "eventTicker", 870, 44, 400, 200).layout = iGUILayout.Vertical;
 
         BuildBottomPanel(root);
