@@ -372,6 +372,37 @@ namespace Tests
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).Orders.ToArray().OfType<RALRENOR.NavalWar.NWData.OrderSystem.EngagementOrder>().Any(), 5);
 		}
 	
+		// Job 58.
+		[Fact]
+		public void BearingFireShootsAtAPointInReachAndSailsAStoppedShipTowardsOneBeyond()
+		{
+			Play();
+			Click("Units");
+			Click("Frigate Alpha");
+			// The weapon's button opens the battle planner with it.
+			Click("Gun (300)");
+			Engine.Run(1f);
+			Click("Bearing");
+			Unit alpha = UnitManager.Instance.SelectedUnits.OfType<Unit>().Single();
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
+			RALRENOR.NavalWar.NWData.Units.BaseWeapon gun = frigate.Weapons.Single(w => w.WeaponClass.Id == "gun");
+			// Zoomed in, a point a little north of the frigate is in the gun's reach.
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Engine.ScrollMouse(10);
+			CameraManager.Instance.SetCameraFocus(alpha.SatMapPosition + new Vector3(0, 0, -3), 0);
+			Engine.Run(0.5f);
+			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(0, -60), false);
+			Press(1);
+			RunUntil(() => gun.AmmunitionRemaining < 300, 5);
+
+			Engine.ScrollMouse(-10);
+			Engine.Run(0.5f);
+			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(0, -60), false);
+			Press(1);
+			RunUntil(() => frigate.ActualSpeedKph > 0, 5);
+		}
+
 		// Job 60.
 		[Fact]
 		public void HoldFireInTheBattlePlannerGoesToTheUnit()

@@ -152,6 +152,10 @@ namespace Tests
 			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
 			RightClickOn(alpha);
 			RunUntil(() => Ammunition(frigate, "mines") < 8, 5);
+			// Mines ordered beyond the layer's reach: the stopped frigate sails there first.
+			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(150, -100), false);
+			Press(1);
+			RunUntil(() => frigate.ActualSpeedKph > 0, 5);
 
 			Click("Jamming");
 			Click("Radar degradation");

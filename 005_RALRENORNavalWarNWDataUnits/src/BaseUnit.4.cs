@@ -284,6 +284,10 @@ namespace RALRENOR.NavalWar.NWData.Units
           {
             MovementOrder.AddWaypointToTop(p);
           }
+          if (ActualSpeedKph < 1.0)
+          {
+            ActualSpeedKph = UnitClass.CruiseSpeedKph;
+          }
 
           return;
         }

@@ -392,6 +392,8 @@ namespace RALRENOR.NavalWar.NWData.Units
                         var wpt = new Waypoint(coord);
                         wpt.Orders.Add(order);
                         MovementOrder.AddWaypointToTop(wpt);
+                        if (ActualSpeedKph < 1.0)
+                            ActualSpeedKph = UnitClass.CruiseSpeedKph;
                         return true;
                     }
                 }
