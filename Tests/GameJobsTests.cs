@@ -176,6 +176,19 @@ namespace Tests
 			RunUntil(() => OnScreen(unit.SatMapPosition).x > from.x + 1, 10);
 		}
 	
+		// Job 51.
+		[Fact]
+		public void ARightDragOnTheMapSendsTheSelectedUnitOnPatrolRoundTheArea()
+		{
+			Play();
+			Unit unit = SelectOnMap();
+			Vector2 at = OnScreen(unit.SatMapPosition);
+			RightDrag(at + new Vector2(-100, -150), at + new Vector2(100, -50));
+
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(unit.Id);
+			RunUntil(() => frigate.MovementOrder.IsRecurring && frigate.MovementOrder.CountWaypoints >= 4, 5);
+		}
+
 		// Job 49.
 		[Fact]
 		public void TheOrderKeysOpenTheirPanelsAndEscapeClosesThem()

@@ -132,17 +132,6 @@ namespace Tests
 			RunUntil(() => frigate.MovementOrder.GetWaypoints().Any(wp => wp.Orders.Any(o => o.SpecialOrders == SpecialOrders.DropSonobuoy && o.RadiusM >= 5000)), 5);
 		}
 
-		private static void RightDrag(Vector2 from, Vector2 to)
-		{
-			Engine.MoveMouse(from.x, from.y);
-			Engine.Idle(3);
-			Engine.PressMouse(1);
-			Engine.MoveMouse(to.x, to.y);
-			Engine.Idle(3);
-			Engine.ReleaseMouse(1);
-			Engine.Run(0.5f);
-		}
-
 		// Issue 12, item 3.
 		[Fact]
 		public void TheMinesAndJammingTabsLayMinesAndJamTheEnemysRadar()

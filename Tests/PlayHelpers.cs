@@ -112,6 +112,18 @@ namespace Tests
 			Engine.Run(0.2f);
 		}
 
+		/// <summary>Drags with the right button from one screen point to another, resting at each.</summary>
+		public static void RightDrag(Vector2 from, Vector2 to)
+		{
+			Engine.MoveMouse(from.x, from.y);
+			Engine.Idle(3);
+			Engine.PressMouse(1);
+			Engine.MoveMouse(to.x, to.y);
+			Engine.Idle(3);
+			Engine.ReleaseMouse(1);
+			Engine.Run(0.5f);
+		}
+
 		/// <summary>Moves the mouse onto the element, then presses and releases the left button there.</summary>
 		public static void PressOn(iGUI.iGUIElement element)
 		{
