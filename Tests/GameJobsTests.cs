@@ -368,21 +368,33 @@ namespace Tests
 			RunUntil(() => ((RALRENOR.NavalWar.NWData.OrderSystem.MovementFormationOrder)bravo.MovementOrder).PositionOffset.RightM == 500, 5);
 		}
 
-		// Job 57.
+		// Jobs 57, 59.
 		[Fact]
-		public void ARightClickOnADetectionAttacksIt()
+		public void ARightClickOnADetectionAttacksItWithTheChosenWeapon()
 		{
 			Play();
-			// The enemy frigate comes within radar range of the task group.
-			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(67.3, 4.0);
+			// The enemy frigate comes within the gun's reach of Frigate Alpha, so the gun is the weapon the frigate would choose.
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Frigate Alpha");
+			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(frigate.Position.Coordinate.LatitudeDeg + 0.05, frigate.Position.Coordinate.LongitudeDeg);
 			Hud.gameSpeed.setSelectedTimeCompression(10);
 			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
-			Unit unit = SelectOnMap();
-			HoverOn(UnitManager.Instance.DetectedUnits.First().SatMapPosition);
+			Click("Units");
+			Click("Frigate Alpha");
+			// Job 59: the anti-ship missile is chosen for the attack; zoomed in, the map shows the target above the battle planner it opens.
+			Click("ASM (8)");
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Engine.ScrollMouse(15);
+			Engine.Run(1f);
+			Vector3 target = UnitManager.Instance.DetectedUnits.First().SatMapPosition;
+			float pixelsPerUnit = OnScreen(target).y - OnScreen(target + Vector3.forward).y;
+			CameraManager.Instance.SetCameraFocus(target - Vector3.forward * (150 / pixelsPerUnit), 0);
+			Engine.Run(1f);
+			HoverOn(target);
 			Press(1);
 
 			Assert.Contains(Language.Get("UNIT_ORDER_ATTACK"), Hud.unitMessagesLstBx.items.Select(i => i.label.text));
-			RunUntil(() => ServerGame.GetUnitById(unit.Id).Orders.ToArray().OfType<RALRENOR.NavalWar.NWData.OrderSystem.EngagementOrder>().Any(), 5);
+			RunUntil(() => frigate.Weapons.Single(w => w.WeaponClass.Id == "ssm").AmmunitionRemaining < 8, 10);
 		}
 	
 		// Job 58.
