@@ -105,9 +105,9 @@ namespace Tests
 			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Astute").UserDefinedElevation == RALRENOR.NavalWar.NWComms.GameConstants.HeightDepthPoints.Surface, 5);
 		}
 
-		// Job 63.
+		// Jobs 63, 52.
 		[Fact]
-		public void ALoadCheckedOnTheFlightDeckRearmsTheFighter()
+		public void ALoadCheckedOnTheFlightDeckRearmsTheFighterAndAHelicopterTakesAnotherDeckAsItsBase()
 		{
 			Leave();
 			StartSingleMission("Kola gap", "NATO");
@@ -119,9 +119,29 @@ namespace Tests
 			// The deck's first fighter, Hornet 1, is chosen; the second of its loads is the air superiority one.
 			Rect loads = Hud.flightDeckWeaponLoadsCheckboxGrp.getAbsoluteRect();
 			ClickAt(new Rect(loads.x, loads.y + loads.height / 2, loads.width, loads.height / 2));
-
 			RALRENOR.NavalWar.NWData.Units.BaseUnit hornet = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Hornet 1");
 			RunUntil(() => hornet.CurrentWeaponLoadName == "Air superiority", 5);
+
+			// The Seahawk, launched, takes Frigate Delta's deck at a right click on it.
+			Click("Seahawk 1");
+			Click("Queue");
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Press(1);
+			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == "Seahawk 1"), 10);
+			Engine.PressKey(KeyCode.Escape);
+			Click("Seahawk 1");
+			Unit delta = UnitManager.Instance.PlayerUnits.Single(u => u.Name == "Frigate Delta");
+			// Zoomed in, the frigate's icon lies clear of the helicopter's.
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Engine.ScrollMouse(15);
+			Engine.Run(1f);
+			CameraManager.Instance.SetCameraFocus(delta.SatMapPosition, 0);
+			HoverOn(delta.SatMapPosition);
+			Press(1);
+			RALRENOR.NavalWar.NWData.Units.BaseUnit seahawk = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Seahawk 1");
+			RunUntil(() => seahawk.LaunchedFromUnit.Name == "Frigate Delta", 5);
 		}
 
 		// Job 33.
