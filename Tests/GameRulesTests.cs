@@ -64,8 +64,7 @@ namespace Tests
 			ClickOnGroupPanel(hud, "Frigate Bravo");
 			Click("Split");
 
-			RunUntil(() => hud.infoUnitsSingleUnitsContainer.items.OfType<iGUIButtonUnit>().Count() == 2, 5);
-			Assert.DoesNotContain(hud.selectedGroupsContainer.items, e => e.userData is Group);
+			RunUntil(() => hud.infoUnitsSingleUnitsContainer.items.OfType<iGUIButtonUnit>().Count() == 2 && !hud.selectedGroupsContainer.items.Any(e => e.userData is Group), 5);
 
 			// The panel lists them ungrouped now: joined, they make a group again.
 			ClickOnGroupPanel(hud, "Frigate Alpha");
@@ -139,13 +138,6 @@ namespace Tests
 			Play();
 			Unit alpha = ZoomOn("Frigate Alpha");
 			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
-			RightClickOn(alpha);
-			RunUntil(() => Ammunition(frigate, "mines") < 8, 5);
-			// Mines ordered beyond the layer's reach: the stopped frigate sails there first.
-			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(150, -100), false);
-			Press(1);
-			RunUntil(() => frigate.ActualSpeedKph > 0, 5);
-
 			Click("Jamming");
 			Click("Radar degradation");
 			RightClickOn(alpha);
@@ -153,6 +145,17 @@ namespace Tests
 			// The jamming area shows on the map for its time.
 			RunUntil(() => UnityEngine.Object.FindObjectsOfType(typeof(JammingAreaGfx)).Cast<JammingAreaGfx>().Any(area => area.TimeToLive > 0), 5);
 			Assert.True(ServerGame.GetJammingDegradationPercent(frigate.Position.Coordinate, ServerGame.Players.Single(p => p.IsComputerPlayer)) > 0);
+			// The jammer's new count reaches the panel, which stays on the tab the player chose.
+			RunUntil(() => alpha.Weapons.Single(w => w.Class.Id == "radar_jammer").Info.AmmunitionRemaining < 4, 5);
+			Assert.Equal(SpecialOrders.JamRadar, OrderManager.Instance.CurrentSpecialOrder);
+
+			Click("Mines");
+			RightClickOn(alpha);
+			RunUntil(() => Ammunition(frigate, "mines") < 8, 5);
+			// Mines ordered beyond the layer's reach: the stopped frigate sails there first.
+			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(150, -100), false);
+			Press(1);
+			RunUntil(() => frigate.ActualSpeedKph > 0, 5);
 		}
 	}
 }

@@ -220,6 +220,8 @@ public partial class iGUICode_Game : MonoBehaviour
 			// Show usable
 			showUsableSpecialOrder();
 		}
+		// The order follows the tab
+		updateSpecialOrdersPanel();
 	}
 	
 	void showUsableSpecialOrder()

@@ -66,7 +66,12 @@ public partial class iGUICode_Game : MonoBehaviour
                                                 unit.SupportsSpecialOrder(SpecialOrders.JamRadar) ||
                                                 unit.SupportsSpecialOrder(SpecialOrders.DistortRadar));
 
-            showUsableSpecialOrder();
+            // The tab the player chose stays while the unit can use it.
+            iGUIElement[] tabs = { specialOrdersMineTab, specialOrdersSonobuoyTab, specialOrdersJammingTab };
+            if (tabs[specialOrdersTabGroup.activePanel].passive)
+            {
+                showUsableSpecialOrder();
+            }
 
             if (!specialOrdersJammingTab.passive)
             {

@@ -176,6 +176,12 @@ public static class GameOrderPanelsView
         ViewHelper.Add<iGUIGridContainer>(weapons, "specialOrdersGridContainer", 0, 0, 300, 216);
 
         iGUITabPanel tabs = ViewHelper.Add<iGUITabPanel>(panel, "specialOrdersTabGroup", 310, 4, 360, 216);
+        // A new tab panel holds two sample tabs; the special orders have their own three, in the order the code counts them.
+        while (tabs.transform.childCount > 0)
+        {
+            UnityEngine.Object.DestroyImmediate(tabs.transform.GetChild(0).gameObject);
+        }
+        tabs.titles.Clear();
         iGUIContainer mines = ViewHelper.AddChild<iGUIContainer>(tabs, "specialOrdersMineTab", 0, 30, 360, 186, "Mines");
         AddChoice(mines, "specialOrdersMineDropAllCheckboxGrp", 0, "Single mine", "Minefield");
         iGUIContainer sonobuoys = ViewHelper.AddChild<iGUIContainer>(tabs, "specialOrdersSonobuoyTab", 0, 30, 360, 186, "Sonobuoys");
