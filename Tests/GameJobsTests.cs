@@ -31,6 +31,22 @@ namespace Tests
 			get { return ServerManager.Instance.Game; }
 		}
 
+		/// <summary>The server's unit of the player with the name.</summary>
+		private static RALRENOR.NavalWar.NWData.Units.BaseUnit OwnUnit(string name)
+		{
+			return ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == name);
+		}
+
+		/// <summary>Launches the aircraft chosen on the open flight deck for a right click on the map, and waits for it in the air.</summary>
+		private static void LaunchChosenAircraft(string name)
+		{
+			Click("Queue");
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Press(1);
+			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == name), 10);
+		}
+
 		private static iGUICode_Game Hud
 		{
 			get { return iGUICode_Game.Instance; }
@@ -72,12 +88,7 @@ namespace Tests
 			Click("Flight deck");
 			Engine.Run(1f);
 			// The deck's first aircraft, the Lynx, is chosen when it opens.
-			Click("Queue");
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Press(1);
-
-			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == "Lynx 1"), 10);
+			LaunchChosenAircraft("Lynx 1");
 
 			// Job 53: sent back to its base, it lands on the frigate.
 			Click("Lynx 1");
@@ -102,7 +113,7 @@ namespace Tests
 			// The depths from the surface down; the submarine runs deeper.
 			ClickAt(Hud.moveDepthContainer.items[0].rect);
 
-			RunUntil(() => ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Astute").UserDefinedElevation == RALRENOR.NavalWar.NWComms.GameConstants.HeightDepthPoints.Surface, 5);
+			RunUntil(() => OwnUnit("Astute").UserDefinedElevation == RALRENOR.NavalWar.NWComms.GameConstants.HeightDepthPoints.Surface, 5);
 		}
 
 		// Jobs 63, 52.
@@ -119,28 +130,21 @@ namespace Tests
 			// The deck's first fighter, Hornet 1, is chosen; the second of its loads is the air superiority one.
 			Rect loads = Hud.flightDeckWeaponLoadsCheckboxGrp.getAbsoluteRect();
 			ClickAt(new Rect(loads.x, loads.y + loads.height / 2, loads.width, loads.height / 2));
-			RALRENOR.NavalWar.NWData.Units.BaseUnit hornet = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Hornet 1");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit hornet = OwnUnit("Hornet 1");
 			RunUntil(() => hornet.CurrentWeaponLoadName == "Air superiority", 5);
 
 			// The Seahawk, launched, takes Frigate Delta's deck at a right click on it.
 			Click("Seahawk 1");
-			Click("Queue");
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Press(1);
-			RunUntil(() => UnitManager.Instance.PlayerUnits.Any(u => u.Name == "Seahawk 1"), 10);
+			LaunchChosenAircraft("Seahawk 1");
 			Engine.PressKey(KeyCode.Escape);
 			Click("Seahawk 1");
 			Unit delta = UnitManager.Instance.PlayerUnits.Single(u => u.Name == "Frigate Delta");
 			// Zoomed in, the frigate's icon lies clear of the helicopter's.
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Engine.ScrollMouse(15);
-			Engine.Run(1f);
+			ZoomMap(15);
 			CameraManager.Instance.SetCameraFocus(delta.SatMapPosition, 0);
 			HoverOn(delta.SatMapPosition);
 			Press(1);
-			RALRENOR.NavalWar.NWData.Units.BaseUnit seahawk = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Seahawk 1");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit seahawk = OwnUnit("Seahawk 1");
 			RunUntil(() => seahawk.LaunchedFromUnit.Name == "Frigate Delta", 5);
 		}
 
@@ -384,7 +388,7 @@ namespace Tests
 			RunUntil(() => Drawn("Apply") != null, 5);
 			Click("Apply");
 
-			RALRENOR.NavalWar.NWData.Units.BaseUnit bravo = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Frigate Bravo");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit bravo = OwnUnit("Frigate Bravo");
 			RunUntil(() => ((RALRENOR.NavalWar.NWData.OrderSystem.MovementFormationOrder)bravo.MovementOrder).PositionOffset.RightM == 500, 5);
 		}
 
@@ -394,7 +398,7 @@ namespace Tests
 		{
 			Play();
 			// The enemy frigate comes within the gun's reach of Frigate Alpha, so the gun is the weapon the frigate would choose.
-			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.Players.Single(p => !p.IsComputerPlayer).Units.Single(u => u.Name == "Frigate Alpha");
+			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = OwnUnit("Frigate Alpha");
 			ServerGame.Players.Single(p => p.IsComputerPlayer).Units.First().Position.SetNewCoordinate(frigate.Position.Coordinate.LatitudeDeg + 0.05, frigate.Position.Coordinate.LongitudeDeg);
 			Hud.gameSpeed.setSelectedTimeCompression(10);
 			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
@@ -402,10 +406,7 @@ namespace Tests
 			Click("Frigate Alpha");
 			// Job 59: the anti-ship missile is chosen for the attack; zoomed in, the map shows the target above the battle planner it opens.
 			Click("ASM (8)");
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Engine.ScrollMouse(15);
-			Engine.Run(1f);
+			ZoomMap(15);
 			Vector3 target = UnitManager.Instance.DetectedUnits.First().SatMapPosition;
 			float pixelsPerUnit = OnScreen(target).y - OnScreen(target + Vector3.forward).y;
 			CameraManager.Instance.SetCameraFocus(target - Vector3.forward * (150 / pixelsPerUnit), 0);
@@ -432,17 +433,14 @@ namespace Tests
 			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
 			RALRENOR.NavalWar.NWData.Units.BaseWeapon gun = frigate.Weapons.Single(w => w.WeaponClass.Id == "gun");
 			// Zoomed in, a point a little north of the frigate is in the gun's reach.
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Engine.ScrollMouse(10);
+			ZoomMap(10);
 			CameraManager.Instance.SetCameraFocus(alpha.SatMapPosition + new Vector3(0, 0, -3), 0);
 			Engine.Run(0.5f);
 			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(0, -60), false);
 			Press(1);
 			RunUntil(() => gun.AmmunitionRemaining < 300, 5);
 
-			Engine.ScrollMouse(-10);
-			Engine.Run(0.5f);
+			ZoomMap(-10);
 			HoverOn(OnScreen(alpha.SatMapPosition) + new Vector2(0, -60), false);
 			Press(1);
 			RunUntil(() => frigate.ActualSpeedKph > 0, 5);

@@ -83,9 +83,7 @@ namespace Tests
 		{
 			Click("Units");
 			Click(unitName);
-			Engine.MoveMouse(640, 200);
-			Engine.Idle(3);
-			Engine.ScrollMouse(15);
+			ZoomMap(15);
 			Unit unit = UnitManager.Instance.SelectedUnits.OfType<Unit>().Single();
 			CameraManager.Instance.SetCameraFocus(unit.SatMapPosition + new Vector3(0, 0, -8), 0);
 			Engine.PressKey(KeyCode.P);

@@ -112,6 +112,15 @@ namespace Tests
 			Engine.Run(0.2f);
 		}
 
+		/// <summary>Turns the wheel over the open map above the order panels, by notches (positive zooms in), and lets the map zoom.</summary>
+		public static void ZoomMap(int notches)
+		{
+			Engine.MoveMouse(640, 200);
+			Engine.Idle(3);
+			Engine.ScrollMouse(notches);
+			Engine.Run(1f);
+		}
+
 		/// <summary>Drags with the right button from one screen point to another, resting at each.</summary>
 		public static void RightDrag(Vector2 from, Vector2 to)
 		{
