@@ -322,6 +322,8 @@ namespace Tests
 			Click("Detections");
 			Click(detection.Name);
 			Assert.NotNull(Drawn(Language.Get("E_FriendOrFoe_" + detection.FriendOrFoeClassification)));
+			// The own sensors that see it lie one under another.
+			Assert.Equal(2, Hud.detectedUnitSensorsContainer.items.Select(i => i.rect.y).Distinct().Count());
 
 			ClickAt(Hud.detectedUnitFoFDrpDwnLst.rect);
 			Click(Language.Get("E_FriendOrFoe_Friend"));
@@ -329,6 +331,25 @@ namespace Tests
 			Assert.Equal(RALRENOR.NavalWar.NWComms.GameConstants.FriendOrFoe.Friend,
 				ServerGame.Players.Single(p => !p.IsComputerPlayer).GetDetectedUnitById(detection.Id).FriendOrFoeClassification);
 			Assert.NotNull(Drawn(Language.Get("E_FriendOrFoe_Friend")));
+		}
+
+		// The small view's button swaps the views: the map, its scale and its wheel go into the small view, and back.
+		[Fact]
+		public void TheSmallViewsButtonSwapsTheMapIntoIt()
+		{
+			Play();
+			Rect scale = Hud.measurerContainer.rect, small = Hud.maximizePanel.rect;
+			Click("+");
+			Assert.True(small.Contains(Hud.measurerContainer.rect.center) && Hud.measurerContainer.rect.center.x < small.center.x && Hud.measurerContainer.rect.center.y > small.center.y);
+			float size = CameraManager.Instance.SateliteCamera.orthographicSize;
+			Engine.MoveMouse(small.center.x, small.center.y);
+			Engine.Idle(3);
+			Engine.ScrollMouse(3);
+			Engine.Run(1f);
+			Assert.True(CameraManager.Instance.SateliteCamera.orthographicSize < size);
+
+			Click("+");
+			Assert.Equal(scale, Hud.measurerContainer.rect);
 		}
 
 		// Job 47.
@@ -414,7 +435,8 @@ namespace Tests
 			HoverOn(target);
 			Press(1);
 
-			Assert.Contains(Language.Get("UNIT_ORDER_ATTACK"), Hud.unitMessagesLstBx.items.Select(i => i.label.text));
+			// The frigate's message shows the frigate's icon.
+			Assert.Equal("Icons/unit_type_frigate", Hud.unitMessagesLstBx.items.Single(i => i.label.text == Language.Get("UNIT_ORDER_ATTACK")).label.image.name);
 			RunUntil(() => frigate.Weapons.Single(w => w.WeaponClass.Id == "ssm").AmmunitionRemaining < 8, 10);
 		}
 	

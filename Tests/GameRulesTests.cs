@@ -136,8 +136,8 @@ namespace Tests
 			Play();
 			Unit alpha = ZoomOn("Frigate Alpha");
 			RALRENOR.NavalWar.NWData.Units.BaseUnit frigate = ServerGame.GetUnitById(alpha.Id);
+			// The tab switches on the first jamming the unit has.
 			Click("Jamming");
-			Click("Radar degradation");
 			RightClickOn(alpha);
 			RunUntil(() => Ammunition(frigate, "radar_jammer") < 4, 5);
 			// The jamming area shows on the map for its time.

@@ -193,9 +193,10 @@ public class SteamTests
                 // Play starts once both have loaded the mission.
                 RunUntil(() => iGUICode_Game.Instance != null && GameManager.Instance.GameState == EClientGameState.GameActive, 60);
 
+                // Bob's process is gone from the world before this client reads the server's relay.
                 bob.StandardInput.Close();
-                RunUntil(() => Engine.DrawnControls.Any(c => c.text != null && c.text.EndsWith("] Bob has left the game")), 30);
                 Assert.True(bob.WaitForExit(30000));
+                RunUntil(() => Engine.DrawnControls.Any(c => c.text != null && c.text.EndsWith("] Bob has left the game")), 30);
                 Assert.DoesNotContain("Exception", Read(output));
             }
             finally

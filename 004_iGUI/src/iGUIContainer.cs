@@ -22,6 +22,11 @@ namespace iGUI
 
 		public bool reverseOrder = false;
 
+		/// <summary>
+		/// With a stacking layout, the items share the room evenly, each sized in shares of its part.
+		/// </summary>
+		public bool shareRoomEvenly = false;
+
 		public RectOffset itemsMargin = new RectOffset(0, 0, 0, 0);
 
 		/// <summary>
@@ -64,6 +69,17 @@ namespace iGUI
 			Rect itemsRect = getItemsRect();
 			Rect slot = itemsRect;
 			bool isVertical = layout == iGUILayout.Vertical || layout == iGUILayout.VerticalDense || layout == iGUILayout.VerticalDenseFromBottom;
+			if (shareRoomEvenly && itemCount > 0)
+			{
+				if (isVertical)
+				{
+					slot.height /= itemCount;
+				}
+				else
+				{
+					slot.width /= itemCount;
+				}
+			}
 			for (int n = 0; n < itemCount; n++)
 			{
 				iGUIElement item = items[reverseOrder ? itemCount - 1 - n : n];

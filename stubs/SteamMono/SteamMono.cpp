@@ -196,6 +196,8 @@ struct Proc {
 // The world's processes by connection, 0 being the serving process itself; they live in the
 // serving process and are used under the lock.
 static std::map<int, Proc> &g_procs = *new std::map<int, Proc>;
+// The persona names of the users the world has seen, kept after they leave it (as Steam keeps them).
+static std::map<u64, std::string> &g_names = *new std::map<u64, std::string>;
 
 template <class T> static void Post(Proc &p, int side, int id, const T &data) { p.queue[side].push_back(MakeMessage(id, data)); }
 static Proc *ProcOfUser(u64 user) {
@@ -337,6 +339,7 @@ static Proc &Register(int key, u32 wanted, const std::string &name, const std::s
   Proc &p = g_procs[key] = Proc();
   p.account = account;
   p.name = !name.empty() ? name : account == 1 ? base : base + " " + std::to_string(account);
+  g_names[UserId(account)] = p.name;
   return p;
 }
 
@@ -688,8 +691,7 @@ API(char *, ISteamFriends_GetFriendPersonaName)(Iface *, CSteamID *id) {
   return strdup(id->id == UserId(Account()) ? PersonaName().c_str() : Ask(OpName, id->id).Str().c_str());
 }
 static void DoName(Ctx &c) {
-  Proc *p = ProcOfUser(c.in.Get<u64>());
-  c.out.Put(p ? p->name : "");
+  c.out.Put(g_names[c.in.Get<u64>()]);
 }
 static std::map<std::string, std::string> g_richPresence;
 API(int, ISteamFriends_SetRichPresence)(Iface *, const char *key, const char *value) {

@@ -1,10 +1,11 @@
 /*
- * Builds the HUD of the Game scene under iGUICode_Game's root: first the satellite map's mouse
- * handler under everything else; along the top the clock, the game speed, the weather of the
- * selected unit and the map's scale; down the left the objectives, the unit messages and the chat;
- * the event ticker on the right; along the bottom the minimap, the selection with the selected
- * unit's or detection's information and the action buttons, the small view and the toolbox of
- * the info panel; the info panel itself (own forces, detections, game log, settings) on the right.
+ * Builds the HUD of the Game scene under iGUICode_Game's root: first the mouse handlers of the
+ * satellite map and the small view under everything else; along the top the clock, the game speed,
+ * the weather of the selected unit and the map's scale; down the left the objectives, the unit
+ * messages and the chat; the event ticker on the right; along the bottom the minimap, the selection
+ * with the selected unit's or detection's information and the action buttons, the small view and
+ * the toolbox of the info panel; the info panel itself (own forces, detections, game log, settings)
+ * on the right.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,6 +16,8 @@ public static class GameHudView
     public static void Build(iGUIRoot root)
     {
         iGUIContainer satelliteMap = ViewHelper.Add<iGUIContainer>(root, "satelliteMapMouseHandler", 0, 0, 1280, 800);
+        // The small view's handler, over the bottom right panel's small view; the two swap their rects when the views swap.
+        ViewHelper.Add<iGUIContainer>(root, "smallGameViewMouseHandler", 1000, 610, 270, 150);
 
         iGUIPanel top = ViewHelper.Add<iGUIPanel>(root, "topPanel", 0, 0, 1280, 36);
         ViewHelper.Add<iGUIGameClock>(top, "gameClock1", 10, 4, 220, 28);
@@ -94,7 +97,6 @@ public static class GameHudView
 
         iGUIContainer right = ViewHelper.Add<iGUIContainer>(bottom, "bottomPanelRightMouseHandler", 990, 0, 290, 200);
         iGUIPanel maximize = ViewHelper.Add<iGUIPanel>(right, "maximizePanel", 10, 10, 270, 150);
-        ViewHelper.Add<iGUIContainer>(maximize, "smallGameViewMouseHandler", 0, 0, 270, 150);
         ViewHelper.Add<iGUICompass>(maximize, "coolViewCompass", 230, 4, 36, 36);
         ViewHelper.Add<iGUIButton>(maximize, "maximizeSmallViewBtn", 4, 4, 30, 30, "+");
         iGUIPanel toolbox = ViewHelper.Add<iGUIPanel>(right, "toolboxPanel", 10, 164, 270, 32);
@@ -150,7 +152,10 @@ public static class GameHudView
             fof.addOption(Language.Get("E_FriendOrFoe_" + designation));
         }
         iGUIScrollView scroll = ViewHelper.Add<iGUIScrollView>(info, "detectedUnitSensorsScrollView", 0, 62, 445, 88);
-        ViewHelper.Add<iGUIStyleContainer>(scroll, "detectedUnitSensorsContainer", 0, 0, 425, 88);
+        // The sensors' rows lie one under another, each an even part of the height the code gives the list.
+        iGUIStyleContainer sensors = ViewHelper.Add<iGUIStyleContainer>(scroll, "detectedUnitSensorsContainer", 0, 0, 425, 88);
+        sensors.layout = iGUILayout.Vertical;
+        sensors.shareRoomEvenly = true;
     }
 
     /// <summary>

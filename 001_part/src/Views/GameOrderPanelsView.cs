@@ -192,6 +192,14 @@ public static class GameOrderPanelsView
         ViewHelper.Add<iGUIToggleButton>(jammers, "specialOrdersRadarDegradationToggleBtn", 0, 0, 200, 30, "Radar degradation");
         ViewHelper.Add<iGUIToggleButton>(jammers, "specialOrdersCommunicationDegradationToggleBtn", 0, 36, 200, 30, "Communication degradation");
         ViewHelper.Add<iGUIToggleButton>(jammers, "specialOrdersRadarDistortionToggleBtn", 0, 72, 200, 30, "Radar distortion");
+        // The jammers' container opens and closes with its tab, so its Enable comes each time the tab opens.
+        jammers.enabled = false;
+        iGUIEnableAction open = jamming.gameObject.AddComponent<iGUIEnableAction>();
+        open.targets = new iGUIElement[] { jammers };
+        jamming.onEnable = new iGUIAction[] { open };
+        iGUIDisableAction close = jamming.gameObject.AddComponent<iGUIDisableAction>();
+        close.targets = new iGUIElement[] { jammers };
+        jamming.onDisable = new iGUIAction[] { close };
     }
 
     private static void AddChoice(iGUIContainer tab, string variableName, float y, params string[] options)
