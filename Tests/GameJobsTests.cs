@@ -342,10 +342,7 @@ namespace Tests
 			Click("+");
 			Assert.True(small.Contains(Hud.measurerContainer.rect.center) && Hud.measurerContainer.rect.center.x < small.center.x && Hud.measurerContainer.rect.center.y > small.center.y);
 			float size = CameraManager.Instance.SateliteCamera.orthographicSize;
-			Engine.MoveMouse(small.center.x, small.center.y);
-			Engine.Idle(3);
-			Engine.ScrollMouse(3);
-			Engine.Run(1f);
+			ZoomMap(3, small.center);
 			Assert.True(CameraManager.Instance.SateliteCamera.orthographicSize < size);
 
 			Click("+");

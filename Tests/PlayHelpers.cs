@@ -115,7 +115,13 @@ namespace Tests
 		/// <summary>Turns the wheel over the open map above the order panels, by notches (positive zooms in), and lets the map zoom.</summary>
 		public static void ZoomMap(int notches)
 		{
-			Engine.MoveMouse(640, 200);
+			ZoomMap(notches, new Vector2(640, 200));
+		}
+
+		/// <summary>Turns the wheel by notches at a point of the screen, and lets the map zoom.</summary>
+		public static void ZoomMap(int notches, Vector2 at)
+		{
+			Engine.MoveMouse(at.x, at.y);
 			Engine.Idle(3);
 			Engine.ScrollMouse(notches);
 			Engine.Run(1f);

@@ -691,7 +691,8 @@ API(char *, ISteamFriends_GetFriendPersonaName)(Iface *, CSteamID *id) {
   return strdup(id->id == UserId(Account()) ? PersonaName().c_str() : Ask(OpName, id->id).Str().c_str());
 }
 static void DoName(Ctx &c) {
-  c.out.Put(g_names[c.in.Get<u64>()]);
+  auto known = g_names.find(c.in.Get<u64>());
+  c.out.Put(known != g_names.end() ? known->second : "");
 }
 static std::map<std::string, std::string> g_richPresence;
 API(int, ISteamFriends_SetRichPresence)(Iface *, const char *key, const char *value) {
