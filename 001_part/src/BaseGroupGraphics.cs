@@ -27,7 +27,7 @@ public abstract class BaseGroupGraphics : BaseGraphics
 
                 if (SatMapIcon == null)
                 {
-                    GameObject obj = SatelliteMapManager.CreateSatMapIconObject(_Group.MainUnit.ModelFileName, gameObject);
+                    GameObject obj = (_Group != null && _Group.MainUnit != null) ? SatelliteMapManager.CreateSatMapIconObject(_Group.MainUnit.ModelFileName, gameObject) : null;
                     if (obj != null)
                     {
                         SatMapIcon = obj.AddComponent<BaseGroupSatMapIcon>();
@@ -76,6 +76,11 @@ public abstract class BaseGroupGraphics : BaseGraphics
 
     protected override void OnDestroy()
     {
+        if (_Group != null)
+        {
+            _Group.OnUpdated -= OnGroupUpdated;
+        }
+
         if (SatMapIcon != null)
         {
             Destroy(SatMapIcon.gameObject);
