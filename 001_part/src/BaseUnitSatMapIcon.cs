@@ -98,7 +98,15 @@ public class BaseUnitSatMapIcon : BaseSatMapIcon {
                     return;
                 }
 
-                Texture t = (Texture)Resources.Load("MapIcons/top_single/" + Texture.name +"_" + newTextureNameModifier);
+                string baseTextureName = Texture.name;
+                if (baseTextureName.EndsWith("_green")) {
+                    baseTextureName = baseTextureName.Substring(0, baseTextureName.Length - "_green".Length);
+                }
+                else if (baseTextureName.EndsWith("_red")) {
+                    baseTextureName = baseTextureName.Substring(0, baseTextureName.Length - "_red".Length);
+                }
+
+                Texture t = (Texture)Resources.Load("MapIcons/top_single/" + baseTextureName +"_" + newTextureNameModifier);
                 if (t != null) {
                     Texture = t;
                     color = Color.white;
