@@ -48,6 +48,8 @@ public class CarriedUnit : BaseUnit {
 
                 if (!string.IsNullOrEmpty(_Info.CurrentWeaponLoadName)) {
                     _CurrentWeaponLoads = Class.WeaponLoads.Find(w => w.Name == _Info.CurrentWeaponLoadName);
+                } else {
+                    _CurrentWeaponLoads = null;
                 }
 
                 _AvailableWeaponLoads = new List<UnitClassWeaponLoads>();
