@@ -475,7 +475,7 @@ public class CoolViewUnitGraphics : MonoBehaviour
 					// Hack for if we are near the north pole and travelling around the clock
 					if (Mathf.Abs(oldRotation.y) > 180)
 					{
-						oldRotation.y *= -1;
+						oldRotation.y -= Mathf.Sign(oldRotation.y) * 360f;
 					}
 
 					// Make plane roll around Z axis
@@ -529,7 +529,7 @@ public class CoolViewUnitGraphics : MonoBehaviour
 			if (Unit.IsLandInstallation)
 			{
 				RaycastHit hit;
-				if (Physics.Raycast(new Vector3(transform.position.x, 200f, transform.position.z), -Vector3.up, out hit, 200f))
+				if (Physics.Raycast(new Vector3(_NewPosition.x, 200f, _NewPosition.z), -Vector3.up, out hit, 200f))
 				{
 					_NewPosition.y = hit.point.y;
 				}
@@ -664,7 +664,7 @@ public class CoolViewUnitGraphics : MonoBehaviour
 			for (var i = 0; i < noOfRounds; i++)
 			{
 				var r = UnitySingleton<ObjectPoolManager>.Instance.GetObjectForType(prefabName);
-				if (r == null) yield break;
+				if (r == null) break;
 
 				r.transform.position = pp.Platform.position;
 				r.SetActiveRecursively(true);
@@ -818,7 +818,7 @@ public class CoolViewUnitGraphics : MonoBehaviour
 			emitter.emit = false;
 		}
 
-		while (CheckEmittersParticleCount(emitters, 1))
+		while (CheckEmittersParticleCount(emitters, 0))
 		{
 			yield return null;
 		}
@@ -882,6 +882,8 @@ public class CoolViewUnitGraphics : MonoBehaviour
 
 	private CoolViewUnitConstraints.FirePlatform GetFirePlatformByType(FirePlatformType type)
 	{
+		if (!_Constraints) return null;
+
 		var fps = _Constraints.GunFirePlatforms.ToList().FindAll(f => f.Type == type);
 		if (fps.Count == 0) return null;
 
