@@ -61,11 +61,14 @@ public class Coordinate
 
 	public static bool operator ==(Coordinate lhs, Coordinate rhs)
 	{
+		if ((System.Object)lhs == null || (System.Object)rhs == null)
+			return (System.Object)lhs == (System.Object)rhs;
+
 		return (lhs.Latitude == rhs.Latitude) && (lhs.Longitude == rhs.Longitude);
 	}
 
 	public static bool operator !=(Coordinate lhs, Coordinate rhs)
 	{
-		return (lhs.Latitude != rhs.Latitude) || (lhs.Longitude != rhs.Longitude);
+		return !(lhs == rhs);
 	}
 }
