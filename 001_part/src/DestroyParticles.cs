@@ -17,7 +17,7 @@ public class DestroyParticles : MonoBehaviour
 		foreach (var emitter in emitters)
 			emitter.emit = false;
 		
-		while (CheckEmittersParticleCount(emitters, 1))
+		while (CheckEmittersParticleCount(emitters, 0))
 			yield return null;
 
 		Destroy(gameObject);
