@@ -36,6 +36,7 @@ public class DetectedUnit : BaseUnit {
 			if (_Info != value)
 			{
 				bool wasOutdated = _Info != null && _Info.IsIdentified != value.IsIdentified;
+				string previousGroupId = _Info != null ? _Info.DetectedGroupId : null;
 				
 				_Info = value;
 
@@ -90,7 +91,7 @@ public class DetectedUnit : BaseUnit {
 					}
 				}
 
-				if (Group == null || GroupId != _Info.DetectedGroupId)
+				if (Group == null || previousGroupId != _Info.DetectedGroupId)
 				{
 					DetectedGroup group = UnitManager.Instance.GetDetectedGroup(_Info.DetectedGroupId);
 					if (group != null)
