@@ -1092,7 +1092,7 @@ public class GameManager : UnitySingleton<GameManager>
           var coolViewUnit = firingUnit.CoolViewGraphics;
           if (coolViewUnit != null)
           {
-            coolViewUnit.Fire(firedWeaponClass.UnitType == GameConstants.UnitType.Missile ? CoolViewUnitGraphics.FirePlatformType.PlayerMissile : CoolViewUnitGraphics.FirePlatformType.PlayerShip, gameStateInfo.Count, Vector3.zero, firingUnit.Class);
+            coolViewUnit.Fire(firedWeaponClass != null && firedWeaponClass.UnitType == GameConstants.UnitType.Missile ? CoolViewUnitGraphics.FirePlatformType.PlayerMissile : CoolViewUnitGraphics.FirePlatformType.PlayerShip, gameStateInfo.Count, Vector3.zero, firingUnit.Class);
           }
         }
         break;
@@ -1104,7 +1104,7 @@ public class GameManager : UnitySingleton<GameManager>
           var coolViewUnit = firingUnit2.CoolViewGraphics;
           if (coolViewUnit != null)
           {
-            coolViewUnit.Fire(firedWeaponClass2.UnitType == GameConstants.UnitType.Missile ? CoolViewUnitGraphics.FirePlatformType.PlayerMissile : CoolViewUnitGraphics.FirePlatformType.PlayerShip, gameStateInfo.Count, Vector3.zero, firingUnit2.Class);
+            coolViewUnit.Fire(firedWeaponClass2 != null && firedWeaponClass2.UnitType == GameConstants.UnitType.Missile ? CoolViewUnitGraphics.FirePlatformType.PlayerMissile : CoolViewUnitGraphics.FirePlatformType.PlayerShip, gameStateInfo.Count, Vector3.zero, firingUnit2.Class);
           }
         }
         break;
@@ -1118,6 +1118,7 @@ public class GameManager : UnitySingleton<GameManager>
           var message = Message.CreateMessage(string.Format(Language.Get("EV_UNIT_DESTROYED_HEADER"), lostUnit.Name), MessageType.UnitDestroyed, lostUnit.IsMissileOrTorpedo ? GameConstants.Priority.High : GameConstants.Priority.Normal);
           message.Position = lostUnit.Position;
           message.From = lostUnit.Id;
+          messageManager.AddMessage(message);
           lostUnit.DestroyUnit(true);
         }
         break;
