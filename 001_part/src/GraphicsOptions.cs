@@ -370,6 +370,7 @@ public class GraphicsOptions : MonoBehaviour
         Quality prevLightQuality = LightingQuality;
         AntiAliasingLevel prevAALevel = AntiAliasing;
         AnisotropicFiltering prevAFType = AnisotropicTextures;
+        int prevVSyncCount = QualitySettings.vSyncCount;
 
         switch (quality)
         {
@@ -417,6 +418,7 @@ public class GraphicsOptions : MonoBehaviour
         SetLightingQuality(prevLightQuality);
         SetAntiAliasing(prevAALevel);
         SetAnisotropicFilter(prevAFType);
+        QualitySettings.vSyncCount = prevVSyncCount;
 
         if (CoolViewManager.Instance != null)
         {
