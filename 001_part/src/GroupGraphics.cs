@@ -106,6 +106,9 @@ public class GroupGraphics : BaseGroupGraphics
   {
     DestroyWeaponRanges();
     
+    if (Group.MainUnit == null)
+      return;
+
     if (Group.Info.MaxWeaponRangeAirM > 0)
       _AirWeaponRangeLine = VectorGraphics.CreateSatMapCircle(Group.MainUnit.Position,
                                                               (float)Group.Info.MaxWeaponRangeAirM,
