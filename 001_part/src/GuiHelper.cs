@@ -10,7 +10,7 @@ public static class GuiHelper
 {
     /// <summary>
     /// A single 1x1 texture shared by all colour lines. It is rebuilt whenever the requested colour
-    /// differs from _coloredLineColor, so alternating colours create a new texture on every call.
+    /// differs from _coloredLineColor by rewriting its single pixel.
     /// </summary>
     private static Texture2D _coloredLineTexture;
     private static Color _coloredLineColor;
@@ -25,7 +25,8 @@ public static class GuiHelper
         if (_coloredLineTexture == null || _coloredLineColor != color)
         {
             _coloredLineColor = color;
-            _coloredLineTexture = new Texture2D(1, 1);
+            if (_coloredLineTexture == null)
+                _coloredLineTexture = new Texture2D(1, 1);
             _coloredLineTexture.SetPixel(0, 0, _coloredLineColor);
             _coloredLineTexture.wrapMode = TextureWrapMode.Repeat;
             _coloredLineTexture.Apply();
@@ -40,6 +41,8 @@ public static class GuiHelper
         // Atan only gives -90 to 90 degrees, so lines pointing left get 180 added. For example,
         // (0,0) to (-10,0) gives 0, then 180.
         float angle = 180 / Mathf.PI * Mathf.Atan(diff.y / diff.x);
+        if (float.IsNaN(angle))
+            angle = 0;
         if (diff.x < 0)
             angle += 180;
 
@@ -64,6 +67,8 @@ public static class GuiHelper
     {
         Vector2 diff = lineEnd - lineStart;
         float angle = 180 / Mathf.PI * Mathf.Atan(diff.y / diff.x);
+        if (float.IsNaN(angle))
+            angle = 0;
         if (diff.x < 0)
             angle += 180;
 
