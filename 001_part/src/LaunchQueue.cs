@@ -57,6 +57,10 @@ public class LaunchQueue
   
   public void Clear()
   {
+    foreach (CarriedUnit u in _Units)
+    {
+      u.LaunchOrderAwaiting = false;
+    }
     _Units.Clear();
     _UnitIds.Clear();
   }
