@@ -53,7 +53,7 @@ public class MapIndicator : MonoBehaviour {
         Rect rect = new Rect((posOnScreen.x - (Size.x / 2)),
                                     (posOnScreen.y - (Size.y / 2)),
                                     Size.x,
-                                    Size.x);
+                                    Size.y);
 
         GUI.DrawTexture(rect, UnitySingleton<GUIManager>.Instance.DetectionTexture, ScaleMode.ScaleToFit, true);
         GUI.color = Color.white;
