@@ -74,6 +74,8 @@ public class MusicManager : UnitySingleton<MusicManager>
 
 	private bool IsBattleMusicPlaying;
 
+	private bool IsDialogMusicPlaying;
+
 
 	private void Start()
 	{
@@ -257,6 +259,7 @@ public class MusicManager : UnitySingleton<MusicManager>
 
     private void PlayNewsMusic()
     {
+        IsDialogMusicPlaying = false;
         if (!NewsAndDialogSource.isPlaying)
         {
             StopMenuMusic();
@@ -268,6 +271,7 @@ public class MusicManager : UnitySingleton<MusicManager>
     private void PlayDialogMusic()
     {
         PlayNewsMusic();
+        IsDialogMusicPlaying = true;
         UnitySingleton<SoundManager>.Instance.FadeToVolume(NewsAndDialogSource, (_dialogMusicVolume * UnitySingleton<SoundManager>.Instance.MusicVolume), MenuFadeTime);
     }
 
@@ -328,5 +332,7 @@ public class MusicManager : UnitySingleton<MusicManager>
             BattleSource.volume = _battleMusicVolume * volume;
 		if (MenuSource != null && MenuSource.isPlaying)
             MenuSource.volume = _menuMusicVolume * volume;
+		if (NewsAndDialogSource != null && NewsAndDialogSource.isPlaying)
+            NewsAndDialogSource.volume = (IsDialogMusicPlaying ? _dialogMusicVolume : _newsMusicVolume) * volume;
 	}
 }
