@@ -20,6 +20,8 @@ public class NetworkManager : UnitySingleton<NetworkManager>
 
     private bool _querying;
 
+    private Socket _querySocket;
+
     private string HostName = "127.0.0.1";
     private int Port = 2055;
     #endregion
@@ -119,7 +121,7 @@ public class NetworkManager : UnitySingleton<NetworkManager>
     /// </summary>
     public bool Connect(string host, int port)
     {
-        Disconnect();
+        DisconnectClient();
         HostName = host;
         Port = port;
 
@@ -132,7 +134,7 @@ public class NetworkManager : UnitySingleton<NetworkManager>
     /// <param name="client">The game client instance.</param>
     private bool _Connect(IGameClient client)
     {
-        Disconnect();
+        DisconnectClient();
 
         try
         {
@@ -233,17 +235,22 @@ public class NetworkManager : UnitySingleton<NetworkManager>
     /// </summary>
     public void Disconnect()
     {
+        DisconnectClient();
+        if(IsServerRunning)
+        {
+            NWBackend.Stop();
+            IsServerRunning = false;
+        }
+    }
+
+    private void DisconnectClient()
+    {
         StopBroadcasting();
         StopLANQuery();
         if (_client != null)
         {
             _client.Disconnect();
             _client = null;
-            if(IsServerRunning)
-            {
-                NWBackend.Stop();
-                IsServerRunning = false;
-            }
         }
     }
 
@@ -376,6 +383,7 @@ public class NetworkManager : UnitySingleton<NetworkManager>
         catch (WebException exWeb)
         {
             Debug.LogError(exWeb.ToString());
+            return null;
         }
         IPAddress ip = IPAddress.Parse(responseStr);
         return ip;
@@ -451,6 +459,11 @@ public class NetworkManager : UnitySingleton<NetworkManager>
     public void StopLANQuery()
     {
         _querying = false;
+        if (_querySocket != null)
+        {
+            _querySocket.Close();
+            _querySocket = null;
+        }
     }
 
     private IEnumerator LANQuery(ServerQueryCallback callback)
@@ -458,9 +471,10 @@ public class NetworkManager : UnitySingleton<NetworkManager>
         var sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
         var iep = new IPEndPoint(IPAddress.Any, 9050);
         sock.Bind(iep);
+        _querySocket = sock;
         EndPoint ep = iep;
         byte[] data = new byte[1024];
-        while (_querying)
+        while (_querying && _querySocket == sock)
         {
             if (sock.Available > 0)
             {
