@@ -107,6 +107,11 @@ public class ObjectPoolManager : UnitySingleton<ObjectPoolManager>
             if (Pools[i].Prefab.name == obj.name)
             {
 				obj.SetActiveRecursively(false);
+				if (Pools[i].Holder == null) //<- define a holder if none exist
+				{
+					Pools[i].Holder = new GameObject(obj.name);
+					Pools[i].Holder.transform.parent = ContainerObject.transform;
+				}
                 obj.transform.parent = Pools[i].Holder.transform;
                 Pool[i].Add(obj);
                 return;
