@@ -921,10 +921,8 @@ public class OrderManager : UnitySingleton<OrderManager>
 	#region Map Icons
 	private void AddMapIndicator (Color color, Vector3 position)
 	{
-		// Use the mouse position, so the user sees the indicator where he clicked
-		Vector3 point = iGUIRoot.mousePositionGUI;
-		point.y = Screen.height - point.y;
-		point = CameraManager.Instance.SateliteCamera.ScreenToWorldPoint (point);
+		// Use the given position, so the user sees the indicator at the order's target
+		Vector3 point = position;
 
 		// Show Map Indicator
 		SatelliteMapManager.AddMapIndicator (point, color, new Vector2 (10f, 10f), new Vector2 (20f, 20f), .4f, .2f);
