@@ -104,7 +104,10 @@ public class Sound
         var source = sourceGo.AddComponent<AudioSource>();
         // _ownsSource is set here because Play(AudioSource) does not set it.
         Play(source);
-        _ownsSource = true;
+        if (PlaySource == source)
+        {
+            _ownsSource = true;
+        }
         // A null clip means Play(source) returned early, either throttled or without clips, so the
         // empty GameObject is removed at once. Looping sources stay until Stop destroys them.
         if (source.clip != null)
@@ -158,6 +161,11 @@ public class Sound
 
             _playVolume = source.volume;
 
+            if (Loop && PlaySource != null && PlaySource != source)
+            {
+                Stop();
+            }
+            RemoveVolumeHandlers();
             PlaySource = source;
             // Is3DSound takes precedence over IsMusic, and anything else uses GUI volume. Only
             // looping sounds subscribe to later volume changes.
@@ -219,7 +227,7 @@ public class Sound
             gameObject.transform.parent = parent;
             gameObject.transform.localPosition = worldPosition;
             AudioSource source = gameObject.AddComponent<AudioSource>();
-            source.clip = AudioClips[Random.Range(0, AudioClips.Length)];
+            source.clip = clip;
 
             float min = MinVolume;
             float max = MaxVolume;
@@ -238,6 +246,7 @@ public class Sound
 
             _playVolume = source.volume;
 
+            RemoveVolumeHandlers();
             PlaySource = source;
             _ownsSource = true;
 
@@ -286,7 +295,19 @@ public class Sound
                 _ownsSource = false;
             }
 
+            RemoveVolumeHandlers();
             PlaySource = null;
+        }
+    }
+
+    private void RemoveVolumeHandlers()
+    {
+        SoundManager manager = UnitySingleton<SoundManager>.Instance;
+        if (manager != null)
+        {
+            manager.GUIVolumeChanged -= OnVolumeChanged;
+            manager.CoolViewVolumeChanged -= OnVolumeChanged;
+            manager.MusicVolumeChanged -= OnVolumeChanged;
         }
     }
 
