@@ -109,10 +109,20 @@ public class SteamLobby
 	}
 
 
+	private static int AnsiByteLength(IntPtr ptr)
+	{
+		int length = 0;
+		while (Marshal.ReadByte(ptr, length) != 0)
+		{
+			length++;
+		}
+		return length;
+	}
+
 	public void SendChatMsg(string msg)
 	{
 		IntPtr ptr = Marshal.StringToHGlobalAnsi(msg);
-		SteamMono.SteamMatchmaking().SendLobbyChatMsg(m_SteamID, ptr, msg.Length + 1);
+		SteamMono.SteamMatchmaking().SendLobbyChatMsg(m_SteamID, ptr, AnsiByteLength(ptr) + 1);
 		Marshal.FreeHGlobal(ptr);
 	}
 
@@ -124,7 +134,7 @@ public class SteamLobby
 		CSteamID chatter = new CSteamID();
 		int size = SteamMono.SteamMatchmaking().GetLobbyChatEntry(m_SteamID, chatId, chatter, chatMsg, 4096, unused);
 		
-		string convertedString = Marshal.PtrToStringAnsi(chatMsg, size);
+		string convertedString = Marshal.PtrToStringAnsi(chatMsg, size).TrimEnd('\0');
 		Marshal.FreeHGlobal(entryType);
 		Marshal.FreeHGlobal(chatMsg);
 		return convertedString;
