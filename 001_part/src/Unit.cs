@@ -32,13 +32,14 @@ public class Unit : BaseUnit {
             return _Info;
         }
         set {
+            BaseUnitInfo previousInfo = _Info;
             _Info = value;
 
             Position = _Info.Position; // Update PositionInfo Object
 
             gameObject.name = _Info.UnitName;
 
-            if (Class == null || ClassId != _Info.UnitClassId) {
+            if (Class == null || previousInfo == null || previousInfo.UnitClassId != _Info.UnitClassId) {
                 Class = UnitySingleton<GameManager>.Instance.GetUnitClass(_Info.UnitClassId);
             }
 
@@ -105,7 +106,7 @@ public class Unit : BaseUnit {
 	            }
 			}
 
-            if (Group == null || GroupId != _Info.GroupId) {
+            if (Group == null || previousInfo == null || previousInfo.GroupId != _Info.GroupId) {
                 Group group = UnitManager.Instance.GetPlayerGroup(_Info.GroupId);
                 if (group != null) {
                     group.Add(this);
