@@ -70,10 +70,16 @@ public class UnitGraphics : BaseUnitGraphics
     {
         base.OnDestroy();
 
+        if (_Unit != null)
+        {
+            _Unit.OnPositionUpdated -= OnUnitPositionUpdated;
+        }
+
         DestroyTargetLine();
         DestroyWaypointGraphics();
         DestroyWeaponRanges();
         DestroyOperatingRangeLine();
+        DestroyBearingLine();
     }
 
     protected override void OnUnitUpdated(BaseUnit unit)
