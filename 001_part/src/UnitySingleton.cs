@@ -14,7 +14,7 @@ public abstract class UnitySingleton<T> : MonoBehaviour where T : MonoBehaviour 
                 if (transform.parent != null) {
                     // We only want GameObjects that do not have parents, see:
                     // http://unity3d.com/support/documentation/ScriptReference/Object.DontDestroyOnLoad.html
-                    DontDestroyOnLoad(transform.parent);
+                    DontDestroyOnLoad(transform.root.gameObject);
                 }
                 // So the script component will not be destroyed when it is loaded to a new scene.
                 DontDestroyOnLoad(gameObject);
@@ -47,7 +47,7 @@ public abstract class UnitySingleton<T> : MonoBehaviour where T : MonoBehaviour 
     }
 
     protected void OnLevelWasLoaded(int level) {
-        if (DestroyOnLoad) {
+        if (DestroyOnLoad && gameObject.scene.buildIndex != level) {
             Destroy(gameObject);
         }
     }

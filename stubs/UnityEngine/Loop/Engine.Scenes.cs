@@ -29,6 +29,8 @@ namespace UnityEngine
 		private static Dictionary<string, Func<Object>> assetFactories = new Dictionary<string, Func<Object>>();
 		private static Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		internal static int s_BuildingAsset;
+		// The build index of the scene loaded last; the objects made from then on are in it.
+		internal static int s_SceneIndex = -1;
 
 		/// <summary>Registers the code that builds the scene of that name.</summary>
 		public static void RegisterScene(string name, Action builder)
@@ -82,6 +84,7 @@ namespace UnityEngine
 						}
 					}
 				}
+				s_SceneIndex = sceneNames.IndexOf(load.name);
 				try
 				{
 					sceneBuilders[load.name]();

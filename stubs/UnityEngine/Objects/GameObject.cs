@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true;
 		internal bool m_DontDestroy;
+		internal int m_SceneIndex = Engine.s_SceneIndex;
 		// An asset (a prefab built for Resources.Load) is not in the scene: it is never active and
 		// its scripts do not run until it is instantiated.
 		internal bool m_IsAsset;
@@ -48,6 +49,17 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
+
+		/// <summary>The scene the object's root was made in; one that DontDestroyOnLoad keeps is in
+		/// none (build index -1).</summary>
+		public SceneManagement.Scene scene
+		{
+			get
+			{
+				GameObject root = transform.root.gameObject;
+				return new SceneManagement.Scene(root.m_DontDestroy ? -1 : root.m_SceneIndex);
+			}
+		}
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
