@@ -119,32 +119,32 @@ public partial class iGUICode_Game : MonoBehaviour
 				quickMenuDialog.SetEnabled(!quickMenuDialog.Enabled);
 			}
 		}
-		else if (!movePlannerBtn.passive &&		//Shortcut for Move Plan
+		else if (!chatTextField.enabled && !movePlannerBtn.passive &&		//Shortcut for Move Plan
 				Input.GetKeyUp(KeyCode.M))
 		{
 			movePlannerBtn.triggerEvent("Click");
 		}
-		else if (!battlePlannerBtn.passive &&	//Shortcut for Battle Plan
+		else if (!chatTextField.enabled && !battlePlannerBtn.passive &&	//Shortcut for Battle Plan
 				Input.GetKeyUp(KeyCode.B))
 		{
 			battlePlannerBtn.triggerEvent("Click");
 		}
-		else if (!flightDeckBtn.passive &&	//Shortcut for Flight Deck
+		else if (!chatTextField.enabled && !flightDeckBtn.passive &&	//Shortcut for Flight Deck
 				Input.GetKeyUp(KeyCode.F))
 		{
 			flightDeckBtn.triggerEvent("Click");
 		}
-		else if (!sensorsBtn.passive &&	//Shortcut for Sensors
+		else if (!chatTextField.enabled && !sensorsBtn.passive &&	//Shortcut for Sensors
 				Input.GetKeyUp(KeyCode.S))
 		{
 			sensorsBtn.triggerEvent("Click");
 		}
-		else if (!specialOrdersBtn.passive &&	//Shortcut for Special Orders
+		else if (!chatTextField.enabled && !specialOrdersBtn.passive &&	//Shortcut for Special Orders
 				Input.GetKeyUp(KeyCode.P))
 		{
 			specialOrdersBtn.triggerEvent("Click");
 		}
-		else if (!formationBtn.passive &&	//Shortcut for Formation
+		else if (!chatTextField.enabled && !formationBtn.passive &&	//Shortcut for Formation
 				Input.GetKeyUp(KeyCode.G))
 		{
 			formationBtn.triggerEvent("Click");
