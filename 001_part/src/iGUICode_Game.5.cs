@@ -306,7 +306,7 @@ public partial class iGUICode_Game : MonoBehaviour {
 			currUnit=CurrentSelectedGroup.MainUnit;
 		}
 		if(currUnit==null) {
-			moveHeightBackgroundPnl.setEnabled(true);
+			moveHeightBackgroundPnl.setEnabled(false);
 			moveHeightContainer.setEnabled(false);
 			moveDepthBackgroundPnl.setEnabled(false);
 			moveDepthContainer.setEnabled(false);
