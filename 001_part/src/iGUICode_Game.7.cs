@@ -266,6 +266,8 @@ public partial class iGUICode_Game : MonoBehaviour
         flightDeckFilterTypeDrpDwnLst.selectedIndex = 0;
     }
 
+    private Dictionary<Color, Texture2D> flightDeckRoleBorderTextures = new Dictionary<Color, Texture2D>();
+
     private void updateFlightDeckFilterRoles() 
     {
         // remove all roles from drop down list
@@ -329,6 +331,7 @@ public partial class iGUICode_Game : MonoBehaviour
         flightDeckFilterRoleDrpDwnLst.addOption(new GUIContent(Language.Get("FLIGHT_DECK_FILTER_ALL"), environment.UnitRoleAirIcon));
 
         // create drop down fro role list, include warning color
+        List<Role> shownRoles = new List<Role>();
         foreach (Role role in roles)
         {
             // get role specific border color
@@ -362,15 +365,22 @@ public partial class iGUICode_Game : MonoBehaviour
                     continue;
             }
 
-            // create border texture
-            Texture2D borderTexture = new Texture2D(8, 8);
-            Color[] borderColors = new Color[borderTexture.width * borderTexture.height];
-            for (int i = 0; i < borderColors.Length; i++)
+            // create border texture, reused for each color
+            Texture2D borderTexture;
+            if (!flightDeckRoleBorderTextures.TryGetValue(c, out borderTexture))
             {
-                borderColors[i] = c;
+                borderTexture = new Texture2D(8, 8);
+                Color[] borderColors = new Color[borderTexture.width * borderTexture.height];
+                for (int i = 0; i < borderColors.Length; i++)
+                {
+                    borderColors[i] = c;
+                }
+                borderTexture.SetPixels(borderColors);
+                borderTexture.Apply();
+                flightDeckRoleBorderTextures[c] = borderTexture;
             }
-            borderTexture.SetPixels(borderColors);
-            borderTexture.Apply();
+
+            shownRoles.Add(role);
 
             // add drop down entry
             flightDeckFilterRoleDrpDwnLst.addOption(
@@ -379,7 +389,7 @@ public partial class iGUICode_Game : MonoBehaviour
         }
 
         // save role selection in drop down list
-        flightDeckFilterRoleDrpDwnLst.userData = roles;
+        flightDeckFilterRoleDrpDwnLst.userData = shownRoles;
 
         // refresh state
         flightDeckFilterRoleDrpDwnLst.selectedIndex = 0;
