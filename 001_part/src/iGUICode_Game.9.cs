@@ -103,7 +103,6 @@ public partial class iGUICode_Game : MonoBehaviour
                 wpn.clickCallback = onUnitSpecialButtonClicked;
                 wpn.useShortName = false;
                 wpn.setData(i);
-                break;
             }
 
             switch (specialOrdersTabGroup.activePanel)
@@ -323,6 +322,8 @@ public partial class iGUICode_Game : MonoBehaviour
 				formationPanelDropDownList.selectedIndex = optionIndex;
 			}
 		}
+		formationPanelPositionDrpDwnLst.removeAll ();
+		formationPanelUnitDrpDwnLst.removeAll ();
 		if (group.Formation != null)
 		{
 			foreach (FormationPosition position in group.Formation.FormationPositions)
