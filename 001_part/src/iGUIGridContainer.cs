@@ -116,7 +116,7 @@ public class iGUIGridContainer : iGUICustomElement
         actualItemsSize.x = Mathf.Floor(actualItemsSize.x);
         actualItemsSize.y = Mathf.Floor(actualItemsSize.y);
 
-        int itemsPerRow = (int)((rect.width - (padding.left + padding.right)) / actualItemsSize.x);
+        int itemsPerRow = Mathf.Max(1, (int)((rect.width - (padding.left + padding.right)) / actualItemsSize.x));
         
         Rect re = new Rect(rect);
         re.x += padding.left;
