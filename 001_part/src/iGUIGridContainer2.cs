@@ -288,6 +288,11 @@ public class iGUIGridContainer2 : iGUICustomElement
                 {
                     backgroundRect.x = this.items[itemCount - 1].rect.xMax + (itemsMargin.left + itemsMargin.right);
                     backgroundRect.y = this.items[itemCount - 1].rect.y;
+                    if (itemCount % itemsCount.x == 0)
+                    {
+                        backgroundRect.x = rect.x + padding.left + itemsMargin.left;
+                        backgroundRect.y = this.items[itemCount - 1].rect.yMax + itemsMargin.top + itemsMargin.bottom;
+                    }
                 }
 
                 int currentItem = this.itemCount;
