@@ -89,7 +89,7 @@ public class iGUIHighlightElement : iGUICustomElement
             {
                 for (int x = 0; x < borderTex.width; x++)
                 {
-                    if (y <= borderY || y >= rectangle.height - borderY || x <= borderX || x >= rectangle.width - borderX)
+                    if (y < borderY || y >= rectangle.height - borderY || x < borderX || x >= rectangle.width - borderX)
                     {
                         pixels[y * borderTex.width + x] = borderColor;
                     }
