@@ -62,5 +62,10 @@ public class iGUILabelClickable : iGUILabel
                 mousePressed = false;
             }
         }
+
+        if (e.type == EventType.mouseUp && e.button == 0)
+        {
+            mousePressed = false;
+        }
     }    
 }
