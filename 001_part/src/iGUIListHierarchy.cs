@@ -95,7 +95,7 @@ public class iGUIListHierarchy : iGUICustomContainer
             }
             else
             {
-                this.rect.yMax = 0;
+                this.rect.height = 0;
             }
         }
     }
@@ -148,8 +148,11 @@ public class iGUIListHierarchy : iGUICustomContainer
     /// </summary>
     protected override void afterInitItems()
     {
-        this.rect.x -= this.absHierarchyWidth;
-        this.rect.width+= this.absHierarchyWidth;
+        if (this.itemCount > 0)
+        {
+            this.rect.x -= this.absHierarchyWidth;
+            this.rect.width+= this.absHierarchyWidth;
+        }
     }
 
     protected override void beforeDrawItems()
