@@ -149,6 +149,10 @@ public class iGUIMiniMap : iGUICustomElement
 		{
 			createRenderTexture( ref renderTexture );
 			minimapCamera = createMinimapCamera ();
+			if( minimapCamera == null )
+			{
+				return;
+			}
 			minimapCamera.enabled = false;	//render manually, as needed
 			minimapCamera.Render ();	//make sure there is no lag when fading in
 
@@ -252,7 +256,7 @@ public class iGUIMiniMap : iGUICustomElement
 			GUI.EndGroup();
 		}
 
-		if( EventIcon != null && _MapEvents != null )
+		if( EventIcon != null && _MapEvents != null && minimapCamera != null )
 		{
 			Rect absoluteRect = getAbsoluteRect();
 			GUI.BeginGroup( absoluteRect );
@@ -328,9 +332,6 @@ public class iGUIMiniMap : iGUICustomElement
 			return cam;
 		}
 
-		cameraObj = new GameObject( "MinimapCamera" );
-		Camera camera = cameraObj.AddComponent<Camera>();
-
 		GameObject mapCollisionObj = GameObject.Find( "MapCollider" );
 		if ( mapCollisionObj == null ) 
 		{
@@ -338,6 +339,9 @@ public class iGUIMiniMap : iGUICustomElement
 			Debug.LogError( "GameUIMinimap: Could not find MapCollider object." );
 			return null;
 		}
+
+		cameraObj = new GameObject( "MinimapCamera" );
+		Camera camera = cameraObj.AddComponent<Camera>();
 		// The camera is placed 2200 units above the collider's centre and pitched 90 degrees to
 		// look straight down; with near 10 and far 1000 it sees heights from 2190 down to 1200.
 		Vector3 pos = mapCollisionObj.collider.bounds.center;
