@@ -151,10 +151,16 @@ public class iGUIObjectivesTicker : iGUICustomContainer
 		objectiveLbl.refreshRect();
 
 		// A triggered label joins the strike-through list only once and is made passive.
+		// An untriggered objective takes it out of that list again and restores its style.
 		if( objective.HasBeenTriggered && !_CompletedObjectives.Contains( objectiveLbl ) )
 		{
 			_CompletedObjectives.Add( objectiveLbl );
 			objectiveLbl.passive = true;
+		}
+		else if( !objective.HasBeenTriggered && _CompletedObjectives.Remove( objectiveLbl ) )
+		{
+			objectiveLbl.passive = false;
+			objectiveLbl.style = objective.IsPassiveObjective ? SecondaryObjectiveStyle : PrimaryObjectiveStyle;
 		}
 
 		objectiveLbl.setEnabled( true );
