@@ -59,6 +59,10 @@ public class iGUIPanelClickable : iGUIPanel
 				setHightlighted( !highlighted );
 			}
 		}
+		else if( e.type == EventType.MouseUp && e.button == 0 )
+		{
+			mousePressed = false;
+		}
 	}
 
 	public void setStyle( String styleName )
