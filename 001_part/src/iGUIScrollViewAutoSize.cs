@@ -54,9 +54,9 @@ public class iGUIScrollViewAutoSize : iGUIScrollView
 			{
 				float fheight = iGUIRoot.instance.guiSkin.GetStyle( "horizontalscrollbar" ).fixedHeight;
 				// One extra pixel is taken off the content height along with the bar's height, and
-				// the area height is set to match.
+				// the area height is reduced by the same amount.
 				contentHeight -= fheight + 1;
-				areaHeight = contentHeight;
+				areaHeight -= fheight + 1;
 			}
 
 			//refresh the area inside again.
