@@ -216,6 +216,7 @@ public class iGUISmartPrefab_ContinueCampaignWindow : MenuWindowBase
 
         if (campaignScenario != null && scenario != null)
         {
+            bool found = false;
             foreach (GameScenarioAlliance alliance in scenario.Alliences)
             {
                 foreach (GameScenarioPlayer scenarioPlayer in alliance.ScenarioPlayers)
@@ -224,10 +225,12 @@ public class iGUISmartPrefab_ContinueCampaignWindow : MenuWindowBase
                     {
                         descTextArea.setValue(scenarioPlayer.GameDescription.GetLocalized());
                         objTextArea.setValue(scenarioPlayer.GameObjectives.GetLocalized());
+                        found = true;
                         break;
                     }
                 }
-                break;
+                if (found)
+                    break;
             }
         }
     }
