@@ -53,6 +53,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 	private List<SteamLobbyMember> _SteamLobbyMembers;
 	private bool _showOnNextUpdate = false;
 	private bool _getLobbyDataOnNextUpdate = false;
+	private bool _hostPlayerSelected = false;
 
 	#region Steam
 	// Steam Callbacks
@@ -158,6 +159,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 			if (scenario.Id != _GameScenarioID)
 			{
 				_GameScenarioID = scenario.Id;
+				_hostPlayerSelected = false;
 
 				scenarioNameLbl.label = new GUIContent(scenario.GameName.GetLocalized());
 				scenarioPreviewImg.image = Resources.Load(scenario.PreviewImage) as Texture;
@@ -168,6 +170,7 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 		else
 		{
 			_GameScenarioID = string.Empty;
+			_hostPlayerSelected = false;
 
 			scenarioNameLbl.label = GUIContent.none;
 			descTextArea.setValue(string.Empty);
@@ -284,13 +287,14 @@ public class iGUISmartPrefab_GameLobbyWindow : MenuWindowBase
 			else
 			{
 				startGameBtn.label.text = Language.Get("GAMELOBBY_START_GAME");
-				if(_Scenario != null)
+				if(_Scenario != null && !_hostPlayerSelected)
 				{
 					List<GameScenarioPlayer> humanPlayers = _Scenario.Alliences.SelectMany((al) => al.ScenarioPlayers, (al, pl) => new { al, pl }).Where(a => a.pl.IsCompetitivePlayer).Select(a => a.pl).ToList();
 					if(humanPlayers.Count > 0)
 					{
 						int r = UnityEngine.Random.Range(0, humanPlayers.Count);
 						NetworkManager.Instance.SelectPlayer(humanPlayers[r].Id);
+						_hostPlayerSelected = true;
 					}
 				}
 			}
