@@ -35,7 +35,7 @@ public class iGUISmartPrefab_JoinGameServerItem : MonoBehaviour
 
 	public void rootPnl_Click(iGUIPanelClickable caller)
 	{
-		SetSelected(!bSelected);
+		SetSelected(true);
 	}
 
 	public void SetSelected(bool selected)
