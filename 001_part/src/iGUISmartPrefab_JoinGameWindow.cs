@@ -258,6 +258,8 @@ public class iGUISmartPrefab_JoinGameWindow : MenuWindowBase
 			if(item != null && lobbyList.Find(l => {return l.SteamId.ConvertToUint64().ToString() == item.Server.HostId;}) == null)
 			{
 				// Was destroyed, remove
+				if(scenariosScrollView.userData == item)
+					SetSelectedServer(null);
 				DestroyImmediate(item.gameObject);
 			}
 			
