@@ -269,7 +269,7 @@ public class iGUISmartPrefab_SingleMissionWindow : MenuWindowBase
 
                 if (!scenarioFound)
                 {
-                    _SelectedAllianceId = string.Empty;
+                    SetSelectedAlliance(string.Empty);
                     Debug.LogWarning("No playable alliance found for scenario: " + scenario.Id);
                 }
             }
