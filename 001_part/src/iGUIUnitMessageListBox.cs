@@ -95,9 +95,9 @@ public class iGUIUnitMessageListBox : iGUIListBox {
     StopFading();
     var opacityAnimation = gameObject.AddComponent<iGUIOpacityAnimation>();
     opacityAnimation.delay = delay;
-    // Fade time scales with the current opacity, e.g. 0.4 × 1 s = 0.4 s, so a partial fade runs at
+    // Fade time scales with the distance from the current opacity to the target, e.g. 0.4 × 1 s = 0.4 s, so a partial fade runs at
     // the same rate as a full one.
-    opacityAnimation.time = MessageFadeTime * this.opacity;
+    opacityAnimation.time = MessageFadeTime * Mathf.Abs(toOpacity - this.opacity);
     opacityAnimation.targets = new [] { this };
     opacityAnimation.from = opacity;
     opacityAnimation.to = toOpacity;
