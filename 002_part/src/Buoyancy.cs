@@ -35,7 +35,7 @@ public class Buoyancy : MonoBehaviour
 				Vector3 angularVelocity = rigidbody.angularVelocity;
 				angularVelocity.x = 0;
 				rigidbody.angularVelocity = angularVelocity;
-				float clamped = Mathf.Clamp(transform.eulerAngles.x, maxRotation.x, 360 - maxRotation.x);
+				float clamped = transform.eulerAngles.x < 180 ? maxRotation.x : 360 - maxRotation.x;
 				Vector3 eulerAngles = transform.eulerAngles;
 				eulerAngles.x = clamped;
 				transform.eulerAngles = eulerAngles;
@@ -48,7 +48,7 @@ public class Buoyancy : MonoBehaviour
 				Vector3 angularVelocity = rigidbody.angularVelocity;
 				angularVelocity.y = 0;
 				rigidbody.angularVelocity = angularVelocity;
-				float clamped = Mathf.Clamp(transform.eulerAngles.y, maxRotation.y, 360 - maxRotation.y);
+				float clamped = transform.eulerAngles.y < 180 ? maxRotation.y : 360 - maxRotation.y;
 				Vector3 eulerAngles = transform.eulerAngles;
 				eulerAngles.y = clamped;
 				transform.eulerAngles = eulerAngles;
@@ -61,7 +61,7 @@ public class Buoyancy : MonoBehaviour
 				Vector3 angularVelocity = rigidbody.angularVelocity;
 				angularVelocity.z = 0;
 				rigidbody.angularVelocity = angularVelocity;
-				float clamped = Mathf.Clamp(transform.eulerAngles.z, maxRotation.z, 360 - maxRotation.z);
+				float clamped = transform.eulerAngles.z < 180 ? maxRotation.z : 360 - maxRotation.z;
 				Vector3 eulerAngles = transform.eulerAngles;
 				eulerAngles.z = clamped;
 				transform.eulerAngles = eulerAngles;
