@@ -30,10 +30,10 @@ internal class NumberFieldInt
 			if(newValue >= min && newValue <= max) {
 				value = newValue;
 				strValue = value.ToString();
-			}else {
+			}else if((newValue > max && newValue > 0) || (newValue < min && newValue < 0)) {
 				strValue = originalStrValue;
 			}
-		} else {
+		} else if (strValue != "-") {
 			strValue = originalStrValue;
 		}
 	}
