@@ -342,7 +342,7 @@ namespace iGUI
 			{
 				if (this.newValue && this.newValue != this.values[i])
 				{
-					for (int j = 0; j < this.optionCount; j++)
+					for (int j = 0; j < this.values.Count; j++)
 					{
 						this.values[j] = false;
 					}
@@ -361,7 +361,7 @@ namespace iGUI
 				}
 				if (!this.forceSelectionInSingleSelect && !this.newValue && this.values[i])
 				{
-					for (int k = 0; k < this.optionCount; k++)
+					for (int k = 0; k < this.values.Count; k++)
 					{
 						this.values[k] = false;
 					}
@@ -435,8 +435,12 @@ namespace iGUI
 				this.unitRect.x = this.groupRect.x;
 				if (this.reverseOrder)
 				{
-					for (int i = this.optionCount - 1; i >= 0; i--)
+					for (int i = this.optionList.Count - 1; i >= 0; i--)
 					{
+						if (!this.itemsEnabled[i])
+						{
+							continue;
+						}
 						GUI.enabled = (enabled && !this.itemsPassive[i]);
 						this.newValue = GUI.Toggle(this.unitRect, this.values[i], this.optionList[i], this.style);
 						if (!this.readOnly)
@@ -448,8 +452,12 @@ namespace iGUI
 				}
 				else
 				{
-					for (int j = 0; j < this.optionCount; j++)
+					for (int j = 0; j < this.optionList.Count; j++)
 					{
+						if (!this.itemsEnabled[j])
+						{
+							continue;
+						}
 						GUI.enabled = (enabled && !this.itemsPassive[j]);
 						this.newValue = GUI.Toggle(this.unitRect, this.values[j], this.optionList[j], this.style);
 						if (!this.readOnly)
@@ -465,8 +473,12 @@ namespace iGUI
 				this.unitRect.y = this.groupRect.y;
 				if (this.reverseOrder)
 				{
-					for (int k = this.optionCount - 1; k >= 0; k--)
+					for (int k = this.optionList.Count - 1; k >= 0; k--)
 					{
+						if (!this.itemsEnabled[k])
+						{
+							continue;
+						}
 						GUI.enabled = (enabled && !this.itemsPassive[k]);
 						this.newValue = GUI.Toggle(this.unitRect, this.values[k], this.optionList[k], this.style);
 						if (!this.readOnly)
@@ -478,8 +490,12 @@ namespace iGUI
 				}
 				else
 				{
-					for (int l = 0; l < this.optionCount; l++)
+					for (int l = 0; l < this.optionList.Count; l++)
 					{
+						if (!this.itemsEnabled[l])
+						{
+							continue;
+						}
 						GUI.enabled = (enabled && !this.itemsPassive[l]);
 						this.newValue = GUI.Toggle(this.unitRect, this.values[l], this.optionList[l], this.style);
 						if (!this.readOnly)
@@ -537,6 +553,14 @@ namespace iGUI
 			GUIContent result = this.optionList[index];
 			this.optionList.RemoveAt(index);
 			this.values.RemoveAt(index);
+			if (index < this.itemsEnabled.Count)
+			{
+				this.itemsEnabled.RemoveAt(index);
+			}
+			if (index < this.itemsPassive.Count)
+			{
+				this.itemsPassive.RemoveAt(index);
+			}
 			this.refreshRect();
 			return result;
 		}
@@ -548,9 +572,7 @@ namespace iGUI
 			{
 				if (current.text == option)
 				{
-					this.optionList.Remove(current);
-					this.values.RemoveAt(index);
-					this.refreshRect();
+					this.removeOption(index);
 					return true;
 				}
 				index++;
