@@ -550,6 +550,14 @@ namespace iGUI
 		pickerPosition = new Vector2(hsv.y, 1 - hsv.z);
 		alphaValue = color.a;		
 		calculateColor();
+		if(showRGBEditorFields && redField != null) {
+			redField.setValue(Mathf.RoundToInt(color.r * 255f));
+			greenField.setValue(Mathf.RoundToInt(color.g * 255f));
+			blueField.setValue(Mathf.RoundToInt(color.b * 255f));
+			if(showAlphaEditorField) {
+				alphaField.setValue(Mathf.RoundToInt(color.a * 255f));
+			}
+		}
 	}
 	
 	// setShowSelectedColor
