@@ -77,17 +77,14 @@ namespace iGUI
 			}
 		}
 
-		internal override void draw()
+		protected override void beforeDraw()
 		{
-			beforeDraw();
+			base.beforeDraw();
 	
 			if (hasLabel)
 			{
 				GUI.Label(labelRect, label, labelStyle);
 			}
-
-			customDraw();
-			base.draw();
 		}
 	}
 }
