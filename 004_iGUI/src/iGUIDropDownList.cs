@@ -595,7 +595,13 @@ namespace iGUI
             }
 
             GUIContent option = options[index];
-            options.Remove(options[index]);
+            options.RemoveAt(index);
+
+            if (index < selectedIndex)
+            {
+                selectedIndex--;
+            }
+
             refreshRect();
             return option;
         }
@@ -615,6 +621,11 @@ namespace iGUI
             {
                 int index = options.IndexOf(option);
                 options.RemoveAt(index);
+
+                if (index < selectedIndex)
+                {
+                    selectedIndex--;
+                }
                 refreshRect();
                 return true;
             }
@@ -630,6 +641,7 @@ namespace iGUI
         public void removeAll()
         {
             options.Clear();
+            selectedIndex = -1;
             refreshRect();
         }
 
