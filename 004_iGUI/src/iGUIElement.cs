@@ -302,9 +302,10 @@ namespace iGUI
 			{
 				T t = gameObject.AddComponent<T>();
 
-				iGUIAction[] array = (iGUIAction[])field.GetValue(this);
-				int length = array.Length;
-				Array.Resize(ref array, length + 1);
+				iGUIAction[] oldArray = (iGUIAction[])field.GetValue(this);
+				int length = oldArray.Length;
+				iGUIAction[] array = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length + 1);
+				Array.Copy(oldArray, array, length);
 				array[length] = t;
 
 				field.SetValue(this, array);
@@ -338,9 +339,10 @@ namespace iGUI
 					return null;
 				}
 
-				iGUIAction[] array = (iGUIAction[])field.GetValue(this);
-				int length = array.Length;
-				Array.Resize(ref array, length + 1);
+				iGUIAction[] oldArray = (iGUIAction[])field.GetValue(this);
+				int length = oldArray.Length;
+				iGUIAction[] array = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length + 1);
+				Array.Copy(oldArray, array, length);
 				array[length] = action;
 
 				field.SetValue(this, array);
@@ -393,8 +395,9 @@ namespace iGUI
 				}
 				if (flag)
 				{
-					Array.Resize(ref array, length - 1);
-					field.SetValue(this, array);
+					iGUIAction[] newArray = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length - 1);
+					Array.Copy(array, newArray, length - 1);
+					field.SetValue(this, newArray);
 				}
 			}
 		}
@@ -1371,7 +1374,7 @@ namespace iGUI
 			{
 				yield return null;
 			}
-            animLastPosition = getTargetPosition(rect);
+            animLastPosition = new Vector2(rect.x, rect.y);
             animPositionDiff = Vector2.zero;
 			if (!hasFrom)
 			{
