@@ -167,7 +167,7 @@ namespace iGUI
 		{
 			beforeDraw();
 			
-			if (!isPicked)	// Check if we are not interacting with anything else
+			if (!isPicked && !readOnly)	// Check if we are not interacting with anything else
 			{
 				if (iGUIRoot.hasTouch && iGUIRoot.touch.phase == TouchPhase.Began)
 				{
