@@ -178,7 +178,7 @@ namespace iGUI
 		{
 			beforeDraw();
 			
-			if (!isPicked)	// Check if we are not interacting with anything else
+			if (!isPicked && !readOnly)	// Check if we are not interacting with anything else
 			{
 				if (iGUIRoot.hasTouch && iGUIRoot.touch.phase == TouchPhase.Began)
 				{
@@ -282,7 +282,7 @@ namespace iGUI
 			if (m_newValue != value && !changeValueOnDragEnd)
 			{
 				value = m_newValue;
-				if (!Application.isPlaying) return;
+				if (!Application.isPlaying) { sliderValue = m_newValue; return; }
 				executeEvent("ValueChange");
 				if (valueChangeCallback != null) valueChangeCallback(this);
 				executeActions(onValueChange);
