@@ -115,10 +115,10 @@ public class iGUILoadingIndicator : iGUIElement {
 				if (isStepped) {
 					if (Time.realtimeSinceStartup > stepTimer) {
 						if (rotateDirection == iGUIRotateDirection.CounterClockWise) {
-							indicatorRotation -= (360/rotationSteps);
+							indicatorRotation -= (360f/rotationSteps);
 							stepTimer = Time.realtimeSinceStartup + (1f/(rotationSpeed*rotationSteps));
 						} else { 
-							indicatorRotation += (360/rotationSteps);
+							indicatorRotation += (360f/rotationSteps);
 							stepTimer = Time.realtimeSinceStartup + (1f/(rotationSpeed*rotationSteps));
 						}
 					}
@@ -142,7 +142,7 @@ public class iGUILoadingIndicator : iGUIElement {
 				GUI.color = newColor;
 			}
 			
-			if (isRotate) { //Always reset the rotation
+			if (isRotate && e.type == EventType.repaint) { //Always reset the rotation
 				GUIUtility.RotateAroundPivot(-indicatorRotation, center);
 			}
 		}
