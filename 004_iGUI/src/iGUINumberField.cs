@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace iGUI
 {
@@ -177,7 +178,7 @@ namespace iGUI
 			initActions(onBlur);
 			initActions(onEnterKey);
 			initActions(onValueChange);
-			strValue = value.ToString(format);
+			strValue = value.ToString(format, CultureInfo.InvariantCulture);
             originalStrValue = strValue;
             setFormat(format);
 			lastValue = value;
@@ -258,7 +259,7 @@ namespace iGUI
 
 			if (lastValue != value)
 			{
-				strValue = value.ToString(format);
+				strValue = value.ToString(format, CultureInfo.InvariantCulture);
 			}
 
             originalStrValue = strValue;
@@ -366,7 +367,7 @@ namespace iGUI
                     if (iGUIRoot.isiPhoneKeyboardDone)
                     {
                         isEditMode = false;
-                        strValue = value.ToString(format);
+                        strValue = value.ToString(format, CultureInfo.InvariantCulture);
                     }
                     else
                     {
@@ -400,7 +401,7 @@ namespace iGUI
                     GUI.FocusControl(variableName);
                     iGUIRoot.moveCursorRight();
                     willFocus = false;
-                    isEditMode = true;
+                    isEditMode = isTouchDevice;
                     iGUIRoot.openiPhoneNumericKeyboard(strValue);
                 }
             }
@@ -448,7 +449,7 @@ namespace iGUI
 			{
 				float vFloat;
                 int sepIndex = strValue.IndexOf('.');
-                if (strValue.IndexOf(',') < 1 && (sepIndex < 0 || strValue.Length - sepIndex <= decimalPlaces) && (float.TryParse(strValue, out vFloat)))
+                if (strValue.IndexOf(',') < 1 && (sepIndex < 0 || strValue.Length - sepIndex <= decimalPlaces) && (float.TryParse(strValue, NumberStyles.Float, CultureInfo.InvariantCulture, out vFloat)))
 				{
                     if ((vFloat >= minValue) && (vFloat <= maxValue))
 					{
@@ -505,7 +506,7 @@ namespace iGUI
 			// handle unfocus from last cycle, format string, execute event
 			if (lastHasFocus && !focused)
 			{
-                strValue = value.ToString(format);
+                strValue = value.ToString(format, CultureInfo.InvariantCulture);
 
 				// execute event
 				executeEvent("Blur");
