@@ -181,7 +181,7 @@ namespace iGUI
 			}
 			
 			
-			if (velocity.x < 10f && Mathf.Abs(activePanel * panelWidth - scrollPosition.x) < 4f)
+			if (Mathf.Abs(velocity.x) < 10f && Mathf.Abs(activePanel * panelWidth - scrollPosition.x) < 4f)
 			{
 				scrollPosition.x = activePanel * panelWidth;
 				
