@@ -62,6 +62,10 @@ public class iGUISlideShow : iGUIElement {
 	public bool completed = false;
 	//Used for calculating if the element has been disabled or enabled
 	bool lastEnabledLocal = true;
+	//Running slideshow coroutines
+	Coroutine enableRoutine = null;
+	Coroutine waitRoutine = null;
+	Coroutine disableRoutine = null;
 	
 	//Called when the element is created
 	public override void onCreate() {
@@ -186,15 +190,15 @@ public class iGUISlideShow : iGUIElement {
 	internal override void draw() {
 		
 		if (willStart && Application.isPlaying && imageCount > 0) { //The slideshow has not started, it should start now and isn't empty
-			StartCoroutine(enableImage(0, 1.0f));
+			enableRoutine = StartCoroutine(enableImage(0, 1.0f));
 			willStart = false;
 		}
 		
 		//Calculate if the element was just disabled or enabled
 		if (lastEnabledLocal && !enabled) {
-			StopCoroutine("enableImage");
-			StopCoroutine("waitImage");
-			StopCoroutine("disableImage");
+			if (enableRoutine != null) StopCoroutine(enableRoutine);
+			if (waitRoutine != null) StopCoroutine(waitRoutine);
+			if (disableRoutine != null) StopCoroutine(disableRoutine);
 		}
 		if (!lastEnabledLocal && enabled) {
 			willStart = true;
@@ -237,7 +241,7 @@ public class iGUISlideShow : iGUIElement {
 		}
 		opacities[index] = 1;
 		
-		StartCoroutine(waitImage(index)); //Wait for imageDuration
+		waitRoutine = StartCoroutine(waitImage(index)); //Wait for imageDuration
 	}
 	
 	#region Loops
@@ -249,7 +253,7 @@ public class iGUISlideShow : iGUIElement {
 			yield return null;
 		}
 		
-		StartCoroutine(disableImage(index));
+		disableRoutine = StartCoroutine(disableImage(index));
 	}
 	
 	//Fades out the slide for imageFadeOutTime
@@ -263,13 +267,13 @@ public class iGUISlideShow : iGUIElement {
 				}
 				
 				//Start looping back to the beging with the first image
-				StartCoroutine(enableImage( (index+1) % imageCount, timeBetweenDisableEnable));
+				enableRoutine = StartCoroutine(enableImage( (index+1) % imageCount, timeBetweenDisableEnable));
 			}
 					
 		} else { //Not last image
 			
 			//Start the next slide
-			StartCoroutine(enableImage(index+1, timeBetweenDisableEnable));
+			enableRoutine = StartCoroutine(enableImage(index+1, timeBetweenDisableEnable));
 				
 		}
 		

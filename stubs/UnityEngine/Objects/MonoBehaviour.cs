@@ -32,6 +32,12 @@ namespace UnityEngine
 			Engine.coroutines.ForEach(co => co.done |= co.owner == this && co.methodName == methodName);
 		}
 
+		/// <summary>Stops the coroutine that StartCoroutine gave.</summary>
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			Engine.StopCoroutines(this);
