@@ -164,14 +164,6 @@ namespace iGUI
 
         public override void refreshStyle ()
         {
-            tabLeftActive = new GUIStyle (tabLeft);
-            tabCenterActive = new GUIStyle (tabCenter);
-            tabRightActive = new GUIStyle (tabRight);
-
-            tabLeftActive.normal = tabLeftActive.active;
-            tabCenterActive.normal = tabCenterActive.active;
-            tabRightActive.normal = tabRightActive.active;
-
             if (lastTabType != tabType || lastTabPosition != tabPosition || lastTabAlignment != tabAlignment
                 || lastTabVerticalAlignment != tabVerticalAlignment || lastSidePadding != tabButtonSidePadding || lastUpDownPadding != tabButtonUpDownPadding) {
                 initStyles ();
@@ -183,6 +175,14 @@ namespace iGUI
                 lastSidePadding = tabButtonSidePadding;
                 lastUpDownPadding = tabButtonUpDownPadding;
             }
+
+            tabLeftActive = new GUIStyle (tabLeft);
+            tabCenterActive = new GUIStyle (tabCenter);
+            tabRightActive = new GUIStyle (tabRight);
+
+            tabLeftActive.normal = tabLeftActive.active;
+            tabCenterActive.normal = tabCenterActive.active;
+            tabRightActive.normal = tabRightActive.active;
 
             setDynamicFontSize (dynamicFontSize);
         }
@@ -460,7 +460,9 @@ namespace iGUI
                     }
                     executeActions (onTabChange);
                     lastActivePanel = activePanel;
-                } catch {
+                } catch (Exception e) {
+                    lastActivePanel = activePanel;
+                    Debug.LogException (e);
                 }
             }
 

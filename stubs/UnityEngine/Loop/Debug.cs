@@ -21,5 +21,10 @@ namespace UnityEngine
 		{
 			Console.WriteLine("Error: " + message);
 		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.WriteLine("Error: " + exception);
+		}
 	}
 }
