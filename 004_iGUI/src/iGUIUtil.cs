@@ -134,6 +134,8 @@ public static Color lerpHsva(Vector4 fromHsva, Vector4 toHsva, float t) {
 						offset = new Vector2(7f,7f);
 						value.x = (current.mousePosition.x - rect.x - offset.x + cursorWidth / 2.0f - bgStyle.padding.left) / pixelSize.x + min.x;
 						value.y = (current.mousePosition.y - rect.y - offset.y + cursorHeight / 2.0f - bgStyle.padding.top) / pixelSize.y + min.y;
+						value.x = Mathf.Clamp(value.x, min.x, max.x);
+						value.y = Mathf.Clamp(value.y, min.y, max.y);
 
 					}
 					Event.current.Use();	
