@@ -112,7 +112,10 @@ namespace RALRENOR.NavalWar.NWData.Units
                                 }
                             }
                         }
-                        OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitReceivingAirRefuelingListing, this.Id, LaunchedFromUnit.Id));
+                        if (LaunchedFromUnit != null)
+                        {
+                            OwnerPlayer.Send(new GameStateInfo(GameStateInfoType.UnitReceivingAirRefuelingListing, this.Id, LaunchedFromUnit.Id));
+                        }
                         ReturnToBase();
                     }
                 }
@@ -173,6 +176,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             // fly home, the unit is still alive after all
             if (IsOrderedToReturnToBase)
             {
+                IsOrderedToReturnToBase = false;
                 ReturnToBase();
             }
         }
@@ -214,8 +218,8 @@ namespace RALRENOR.NavalWar.NWData.Units
 
             IEnumerable<BaseUnit> result = units.Where(u => ((IsJetAircraftUnit && u.UnitClass.IsJetAircraft) || !IsJetAircraftUnit && !u.UnitClass.IsJetAircraft)
                                 && u.SupportsRole(searchFor) && ((u.UnitClass.HasAirGroundRoleAircraftSlots && (GeneralRoles.IsAirGround(UnitClass.UnitRoles)))
-                                ||  (u.UnitClass.HasAirAirRoleAircraftSlots && GeneralRoles.IsAirAir(UnitClass.UnitRoles))) && u.UnitClass.RequiredRunwayStyle <= UnitClass.RequiredRunwayStyle
-                                && u.HasEnoughFuelToReachTarget(Position.Coordinate, false) && u.AircraftHangar.Aircraft.Count < u.UnitClass.MaxCarriedUnitsTotal && u.IsSubmerged == false);
+                                ||  (u.UnitClass.HasAirAirRoleAircraftSlots && GeneralRoles.IsAirAir(UnitClass.UnitRoles))) && (int)u.UnitClass.CarriedRunwayStyle >= (int)UnitClass.RequiredRunwayStyle
+                                && HasEnoughFuelToReachTarget(u.Position.Coordinate, false) && u.AircraftHangar.Aircraft.Count < u.UnitClass.MaxCarriedUnitsTotal && u.IsSubmerged == false);
 
             // no carriers found? then punch out and hold until rescued.
             if (result.Count() == 0)
@@ -236,6 +240,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             // head home
             if (IsOrderedToReturnToBase)
             {
+                IsOrderedToReturnToBase = false;
                 ReturnToBase();
             }
         }
@@ -334,6 +339,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                                 {
                                     // kick out the rest, they are on their own
                                     this.Group.RemoveUnit(unit);
+                                    displayedUnitIndex--;
                                 }
                             }
                         }
@@ -514,6 +520,10 @@ namespace RALRENOR.NavalWar.NWData.Units
                     if (DesiredBearingDeg != ActualBearingDeg)
                     {
                         double courseDelta = Math.Abs((double)DesiredBearingDeg - (double)ActualBearingDeg);
+                        if (courseDelta > 180)
+                        {
+                            courseDelta = 360 - courseDelta;
+                        }
                         double maxTurnDegSec = GetTurnRangeDegrSec();
                         if (courseDelta > (maxTurnDegSec * deltaGameTimeSec))
                         {
@@ -574,8 +584,8 @@ namespace RALRENOR.NavalWar.NWData.Units
                         }
                         else
                         {
-                            // calculate the hypotenuse of the triangle => airspeed
-                            advanceM = Math.Sqrt(Math.Pow(elevationChangeM, 2) - Math.Pow(fuelDisToMove, 2));
+                            // the whole distance is spent climbing or diving, no horizontal advance
+                            advanceM = 0;
                         }
                     }
 
