@@ -375,7 +375,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                 {
                     MakeExtraordinaryNoise(200, 20);
                     AircraftHangar.Aircraft.Remove(aircraft);
-                    aircraft.SetActualSpeed(UnitClass.CruiseSpeedKph);
+                    aircraft.SetActualSpeed(aircraft.UnitClass.CruiseSpeedKph);
 
                     aircraft._GameWorldTimeNextTerrainCheck = -1;
 
@@ -452,11 +452,11 @@ namespace RALRENOR.NavalWar.NWData.Units
                             {
                                 if (o is EngagementOrder)
                                 {
-                                    MissionType = MissionType.WorkingMission;
+                                    aircraft.MissionType = MissionType.WorkingMission;
                                     EngagementOrder eo = o as EngagementOrder;
                                     if (eo != null && eo.TargetDetectedUnit != null)
                                     {
-                                        MissionTargetType = GetMissionTargetTypeFromDetectedUnit(eo.TargetDetectedUnit);
+                                        aircraft.MissionTargetType = GetMissionTargetTypeFromDetectedUnit(eo.TargetDetectedUnit);
                                     }
                                 }
                                 aircraft.Orders.Enqueue(o);
