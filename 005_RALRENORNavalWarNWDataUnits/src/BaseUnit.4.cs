@@ -374,7 +374,7 @@ namespace RALRENOR.NavalWar.NWData.Units
       Group group = new Group();
       foreach (Coordinate coord in pos)
       {
-        if (numberCreated > numberOfMines)
+        if (numberCreated >= numberOfMines)
         {
           break;
         }
@@ -438,7 +438,7 @@ namespace RALRENOR.NavalWar.NWData.Units
       }
 
       // Create a move order to the position and then handle below. If already at the precise position, skip this.
-      double distM = MapHelper.CalculateDistance3DM(order.Position, this.Position);
+      double distM = order.Position != null ? MapHelper.CalculateDistance3DM(order.Position, this.Position) : 0.0;
       if (distM > jammingWeapon.WeaponClass.MaxWeaponRangeM)
       {
         double calculatedDistanceM = distM - jammingWeapon.WeaponClass.EffectiveWeaponRangeM;
@@ -469,7 +469,7 @@ namespace RALRENOR.NavalWar.NWData.Units
       }
 
       AreaEffect ae = new AreaEffect(aet);
-      ae.Coordinate = order.Position.Coordinate;
+      ae.Coordinate = (order.Position ?? Position).Coordinate;
       ae.Strength = jammingWeapon.WeaponClass.StrengthPercent;
       ae.TimeToLiveSec = jammingWeapon.WeaponClass.MaxEffectDurationSec;
       ae.OwnerId = OwnerPlayer.Id;
