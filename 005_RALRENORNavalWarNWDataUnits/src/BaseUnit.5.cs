@@ -201,7 +201,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                     bearingWaypoint.IsNotRecurring = true;
                     bearingWaypoint.Orders.Add(order);
 
-                    if (MovementOrder is MovementFormationOrder)
+                    if (MovementOrder == null || (MovementOrder is MovementFormationOrder))
                         MovementOrder = new MovementOrder();
 
                     MovementOrder.AddWaypointToTop(bearingWaypoint);
@@ -220,7 +220,7 @@ namespace RALRENOR.NavalWar.NWData.Units
                         var orders = new Orders<BaseOrder>();
                         orders.Add(order);
 
-                        if (MovementOrder is MovementFormationOrder)
+                        if (MovementOrder == null || (MovementOrder is MovementFormationOrder))
                             MovementOrder = new MovementOrder();
 
                         // get the target velocity to see if we need a faster or slower speed final dash
