@@ -478,7 +478,7 @@ namespace RALRENOR.NavalWar.NWData.Units
             BattleDamageReport outOfFuelReportForEnemy = report.Clone();
 
 
-            if (TargetDetectedUnit.OwnerPlayer.CanCurrentlySeeEnemyUnit(missileThatWasFined.LaunchedFromUnit))
+            if (!TargetDetectedUnit.OwnerPlayer.CanCurrentlySeeEnemyUnit(missileThatWasFined.LaunchedFromUnit))
             {
                 outOfFuelReportForEnemy.RemoveAttackingPlatformData();
             }
