@@ -68,4 +68,14 @@ public abstract class BaseUnitGraphics : BaseGraphics
     protected virtual void OnUnitUpdated(BaseUnit unit)
     {
     }
+
+    protected override void OnDestroy()
+    {
+        if (_Unit != null)
+        {
+            _Unit.OnUpdated -= OnUnitUpdated;
+        }
+
+        base.OnDestroy();
+    }
 }
