@@ -262,6 +262,15 @@ namespace Tests
 			Assert.False(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
+		// Jobs 16, 8: the failed connection stays no client of the next game's own server.
+		[Fact]
+		public void AFailedConnectionLeavesTheNextServerStartedRunning()
+		{
+			Assert.False(NetworkManager.Instance.Connect("127.0.0.1", 2055));
+			NetworkManager.Instance.StartServer(false);
+			Assert.True(NetworkManager.Instance.IsServerRunning && NetworkManager.Instance.IsConnected);
+		}
+
 		// Jobs 25.
 		[Fact]
 		public void AudioOptionsTakeEffectAtOnceAndCancelRestoresTheSavedOnes()
