@@ -310,6 +310,18 @@ namespace Tests
 			Assert.Equal((int)choice, texture.selectedIndex);
 		}
 
+		// Job 36: after the campaign's last mission its closing newspaper shows, then the credits.
+		[Fact]
+		public void TheCampaignsEndNewsShowsBeforeTheCredits()
+		{
+			iGUICode_News.News = GameManager.Instance.GetCampaign("aw_nato").EndNews;
+			Application.LoadLevel("News");
+			RunUntil(() => Drawn("Northern waters secure") != null, 5);
+
+			Engine.PressKey(KeyCode.Space);
+			RunUntil(() => GameManager.Instance.GameState == EClientGameState.Credits, 5);
+		}
+
 		// Jobs 6, 31.
 		[Fact]
 		public void TheCreditsScrollAndAnyKeyReturnsToTheMenu()
