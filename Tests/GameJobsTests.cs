@@ -250,6 +250,20 @@ namespace Tests
 			Assert.False(Hud.chatTextField.enabled);
 		}
 
+		// Job 75.
+		[Fact]
+		public void ALostUnitIsReportedAsAGameEvent()
+		{
+			Play();
+			Unit unit = UnitManager.Instance.PlayerUnits.OfType<Unit>().First();
+			Message lost = null;
+			MessageManager.MessageHandler heard = m => lost = m.Type == MessageType.UnitDestroyed && m.From == unit.Id ? m : lost;
+			MessageManager.Instance.OnGameEventMessage += heard;
+			ServerGame.GetUnitById(unit.Id).IsMarkedForDeletion = true;
+			RunUntil(() => lost != null, 10);
+			MessageManager.Instance.OnGameEventMessage -= heard;
+		}
+
 		// Job 39.
 		[Fact]
 		public void ASettingGoesToTheServerAndIsRemembered()
