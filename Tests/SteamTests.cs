@@ -126,6 +126,31 @@ public class SteamTests
         }
     }
 
+    // Job 19: a chat line beyond ASCII is heard whole, without the zero byte it was sent with.
+    [Fact]
+    public void AChatLineBeyondAsciiIsHeardWhole()
+    {
+        Assert.True(SteamMono.SteamAPI_Init());
+        ulong id = 0;
+        string heard = null;
+        SteamLobby lobby = null;
+        var created = new CCallback<LobbyCreated_t>(c => id = c.m_ulSteamIDLobby);
+        var chat = new CCallback<LobbyChatMsg_t>(m => heard = lobby.GetChatEntry((int)m.m_iChatID));
+        SteamMono.SteamMatchmaking().CreateLobby(ELobbyType.k_ELobbyTypePublic, 2);
+        SteamMono.SteamAPI_RunCallbacks();
+        lobby = new SteamLobby(id);
+        lobby.SendChatMsg("Gr\u00fc\u00dfe");
+        for (int i = 0; i < 300 && heard == null; i++)
+        {
+            SteamMono.SteamAPI_RunCallbacks();
+            Thread.Sleep(10);
+        }
+        lobby.Leave();
+        Assert.Equal("Gr\u00fc\u00dfe", heard);
+        GC.KeepAlive(created);
+        GC.KeepAlive(chat);
+    }
+
     /// <summary>Starts the game as the start (Host) runs it, as Bob, a second user of the tests'
     /// Steam world: its commands go to its input, its output is gathered.</summary>
     private static Process StartBob(StringBuilder output)
