@@ -246,17 +246,17 @@ public class InputManager : UnitySingleton<InputManager>
                 iGUICode_Game.Instance.moveWaypointToggleBtn.value = _waypointToggleButtonValue;
             }
 
-            if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Space))
+            if (!iGUICode_Game.Instance.chatTextField.enabled && UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Space))
             {
                 // go to ticker item when user hits space bar.
                 iGUICode_Game.Instance.eventTicker.GoToLastEvent(true);
             }
 
-            if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Plus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus))
+            if (!iGUICode_Game.Instance.chatTextField.enabled && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Plus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus)))
             {
                 iGUICode_Game.Instance.IncreaseGameSpeed();
             }
-            else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Minus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadMinus))
+            else if (!iGUICode_Game.Instance.chatTextField.enabled && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Minus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadMinus)))
             {
                 iGUICode_Game.Instance.DecreaseGameSpeed();
             }
