@@ -250,7 +250,22 @@ namespace Tests
 			Assert.False(Hud.chatTextField.enabled);
 		}
 
-		// Job 75.
+		[Fact]
+		public void KeysTypedIntoTheChatWorkNoShortcut()
+		{
+			Play();
+			SelectOnMap();
+			Engine.PressKey(KeyCode.T);
+			Engine.Run(0.2f);
+			int compression = Hud.gameSpeed.selectedTimeCompression;
+			Engine.PressKey(KeyCode.M);
+			Engine.PressKey(KeyCode.KeypadPlus);
+			Engine.Run(0.2f);
+
+			Assert.False(Hud.movementPanel.enabled);
+			Assert.Equal(compression, Hud.gameSpeed.selectedTimeCompression);
+		}
+
 		[Fact]
 		public void ALostUnitIsReportedAsAGameEvent()
 		{
