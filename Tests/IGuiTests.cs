@@ -26,6 +26,15 @@ namespace Tests
 			public void slider_ValueChange(iGUIFloatHorizontalSlider caller) { changes++; }
 		}
 
+		/// <summary>A form element of the kind a game writes: its own drawing in customDraw.</summary>
+		public class CustomField : iGUICustomFormElement
+		{
+			protected override void customDraw()
+			{
+				GUI.Label(fieldRect, "custom");
+			}
+		}
+
 		private readonly iGUIRoot root;
 		private readonly iGUIPanel panel;
 
@@ -154,6 +163,20 @@ namespace Tests
 			Assert.Equal(1, screen.changes);
 			Assert.NotNull(Drawn("Hard"));
 			Assert.Null(Drawn("Easy"));
+		}
+
+		[Fact]
+		public void CustomFormElementDrawsOnceAndLeavesTheNextControlEnabled()
+		{
+			CustomField field = Add<CustomField>("field", new Rect(20, 40, 300, 30));
+			field.passive = true;
+			iGUIButton ok = Add<iGUIButton>("okBtn", new Rect(20, 80, 120, 30));
+			ok.label.text = "OK";
+			Engine.Run(0.1f);
+			Assert.Single(Engine.DrawnControls, c => c.text == "custom");
+
+			Click("OK");
+			Assert.Equal(1, screen.clicks);
 		}
 
 		[Fact]
