@@ -147,6 +147,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DisabledOptionIsHiddenAndTheOthersKeepOneSelection()
+		{
+			iGUICheckboxGroup options = Add<iGUICheckboxGroup>("options", new Rect(20, 40, 300, 90));
+			options.isSingleSelect = true;
+			options.addOption("A");
+			options.addOption("B");
+			options.addOption("C");
+			options.itemsEnabled[1] = false;
+			options.refreshRect();
+			Engine.Run(0.1f);
+			Assert.Null(Drawn("B"));
+
+			Click("C");
+			Click("A");
+			Assert.Equal(new[] { true, false, false }, options.values);
+		}
+
+		[Fact]
 		public void DropDownListSelectsTheClickedOption()
 		{
 			iGUIDropDownList list = Add<iGUIDropDownList>("list", new Rect(20, 40, 300, 30));
