@@ -285,7 +285,7 @@ public class iGUIIntVerticalSlider : iGUIElement {
 
 		beforeDraw();
 
-		if (!isPicked) {
+		if (!isPicked && !readOnly) {
 			if (iGUIRoot.hasTouch && iGUIRoot.touch.phase == TouchPhase.Began && getAbsoluteSliderRect().Contains(iGUIRoot.mousePositionGUI2D)) {
 				iGUIRoot._draggedElement = this;
 				isPicked = true;
