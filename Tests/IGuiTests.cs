@@ -220,6 +220,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EnableAnimationCanBeAddedAndRemoved()
+		{
+			iGUILabel label = Add<iGUILabel>("label", new Rect(20, 40, 200, 20));
+			iGUIOpacityAnimation fade = label.addAction<iGUIOpacityAnimation>("enableAnimation");
+			Assert.Equal(new iGUITweenActionBase[] { fade }, label.enableAnimation);
+			label.removeAction(fade, "enableAnimation");
+			Assert.Empty(label.enableAnimation);
+		}
+
+		[Fact]
 		public void RemovedItemsAreNoLongerDrawn()
 		{
 			iGUILabel first = Add<iGUILabel>("first", new Rect(20, 40, 200, 20));
