@@ -220,6 +220,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TabChangeThatThrowsIsNotRetriedEveryFrame()
+		{
+			iGUITabPanel tabs = Add<iGUITabPanel>("tabs", new Rect(20, 40, 400, 300));
+			int calls = 0;
+			tabs.tabChangeCallback = caller => { calls++; throw new System.InvalidOperationException(); };
+			Engine.Run(0.1f);
+
+			Click("Settings");
+			Assert.Equal(1, tabs.activePanel);
+			Assert.Equal(1, calls);
+		}
+
+		[Fact]
 		public void EnableAnimationCanBeAddedAndRemoved()
 		{
 			iGUILabel label = Add<iGUILabel>("label", new Rect(20, 40, 200, 20));
