@@ -1,5 +1,6 @@
 // Tests of the iGUI framework (004) as the client joins it, driven through the engine stand-in's
 // host API: input goes in through Engine, and what is on screen is read from Engine.DrawnControls.
+using System.Globalization;
 using System.Linq;
 using iGUI;
 using UnityEngine;
@@ -217,6 +218,32 @@ namespace Tests
 			Engine.Run(0.1f);
 			Assert.Equal(6f, slider.value);
 			Assert.True(screen.changes >= 1);
+		}
+
+		[Fact]
+		public void NumberFieldTakesADecimalUnderACommaCulture()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				iGUINumberField field = Add<iGUINumberField>("number", new Rect(20, 40, 200, 30));
+				Engine.Run(0.1f);
+				Engine.MoveMouse(field.rect.xMax - 5, field.rect.center.y);
+				Engine.PressMouse(0);
+				Engine.ReleaseMouse(0);
+				for (int i = 0; i < 4; i++)
+				{
+					Engine.PressKey(KeyCode.Backspace);
+				}
+				Engine.TypeText("2.5");
+				Engine.Run(1f);
+				Assert.Equal(2.5f, field.value);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
