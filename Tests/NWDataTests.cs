@@ -210,6 +210,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DroppingAllMinesLaysOneMinePerRound()
+        {
+            Game game = StartScenario("c01s01");
+            BaseUnit ship = Unit(game, "Frigate Alpha");
+            int mines = ship.Weapons.Single(w => w.WeaponClass.Id == "mines").AmmunitionRemaining;
+
+            ship.ExecuteSpecialOrder(new BaseOrder { SpecialOrders = SpecialOrders.DropMine, Position = ship.Position.Clone(), IsParameter = true });
+
+            Assert.Equal(mines, ship.OwnerPlayer.Units.OfType<Mine>().Count());
+        }
+
+        [Fact]
         public void CarrierLaunchesAircraftThatFliesItsOrdersAndReturns()
         {
             Game game = StartScenario("c01s02");
