@@ -8,6 +8,7 @@ namespace Tests
     using RALRENOR.NavalWar.NWComms.Entities;
     using RALRENOR.NavalWar.NWComms.GameConstants;
     using RALRENOR.NavalWar.NWData;
+    using RALRENOR.NavalWar.NWData.Ai;
     using RALRENOR.NavalWar.NWData.GamePlay;
     using RALRENOR.NavalWar.NWData.OrderSystem;
     using RALRENOR.NavalWar.NWData.Units;
@@ -219,6 +220,17 @@ namespace Tests
             ship.ExecuteSpecialOrder(new BaseOrder { SpecialOrders = SpecialOrders.DropMine, Position = ship.Position.Clone(), IsParameter = true });
 
             Assert.Equal(mines, ship.OwnerPlayer.Units.OfType<Mine>().Count());
+        }
+
+        [Fact]
+        public void JammingWithoutAPositionJamsAroundTheUnit()
+        {
+            Game game = StartScenario("c01s01");
+            BaseUnit ship = Unit(game, "Frigate Alpha");
+
+            ship.ExecuteSpecialOrder(new BaseOrder { SpecialOrders = SpecialOrders.JamRadar });
+
+            Assert.Contains(BlackboardController.Objects.OfType<AreaEffect>(), ae => ae.OwnerId == ship.OwnerPlayer.Id && MapHelper.CalculateDistanceM(ae.Coordinate, ship.Position.Coordinate) < 1);
         }
 
         [Fact]
