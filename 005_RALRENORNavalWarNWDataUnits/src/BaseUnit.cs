@@ -750,11 +750,6 @@ namespace RALRENOR.NavalWar.NWData.Units
       {
         return true;
       }
-
-      if (IsOrderedToReturnToBase)
-      {
-        return false;
-      }
   
       Position selfPosition = Position;
 
