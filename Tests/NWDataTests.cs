@@ -255,5 +255,25 @@ namespace Tests
             Assert.Contains(fighter, carrier.AircraftHangar.Aircraft);
             Assert.True(Sent(fighter, GameStateInfoType.AirUnitLanded));
         }
+
+        [Fact]
+        public void AircraftReturningToBaseFliesToItsNewHomeCarrier()
+        {
+            Game game = StartScenario("c01s02");
+            BaseUnit carrier = Unit(game, "Northern Carrier");
+            AircraftUnit fighter = carrier.AircraftHangar.Aircraft.First(a => a.Name == "Flanker 1");
+            var place = new Position(MapHelper.CalculateNewPosition2(carrier.Position.Coordinate, 180, 20000));
+            BaseUnit second = GameManager.Instance.GameData.CreateUnit(carrier.OwnerPlayer, null, "carrier", "Southern Carrier", place, true, true);
+            Assert.True(carrier.LaunchAircraft(new[] { fighter }.ToList(), null, string.Empty, new[] { (BaseOrder)MoveTo(MapHelper.CalculateNewPosition2(carrier.Position.Coordinate, 0, 50000)) }.ToList(), null));
+            Run(game, 60);
+
+            fighter.Orders.Enqueue(new BaseOrder(fighter.OwnerPlayer, OrderType.ReturnToBase));
+            Run(game, 1);
+            fighter.Orders.Enqueue(new BaseOrder(fighter.OwnerPlayer, OrderType.ReturnToBase) { SecondId = second.Id });
+            Run(game, 1);
+
+            Assert.Equal(second, fighter.LaunchedFromUnit);
+            Assert.Equal(second, fighter.GetActiveWaypoint().TargetBaseUnit);
+        }
     }
 }
