@@ -503,7 +503,7 @@ namespace Tests
 			Engine.PressKey(KeyCode.B);
 			Engine.Run(0.2f);
 			// Fire at will, self defence, hold fire.
-			iGUI.iGUIElement holdFire = Hud.btlPnlWeaponOrdersContainer.items[2];
+			iGUI.iGUIElement holdFire = Hud.btlPnlWeaponOrdersContainer.items[(int)RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE];
 			PressOn(holdFire);
 
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);

@@ -71,7 +71,8 @@ public class SteamTests
     public void ASecondProcessJoinsTheLobbyChatsThereAndReachesItsGameServer()
     {
         Assert.True(SteamMono.SteamAPI_Init());
-        Assert.True(SteamMono.SteamGameServer_Init(0, 8766, 27015, 27016, EServerMode.eServerModeAuthenticationAndSecure, "1.0.0.0"));
+        Assert.True(SteamMono.SteamGameServer_Init(0, NWSteamGameServer.STEAM_AUTHENTICATION_PORT, NWSteamGameServer.STEAM_SERVER_PORT,
+            NWSteamGameServer.STEAM_MASTER_SERVER_PORT, EServerMode.eServerModeAuthenticationAndSecure, NWSteamGameServer.STEAM_SERVER_VERSION));
         IntPtr data = Marshal.AllocHGlobal(1024);
         SteamLobby lobby = null;
         try

@@ -78,7 +78,7 @@ public static class GameOrderPanelsView
         iGUIContainer strength = ViewHelper.Add<iGUIContainer>(planner, "btlPnlEngagementStrengthContainer", 0, 36, 240, 30);
         string[] orderTexts = { "Free", "Defend", "Hold" };
         string[] strengthTexts = { "Minimal", "Normal", "Overkill" };
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < orderTexts.Length; i++)
         {
             ViewHelper.Add<iGUIToggleButton>(orders, "btlPnlWeaponOrderTglBtn", i * 80, 0, 78, 30, orderTexts[i]);
             ViewHelper.Add<iGUIToggleButton>(strength, "btlPnlEngagementStrengthTglBtn", i * 80, 0, 78, 30, strengthTexts[i]);
