@@ -110,7 +110,7 @@ namespace RALRENOR.NavalWar.NWComms
             if (_TcpClient == null)
                 return;
 
-            bool closed = false;
+            bool closed;
             try
             {
                 while (_TcpClient.Available > 0)

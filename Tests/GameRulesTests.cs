@@ -46,7 +46,7 @@ namespace Tests
 			RunUntil(() => frigate.ActualSpeedKph == 0 && UnitManager.Instance.DetectedUnits.Count > 0, 15);
 			iGUICode_Game.Instance.gameSpeed.setSelectedTimeCompression(1);
 			// "Close in" from the battle planner, as a right click on the detection gives it.
-			OrderManager.Instance.Attack(unit, (DetectedUnit)UnitManager.Instance.DetectedUnits.First(), EngagementOrderType.Sail, EngagementStrength.Lethal, false, false, false);
+			OrderManager.Instance.Attack(unit, UnitManager.Instance.DetectedUnits.First(), EngagementOrderType.Sail, EngagementStrength.Lethal, false, false, false);
 
 			RunUntil(() => frigate.ActualSpeedKph >= frigate.UnitClass.CruiseSpeedKph, 10);
 		}

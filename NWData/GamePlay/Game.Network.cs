@@ -285,7 +285,7 @@ namespace RALRENOR.NavalWar.NWData.GamePlay
                 {
                     if (unit.Position != null)
                     {
-                        SendToClient(player, unit.DirtySetting == DirtyStatus.Movement ? (IMarshallable)unit.GetPositionInfo() : unit.GetBaseUnitInfo());
+                        SendToClient(player, unit.DirtySetting == DirtyStatus.Movement ? unit.GetPositionInfo() : unit.GetBaseUnitInfo());
                     }
                     unit.SetDirty(DirtyStatus.Clean);
                 }

@@ -163,8 +163,7 @@ namespace UnityEngine
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
 		{
-			RaycastHit hitInfo;
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
+			return Raycast(new Ray(origin, direction), out _, distance, layerMask);
 		}
 	}
 }
