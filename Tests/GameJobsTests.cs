@@ -61,7 +61,6 @@ namespace Tests
 
 		#endregion
 
-		// Job 48.
 		[Fact]
 		public void TheThreeDViewOfASecondMissionFollowsTheSelectedUnit()
 		{
@@ -76,7 +75,6 @@ namespace Tests
 			Assert.True(CoolViewManager.Instance.WorldPosition.Coordinate.IsInDistanceOf(new Coordinate(unit.Position), 0.01f));
 		}
 
-		// Jobs 62, 64, 53.
 		[Fact]
 		public void AHelicopterQueuedOnTheFlightDeckTakesOffForARightClickedPointAndReturnsToBase()
 		{
@@ -90,7 +88,7 @@ namespace Tests
 			// The deck's first aircraft, the Lynx, is chosen when it opens.
 			LaunchChosenAircraft("Lynx 1");
 
-			// Job 53: sent back to its base, it lands on the frigate.
+			// Sent back to its base, it lands on the frigate.
 			Click("Lynx 1");
 			Engine.PressKey(KeyCode.M);
 			Engine.Run(1f);
@@ -99,7 +97,6 @@ namespace Tests
 			RunUntil(() => UnitManager.Instance.PlayerUnits.All(u => u.Name != "Lynx 1"), 20);
 		}
 
-		// Job 55.
 		[Fact]
 		public void ADepthChosenInTheMovePlannerGoesToTheSubmarine()
 		{
@@ -116,7 +113,6 @@ namespace Tests
 			RunUntil(() => OwnUnit("Astute").UserDefinedElevation == RALRENOR.NavalWar.NWComms.GameConstants.HeightDepthPoints.Surface, 5);
 		}
 
-		// Jobs 63, 52.
 		[Fact]
 		public void ALoadCheckedOnTheFlightDeckRearmsTheFighterAndAHelicopterTakesAnotherDeckAsItsBase()
 		{
@@ -148,7 +144,6 @@ namespace Tests
 			RunUntil(() => seahawk.LaunchedFromUnit.Name == "Frigate Delta", 5);
 		}
 
-		// Job 33.
 		[Fact]
 		public void TheBriefingShowsAndClosingItStartsPlay()
 		{
@@ -161,7 +156,6 @@ namespace Tests
 			RunUntil(() => GameManager.Instance.GameCurrentTime > time, 10);
 		}
 
-		// Job 34.
 		[Fact]
 		public void TheSpeedButtonsAndKeysSetTheTimeCompression()
 		{
@@ -174,7 +168,6 @@ namespace Tests
 			RunUntil(() => ServerGame.RealTimeCompressionFactor == 5, 10);
 		}
 
-		// Job 40.
 		[Fact]
 		public void AClickOnAUnitsIconSelectsIt()
 		{
@@ -185,7 +178,6 @@ namespace Tests
 			Assert.NotNull(Drawn(unit.GetLabel()));
 		}
 
-		// Job 50.
 		[Fact]
 		public void ARightClickOnTheMapMovesTheSelectedUnitThere()
 		{
@@ -200,7 +192,6 @@ namespace Tests
 			RunUntil(() => OnScreen(unit.SatMapPosition).x > from.x + 1, 10);
 		}
 	
-		// Job 51.
 		[Fact]
 		public void ARightDragOnTheMapSendsTheSelectedUnitOnPatrolRoundTheArea()
 		{
@@ -213,7 +204,6 @@ namespace Tests
 			RunUntil(() => frigate.MovementOrder.IsRecurring && frigate.MovementOrder.CountWaypoints >= 4, 5);
 		}
 
-		// Job 49.
 		[Fact]
 		public void TheOrderKeysOpenTheirPanelsAndEscapeClosesThem()
 		{
@@ -235,7 +225,6 @@ namespace Tests
 			Assert.False(Hud.actionBarPanel.enabled);
 		}
 
-		// Job 38.
 		[Fact]
 		public void ChatTypedAfterTComesIntoTheChatList()
 		{
@@ -279,7 +268,6 @@ namespace Tests
 			MessageManager.Instance.OnGameEventMessage -= heard;
 		}
 
-		// Job 39.
 		[Fact]
 		public void ASettingGoesToTheServerAndIsRemembered()
 		{
@@ -292,7 +280,6 @@ namespace Tests
 			Assert.Equal(!evading, PreviewLabs.PlayerPrefs.GetBool("Mission/AutomaticEvasion"));
 		}
 	
-		// Jobs 43 and 46.
 		[Fact]
 		public void TheForceListSelectsAUnitAndTheObjectivesShow()
 		{
@@ -304,7 +291,6 @@ namespace Tests
 			Assert.Equal("Frigate Bravo", UnitManager.Instance.SelectedUnits.Single().Name);
 		}
 
-		// Job 40.
 		[Fact]
 		public void AGroupsToggleInTheSelectionBarSelectsTheGroup()
 		{
@@ -317,7 +303,6 @@ namespace Tests
 			Assert.All(Hud.selectedUnitsContainer.items.OfType<iGUIButtonUnit>(), button => Assert.True(button.highlighted));
 		}
 
-		// Job 40.
 		[Fact]
 		public void ABoxDraggedOnTheMapSelectsTheUnitsInsideIt()
 		{
@@ -338,7 +323,6 @@ namespace Tests
 			Assert.Equal(new[] { "Frigate Alpha", "Frigate Bravo" }, UnitManager.Instance.SelectedUnits.Select(u => u.Name).OrderBy(n => n));
 		}
 
-		// Job 42.
 		[Fact]
 		public void ADetectionFromTheDetectionsListShowsAndTakesADesignation()
 		{
@@ -378,7 +362,6 @@ namespace Tests
 			Assert.Equal(scale, Hud.measurerContainer.rect);
 		}
 
-		// Job 47.
 		[Fact]
 		public void AClickOnTheMinimapMovesTheMapThere()
 		{
@@ -397,7 +380,6 @@ namespace Tests
 			Assert.Equal(10 * unitsPerPixel, camera.z, 1f);
 		}
 	
-		// Job 54.
 		[Fact]
 		public void ASpeedChosenInTheMovePlannerGoesToTheUnit()
 		{
@@ -412,7 +394,6 @@ namespace Tests
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).UserDefinedSpeed == RALRENOR.NavalWar.NWComms.GameConstants.UnitSpeedType.Cruise, 5);
 		}
 	
-		// Job 69.
 		[Fact]
 		public void AFormationPlacesNewOffsetGoesToItsShip()
 		{
@@ -439,7 +420,6 @@ namespace Tests
 			RunUntil(() => ((RALRENOR.NavalWar.NWData.OrderSystem.MovementFormationOrder)bravo.MovementOrder).PositionOffset.RightM == 500, 5);
 		}
 
-		// Jobs 57, 59.
 		[Fact]
 		public void ARightClickOnADetectionAttacksItWithTheChosenWeapon()
 		{
@@ -451,7 +431,7 @@ namespace Tests
 			RunUntil(() => UnitManager.Instance.DetectedUnits.Count > 0, 15);
 			Click("Units");
 			Click("Frigate Alpha");
-			// Job 59: the anti-ship missile is chosen for the attack; zoomed in, the map shows the target above the battle planner it opens.
+			// The anti-ship missile is chosen for the attack; zoomed in, the map shows the target above the battle planner it opens.
 			Click("ASM (8)");
 			ZoomMap(15);
 			Vector3 target = UnitManager.Instance.DetectedUnits.First().SatMapPosition;
@@ -466,7 +446,6 @@ namespace Tests
 			RunUntil(() => frigate.Weapons.Single(w => w.WeaponClass.Id == "ssm").AmmunitionRemaining < 8, 10);
 		}
 	
-		// Job 58.
 		[Fact]
 		public void BearingFireShootsAtAPointInReachAndSailsAStoppedShipTowardsOneBeyond()
 		{
@@ -494,7 +473,6 @@ namespace Tests
 			RunUntil(() => frigate.ActualSpeedKph > 0, 5);
 		}
 
-		// Job 60.
 		[Fact]
 		public void HoldFireInTheBattlePlannerGoesToTheUnit()
 		{
@@ -509,7 +487,6 @@ namespace Tests
 			RunUntil(() => ServerGame.GetUnitById(unit.Id).WeaponOrders == RALRENOR.NavalWar.NWComms.GameConstants.WeaponOrders.WEAPON_HOLD_FIRE, 5);
 		}
 	
-		// Job 61.
 		[Fact]
 		public void TheSensorsPanelSwitchesASensor()
 		{

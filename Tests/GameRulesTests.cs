@@ -29,7 +29,6 @@ namespace Tests
 			get { return ServerManager.Instance.Game; }
 		}
 
-		// Issue 12, item 4.
 		[Fact]
 		public void AStoppedFrigateOrderedToCloseInSailsAtCruiseSpeed()
 		{
@@ -51,7 +50,6 @@ namespace Tests
 			RunUntil(() => frigate.ActualSpeedKph >= frigate.UnitClass.CruiseSpeedKph, 10);
 		}
 
-		// Issue 12, item 5.
 		[Fact]
 		public void SplittingTheTaskGroupListsBothFrigatesOnTheirOwnAndJoiningThemMakesAGroupAgain()
 		{
@@ -103,7 +101,6 @@ namespace Tests
 			return unit.Weapons.Single(w => w.WeaponClass.Id == weaponClassId).AmmunitionRemaining;
 		}
 
-		// Issue 12, item 2.
 		[Fact]
 		public void ARightClickWithTheSonobuoyTabOpenDropsABuoy()
 		{
@@ -115,7 +112,6 @@ namespace Tests
 			RunUntil(() => Ammunition(ServerGame.GetUnitById(bravo.Id), "sonobuoys") == 15, 5);
 		}
 
-		// Issue 12, item 2.
 		[Fact]
 		public void ARightDragWithTheSonobuoyTabOpenOrdersAFieldOfAtLeastFiveKilometres()
 		{
@@ -129,7 +125,6 @@ namespace Tests
 			RunUntil(() => frigate.MovementOrder.GetWaypoints().Any(wp => wp.Orders.Any(o => o.SpecialOrders == SpecialOrders.DropSonobuoy && o.RadiusM >= 5000)), 5);
 		}
 
-		// Issue 12, item 3.
 		[Fact]
 		public void TheMinesAndJammingTabsLayMinesAndJamTheEnemysRadar()
 		{

@@ -42,7 +42,6 @@ namespace Tests
 			return report;
 		}
 
-		// Job 74.
 		[Fact]
 		public void AUnitsInfoMakesItsMapObjectWithItsPrefabs()
 		{
@@ -59,7 +58,6 @@ namespace Tests
 			Assert.Equal("frigate(Clone)", frigate.CoolViewGraphics.transform.GetChild(0).name);
 		}
 
-		// Job 35.
 		[Fact]
 		public void EscPausesInTheQuickMenuWhichResumesOrExitsToTheMenu()
 		{
@@ -79,7 +77,6 @@ namespace Tests
 			RunUntil(() => iGUICode_Menu.Instance != null && GameManager.Instance.GameState == EClientGameState.Menu, 20);
 		}
 
-		// Job 36.
 		[Fact]
 		public void WinningShowsTheVictoryScreenWhoseRetryPlaysTheMissionAgain()
 		{
@@ -101,7 +98,6 @@ namespace Tests
 			Assert.False(GameManager.Instance.HasPlayerWonGame);
 		}
 
-		// Job 45.
 		[Fact]
 		public void ABattleReportIsAddedToTheGameLog()
 		{
@@ -115,7 +111,6 @@ namespace Tests
 			Assert.True(item.destroyedIconContainer == null && item.damagedComponentsContainer.enabled);
 		}
 
-		// Job 76.
 		[Fact]
 		public void ADestroyingBattleReportRemovesTheTargetsObjectAndCountsTheLoss()
 		{

@@ -59,7 +59,7 @@ namespace Tests
 
 		#endregion
 
-		// Jobs 4 (and 10: no campaign to continue in the demo).
+		// No campaign to continue in the demo.
 		[Fact]
 		public void TheMenuShowsOneSectionAndOneWindowAtATime()
 		{
@@ -81,7 +81,6 @@ namespace Tests
 			Assert.True(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
-		// Jobs 8, 9, 10.
 		[Fact]
 		public void AWindowOpenedForTheFirstTimeKeepsTheDifficultyItsShowSelects()
 		{
@@ -89,7 +88,6 @@ namespace Tests
 			Assert.Equal(1, Window<iGUISmartPrefab_NewCampaignWindow>().skillLevelChkBxGrp.selectedIndex);
 		}
 
-		// Jobs 8, 28, 70-72.
 		[Fact]
 		public void ASingleMissionStartsTheServerWithTheChosenScenarioSideAndSkill()
 		{
@@ -118,7 +116,6 @@ namespace Tests
 			RunUntil(() => UnitySingleton<iGUICode_Dialog>.Instance != null && UnitySingleton<iGUICode_Dialog>.Instance.guiRoot != null, 5);
 		}
 
-		// Jobs 9, 28.
 		[Fact]
 		public void ANewCampaignStartsItsFirstMissionWithItsNewsAndDialogBehindTheLoadingScreen()
 		{
@@ -134,7 +131,6 @@ namespace Tests
 			Assert.Equal("c01s01", ServerGame.CurrentScenario.Id);
 		}
 
-		// Jobs 11.
 		[Fact]
 		public void TheTutorialStartsTheTutorialScenario()
 		{
@@ -146,7 +142,6 @@ namespace Tests
 			Assert.Equal("tutorialtest", ServerGame.CurrentScenario.Id);
 		}
 
-		// Jobs 29, 30.
 		[Fact]
 		public void TheNewspaperThenTheDialogLeadToTheMissionStart()
 		{
@@ -203,7 +198,6 @@ namespace Tests
 			}
 		}
 
-		// Jobs 12, 18, 24.
 		[Fact]
 		public void CreatingAGameOpensASteamLobbyThatClosingLeaves()
 		{
@@ -221,7 +215,6 @@ namespace Tests
 			Assert.Equal(0, SteamMono.SteamMatchmaking().GetNumLobbyMembers(lobby));
 		}
 
-		// Jobs 17, 19.
 		[Fact]
 		public void InTheLobbyThePlayerPicksASideAndChats()
 		{
@@ -242,7 +235,6 @@ namespace Tests
 			RunUntil(() => Engine.DrawnControls.Any(c => c.text != null && c.text.TrimEnd('\0') == line), 5);
 		}
 
-		// Jobs 16, 71.
 		[Fact]
 		public void ConnectingByAddressJoinsAServerOrSaysItFailed()
 		{
@@ -262,7 +254,7 @@ namespace Tests
 			Assert.False(Window<iGUISmartPrefab_JoinGameWindow>().IsShowing);
 		}
 
-		// Jobs 16, 8: the failed connection stays no client of the next game's own server.
+		// The failed connection stays no client of the next game's own server.
 		[Fact]
 		public void AFailedConnectionLeavesTheNextServerStartedRunning()
 		{
@@ -271,7 +263,6 @@ namespace Tests
 			Assert.True(NetworkManager.Instance.IsServerRunning && NetworkManager.Instance.IsConnected);
 		}
 
-		// Jobs 25.
 		[Fact]
 		public void AudioOptionsTakeEffectAtOnceAndCancelRestoresTheSavedOnes()
 		{
@@ -290,7 +281,6 @@ namespace Tests
 			Assert.Equal(saved, AudioListener.volume);
 		}
 
-		// Jobs 26, 27.
 		[Fact]
 		public void GraphicsOptionsAreAppliedAndKeptWithOk()
 		{
@@ -310,7 +300,7 @@ namespace Tests
 			Assert.Equal((int)choice, texture.selectedIndex);
 		}
 
-		// Job 36: after the campaign's last mission its closing newspaper shows, then the credits.
+		// After the campaign's last mission its closing newspaper shows, then the credits.
 		[Fact]
 		public void TheCampaignsEndNewsShowsBeforeTheCredits()
 		{
@@ -322,7 +312,6 @@ namespace Tests
 			RunUntil(() => GameManager.Instance.GameState == EClientGameState.Credits, 5);
 		}
 
-		// Jobs 6, 31.
 		[Fact]
 		public void TheCreditsScrollAndAnyKeyReturnsToTheMenu()
 		{
@@ -336,7 +325,6 @@ namespace Tests
 			RunUntil(() => iGUICode_Menu.Instance != null && GameManager.Instance.GameState == EClientGameState.Menu, 5);
 		}
 
-		// Jobs 1, 2, 5, 32.
 		[Fact]
 		public void TheStartShowsTheSplashThenTheMenuAndQuittingTheDemoEndsOnItsLastPage()
 		{

@@ -65,7 +65,7 @@ public class SteamTests
         GC.KeepAlive(chat);
     }
 
-    // Jobs 14, 18, 19, 22: a second game process joins the lobby, both see its two members and its
+    // A second game process joins the lobby, both see its two members and its
     // chat, and the joiner's first packet reaches the owner's game server.
     [Fact]
     public void ASecondProcessJoinsTheLobbyChatsThereAndReachesItsGameServer()
@@ -127,7 +127,7 @@ public class SteamTests
         }
     }
 
-    // Job 19: a chat line beyond ASCII is heard whole, without the zero byte it was sent with.
+    // A chat line beyond ASCII is heard whole, without the zero byte it was sent with.
     [Fact]
     public void AChatLineBeyondAsciiIsHeardWhole()
     {
@@ -196,7 +196,7 @@ public class SteamTests
         return new CSteamID(id);
     }
 
-    // Jobs 78, 79: Bob, in a match hosted here, ends his game (the end of his input); the host is
+    // Bob, in a match hosted here, ends his game (the end of his input); the host is
     // told that he left.
     [Fact]
     public void AClientLeavingASteamMatchIsReportedToTheHost()
@@ -236,7 +236,7 @@ public class SteamTests
         }
     }
 
-    // Jobs 20, 21: alone in the lobby, the player invites a friend (Steam's overlay); Bob, waiting in his
+    // Alone in the lobby, the player invites a friend (Steam's overlay); Bob, waiting in his
     // main menu, accepts and lands in the lobby, and both see both players.
     [Fact]
     public void AnInviteBringsTheOtherUserIntoTheLobby()

@@ -22,7 +22,6 @@ namespace Tests
 				.Any(h => h.highlightElement != null && h.highlightElement.variableName == variableName);
 		}
 
-		// Jobs 11, 77.
 		[Fact]
 		public void TheTutorialsStepsFollowThePlayersActionsToVictory()
 		{
