@@ -21,11 +21,11 @@ namespace Tests
 		static string ClientSourceFolder()
 		{
 			DirectoryInfo folder = new DirectoryInfo(AppContext.BaseDirectory);
-			while (!Directory.Exists(Path.Combine(folder.FullName, "001_part", "src")))
+			while (!Directory.Exists(Path.Combine(folder.FullName, "Client")))
 			{
 				folder = folder.Parent;
 			}
-			return Path.Combine(folder.FullName, "001_part", "src");
+			return Path.Combine(folder.FullName, "Client");
 		}
 
 		[Fact]

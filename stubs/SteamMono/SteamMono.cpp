@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Steam runtime: the native SteamMono library behind the C# wrapper in 003_part,
+ * Stand-in for the Steam runtime: the native SteamMono library behind the client's C# wrapper (003),
  * exporting the CSharp_* entry points that the game reaches (and the constants the SteamMono
  * class reads when it initializes).
  *  - SteamAPI_Init succeeds with a logged-on user; RestartAppIfNecessary answers false and keeps
