@@ -302,10 +302,9 @@ namespace iGUI
 			{
 				T t = gameObject.AddComponent<T>();
 
-				iGUIAction[] oldArray = (iGUIAction[])field.GetValue(this);
-				int length = oldArray.Length;
-				iGUIAction[] array = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length + 1);
-				Array.Copy(oldArray, array, length);
+				iGUIAction[] array = (iGUIAction[])field.GetValue(this);
+				int length = array.Length;
+				array = resizeActionList(field, array, length + 1);
 				array[length] = t;
 
 				field.SetValue(this, array);
@@ -339,10 +338,9 @@ namespace iGUI
 					return null;
 				}
 
-				iGUIAction[] oldArray = (iGUIAction[])field.GetValue(this);
-				int length = oldArray.Length;
-				iGUIAction[] array = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length + 1);
-				Array.Copy(oldArray, array, length);
+				iGUIAction[] array = (iGUIAction[])field.GetValue(this);
+				int length = array.Length;
+				array = resizeActionList(field, array, length + 1);
 				array[length] = action;
 
 				field.SetValue(this, array);
@@ -395,11 +393,18 @@ namespace iGUI
 				}
 				if (flag)
 				{
-					iGUIAction[] newArray = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length - 1);
-					Array.Copy(array, newArray, length - 1);
-					field.SetValue(this, newArray);
+					field.SetValue(this, resizeActionList(field, array, length - 1));
 				}
 			}
+		}
+
+		// Array.Resize would give an iGUIAction[], which a field of a derived action type (e.g. the
+		// animation lists) does not take, so the copy is made of the field's own element type.
+		static iGUIAction[] resizeActionList(FieldInfo field, iGUIAction[] array, int length)
+		{
+			iGUIAction[] resized = (iGUIAction[])Array.CreateInstance(field.FieldType.GetElementType(), length);
+			Array.Copy(array, resized, Math.Min(array.Length, length));
+			return resized;
 		}
 
 		internal static Assembly targetAssembly = null;
