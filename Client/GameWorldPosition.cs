@@ -174,6 +174,7 @@ public class GameWorldPosition : MonoBehaviour {
 	public void Reset() {
 		StopAllCoroutines();
 		_UpdateTileCoroutine = null;
+		_LastTile = Vector2.zero;
 
 		foreach ( Tile t in _Tiles.Values ) {
 			t.Kill( false );

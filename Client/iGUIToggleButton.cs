@@ -156,7 +156,7 @@ public class iGUIToggleButton : iGUICustomElement {
   /// Pulses for timeout seconds; a new call cancels the timed stop left by an earlier call.
   /// </summary>
   public void startPulse(float timeout) {
-    StopCoroutine("pulse");
+    startPulse();
     StartCoroutine("pulse", timeout);
   }
 
@@ -187,7 +187,6 @@ public class iGUIToggleButton : iGUICustomElement {
   }
 
   IEnumerator pulse(float timeout) {
-    startPulse();
     yield return new WaitForSeconds(timeout);
     stopPulse();
   }

@@ -126,6 +126,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ToggleButtonPulsesForItsTimeoutAndThenStops()
+		{
+			iGUIToggleButton toggle = Add<iGUIToggleButton>("toggle", new Rect(20, 40, 100, 30));
+			Engine.Run(0.1f);
+
+			toggle.startPulse(2f);
+			Engine.Run(1.5f);
+			Assert.True(toggle.labelColor.a < 1f);
+			Engine.Run(2f);
+			Assert.Equal(1f, toggle.labelColor.a);
+		}
+
+		[Fact]
 		public void SingleSelectCheckboxGroupKeepsOneSelection()
 		{
 			iGUICheckboxGroup options = Add<iGUICheckboxGroup>("options", new Rect(20, 40, 300, 90));

@@ -6,8 +6,8 @@ public class SwipeDown : GestureRecognitor
 {
 	public override bool validateGesture ()
 	{
-		return GestureManager.velocityVector.y > 400 && 
-			GestureManager.velocityVector.y > Mathf.Abs(GestureManager.velocityVector.x) * 5;
+		return GestureManager.velocityVector.y < -400 && 
+			GestureManager.velocityVector.y < Mathf.Abs(GestureManager.velocityVector.x) * -5;
 	}
 }
 }
