@@ -33,12 +33,13 @@ namespace Tests
 			WaitForBriefing();
 			Click("OK");
 
-			// Select the frigate from the highlighted Units list.
-			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_SELECT")) != null && Highlighted("infoBtnUnits"), 10);
+			// Select the frigate from the highlighted Units list. Each step's box pauses the game, and
+			// its OK resumes it only once the server has confirmed the pause.
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_SELECT")) != null && Highlighted("infoBtnUnits") && GameManager.Instance.IsPaused, 10);
 			Click("OK");
 			Click("Units");
 			Click("Frigate Echo");
-			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_MOVE")) != null, 10);
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_MOVE")) != null && GameManager.Instance.IsPaused, 10);
 			Assert.False(Highlighted("infoBtnUnits"));
 			// The map centres on the frigate.
 			Unit frigate = UnitManager.Instance.PlayerUnits.Single();
@@ -62,7 +63,7 @@ namespace Tests
 
 			HoverOn(OnScreen(marker.transform.position), false);
 			Press(1);
-			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_ATTACK")) != null, 10);
+			RunUntil(() => Drawn(Language.Get("TUTORIAL_STEP_ATTACK")) != null && GameManager.Instance.IsPaused, 10);
 			Assert.True(marker == null);
 			Assert.Contains(frigate, UnitManager.Instance.SelectedUnits);
 			Click("OK");
