@@ -246,17 +246,20 @@ public class InputManager : UnitySingleton<InputManager>
                 iGUICode_Game.Instance.moveWaypointToggleBtn.value = _waypointToggleButtonValue;
             }
 
-            if (!iGUICode_Game.Instance.chatTextField.enabled && UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Space))
+            // keys typed into the chat are no shortcuts
+            bool isChatOpen = iGUICode_Game.Instance.chatTextField.enabled;
+
+            if (!isChatOpen && UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Space))
             {
                 // go to ticker item when user hits space bar.
                 iGUICode_Game.Instance.eventTicker.GoToLastEvent(true);
             }
 
-            if (!iGUICode_Game.Instance.chatTextField.enabled && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Plus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus)))
+            if (!isChatOpen && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Plus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadPlus)))
             {
                 iGUICode_Game.Instance.IncreaseGameSpeed();
             }
-            else if (!iGUICode_Game.Instance.chatTextField.enabled && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Minus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadMinus)))
+            else if (!isChatOpen && (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Minus) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.KeypadMinus)))
             {
                 iGUICode_Game.Instance.DecreaseGameSpeed();
             }
